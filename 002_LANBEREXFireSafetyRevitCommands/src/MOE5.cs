@@ -1,0 +1,16 @@
+namespace LANBEREX.FireSafety.Revit.Commands;
+
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+
+[Transaction(TransactionMode.Manual)]
+internal class MOE5 : FireSafetyCommand
+{
+    /// <summary>
+    /// Passes its own code, "MOE5", to the shared command base.
+    /// </summary>
+    public MOE5() : base("MOE5")
+    {
+    }
+}

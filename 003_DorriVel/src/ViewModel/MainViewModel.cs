@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Data.Common;
+
+using Autodesk.Revit.UI;
+
+using DorriVel.AutoFillAreaParameter;
+using DorriVel.UI.Windows;
+using DorriVel.Utils6;
+using Microsoft.Win32;
+using DorriVel.Model.RuleCheck;
+using System.Windows.Interop;
+using System.Windows.Media.Animation;
+using Autodesk.Revit.DB;
+using static DorriVel.Model.Report.ReportData;
+
+namespace DorriVel.ViewModel
+{
+    public partial class MainViewModel : INotifyPropertyChanged
+    {
+        private WindowTableInport _secondaryWindow;
+
+        private ExternalCommandData _commandData;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Called with no argument, this receives the calling member's name, so a property setter
+        /// can call it bare.
+        /// </summary>
+        protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            // If nothing is subscribed, nothing is raised and no error occurs.
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+        public MainViewModel(ExternalCommandData commandData)
+        {
+            _commandData = commandData;
+            AutoFillButtonCommand = new Model.Command(AutofillExcute, null);
+            CheckingToolButtonCommand = new Model.Command(ExcuteCheckRules, null);
+            Button1Command = new Model.Command(Excute3, null);
+            Button2Command = new Model.Command(Excute4, null);
+            // The area list is built only once, here. Its setter is plain, so assigning a new list
+            // later raises no PropertyChanged.
+            areaObjects = AreaObjectsCreator();
+
+        }
+        public Model.Command AutoFillButtonCommand { get; set; }
+        public Model.Command CheckingToolButtonCommand { get; set; }
+
+        public Model.Command Button1Command { get; set; }
+        public Model.Command Button2Command { get; set; }
+
+        public List<Model.Report.AreaObject> areaObjects { get; set; }
+    }
+}

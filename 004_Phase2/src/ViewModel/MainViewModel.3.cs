@@ -1,0 +1,8 @@
+using System.ComponentModel;
+
+namespace Phase2.ViewModel
+{
+    public partial class MainViewModel : INotifyPropertyChanged
+    {
+    }
+}
