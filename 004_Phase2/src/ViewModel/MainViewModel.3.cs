@@ -4,5 +4,6 @@ namespace Phase2.ViewModel
 {
     public partial class MainViewModel : INotifyPropertyChanged
     {
+        public event PropertyChangedEventHandler PropertyChanged;
     }
 }
