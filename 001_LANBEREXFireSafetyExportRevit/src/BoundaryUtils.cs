@@ -87,7 +87,7 @@ public class BoundaryUtils
     private static Outline? TryGetLevelExtentFeet(Document document, Level level)
     {
         Outline? extent = null;
-        var walls = document.GetElements<Wall>()
+        var walls = document.GetElements<Autodesk.Revit.DB.Wall>()
             .Where(w => w.LevelId == level.Id)
             .ToList();
         if (walls.Count == 0)

@@ -5,7 +5,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
 [Transaction(TransactionMode.Manual)]
-internal class MOE5 : FireSafetyCommand
+public class MOE5 : FireSafetyCommand
 {
     /// <summary>
     /// Passes its own code, "MOE5", to the shared command base.

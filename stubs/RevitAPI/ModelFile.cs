@@ -23,6 +23,28 @@
 // (default: the class's own); "level" and "type" are element ids. Every other field of an element
 // is kept in Element.Data, read by that element's class (elevation, room, host, geometry, ...), and
 // written back unchanged, as are the parameters with their current values.
+//
+// Geometry and building fields (feet; a point is [x, y] or [x, y, z], z defaulting to the level's elevation):
+//   "location": [x, y, z], "rotation": radians    a point-placed element (LocationPoint)
+//   "curve": [[x, y, z], [x, y, z]]               a curve-placed element (LocationCurve; a third point
+//                                                 makes an arc through it); walls, room separation lines
+//   "bbox": { "min": [x, y, z], "max": [...] }    its bounding box; walls, floors, ceilings, rooms and
+//                                                 stair runs compute one from their geometry when absent
+//   "boundary": [[[x, y], ...], ...]              Room/Area: closed loops, outer first (area and perimeter
+//                                                 are computed from it unless given as parameters)
+//   Wall: "curve", "height" (unconnected, default 10); type a WallType with WALL_ATTR_WIDTH_PARAM
+//   WallType/FloorType/CeilingType: "layers": [{ "material": id, "width": feet }] (the compound structure)
+//   Floor/Ceiling: "sketch" (id of a Sketch with "profile": loops like "boundary"), "heightOffset"
+//     (floor top / ceiling bottom above the level); floor thickness FLOOR_ATTR_THICKNESS_PARAM,
+//     ceiling thickness its type's layers (or "thickness")
+//   FamilyInstance: "host" (wall id), "facing": [x, y] (default +Y; the To room side of a door/window),
+//     "createdPhase" (id of a Phase; default the last Phase)
+//   CurveElement: "curveElementType": "RoomSeparation", "lineStyle" (id), "sketchPlane" (id)
+//   Stairs: "baseElevation"; StairsRun: "stairs" (id), "path": points, "runWidth", "baseElevation",
+//     "topElevation" (relative to the stairs); StairsLanding: "stairs", "path"
+//   RevitLinkInstance: "link" (linked model file, relative to this file), type a RevitLinkType
+//     ("loaded": false for an unloaded link)
+//   SketchPlane: "origin", "normal"
 using System;
 using System.IO;
 using System.Linq;

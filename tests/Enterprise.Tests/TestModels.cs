@@ -6,6 +6,9 @@ using Autodesk.Revit.StandIn;
 using Autodesk.Revit.UI;
 using Newtonsoft.Json.Linq;
 
+// The commands keep their document in static fields, so tests must not run in parallel.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Enterprise.Tests
 {
     /// <summary>Opens the repository's model files and runs commands as the host does.</summary>

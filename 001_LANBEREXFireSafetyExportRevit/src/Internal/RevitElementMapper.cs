@@ -185,7 +185,7 @@ internal static class RevitElementMapper
             // Try build envelope from spatial element boundaries
             (List<List<FireSafety.Serialization.Entity.CurveSegment>> Envelope,
              List<List<Point3d>> EnvelopePoints) result =
-                Internal.BoundaryUtils.TryBuildLevelEnvelopeFromSpatialElements(revitLevel.Document, revitLevel, project.Document);
+                BoundaryUtils.TryBuildLevelEnvelopeFromSpatialElements(revitLevel.Document, revitLevel, project.Document);
             level.Envelope = result.Envelope;
             level.EnvelopePoints = result.EnvelopePoints;
 

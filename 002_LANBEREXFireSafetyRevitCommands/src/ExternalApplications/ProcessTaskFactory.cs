@@ -167,7 +167,7 @@ public class ProcessTaskFactory
 
                 // Removes the task and refills the freed slot before checking completion, so a
                 // task started here keeps the event from firing early.
-                nextTask.Task.ContinueWith(_ =>
+                nextTask.Task.ContinueWith(t =>
                 {
                     _runningTasks.TryRemove(nextTask.Id, out _);
                     TryStartPendingTasks();

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using DorriVel.Model.Parameters;
 using DorriVel.Model.Rules;
-using DorriVel.Service;
+using Phase2.Service;
 using System.ComponentModel;
 
 namespace DorriVel.ViewModel

@@ -127,17 +127,17 @@ namespace DorriVel.ViewModel
                             {
                                 // A value is only written when the area has none yet, so existing
                                 // classifications are kept.
-                                if (autoFillClass.GfaType != "" && areaObject.GFA_Definition == "")
+                                if (autoFillClass.GfaType != "" && (areaObject.GFA_Definition ?? "") == "")
                                 {
-                                    ElementId elementId = Core.RevitElementIdUtil.FromInt(areaObject.ID);
+                                    ElementId elementId = Phase2.Core.RevitElementIdUtil.FromInt(areaObject.ID);
                                     Autodesk.Revit.DB.Element element = Core.Commands.ExportCommand.doc.GetElement(elementId);
                                     SetPara(element, "BUD-GBP-GFA-GFA_Definition", autoFillClass.GfaType);
                                     areaObject.UpdatedGFA_Definition = autoFillClass.GfaType;
                                 }
 
-                                if (autoFillClass.ConcessionType != "" && areaObject.GFA_Concession_Definition == "")
+                                if (autoFillClass.ConcessionType != "" && (areaObject.GFA_Concession_Definition ?? "") == "")
                                 {
-                                    ElementId elementId = Core.RevitElementIdUtil.FromInt(areaObject.ID);
+                                    ElementId elementId = Phase2.Core.RevitElementIdUtil.FromInt(areaObject.ID);
                                     Autodesk.Revit.DB.Element element = Core.Commands.ExportCommand.doc.GetElement(elementId);
                                     SetPara(element, "BUD-GBP-GFA-GFA_Concession_Definition", autoFillClass.ConcessionType);
                                     areaObject.UpdatedGFA_Concession_Definition = autoFillClass.ConcessionType;

@@ -6,15 +6,11 @@ using System.Data.Common;
 
 using Autodesk.Revit.UI;
 
-using DorriVel.AutoFillAreaParameter;
 using DorriVel.UI.Windows;
-using DorriVel.Utils6;
 using Microsoft.Win32;
-using DorriVel.Model.RuleCheck;
 using System.Windows.Interop;
 using System.Windows.Media.Animation;
 using Autodesk.Revit.DB;
-using static DorriVel.Model.Report.ReportData;
 
 namespace DorriVel.ViewModel
 {
@@ -38,20 +34,20 @@ namespace DorriVel.ViewModel
         public MainViewModel(ExternalCommandData commandData)
         {
             _commandData = commandData;
-            AutoFillButtonCommand = new Model.Command(AutofillExcute, null);
-            CheckingToolButtonCommand = new Model.Command(ExcuteCheckRules, null);
-            Button1Command = new Model.Command(Excute3, null);
-            Button2Command = new Model.Command(Excute4, null);
+            AutoFillButtonCommand = new Phase2.Model.Command(AutofillExcute, null);
+            CheckingToolButtonCommand = new Phase2.Model.Command(ExcuteCheckRules, null);
+            Button1Command = new Phase2.Model.Command(Excute3, null);
+            Button2Command = new Phase2.Model.Command(Excute4, null);
             // The area list is built only once, here. Its setter is plain, so assigning a new list
             // later raises no PropertyChanged.
             areaObjects = AreaObjectsCreator();
 
         }
-        public Model.Command AutoFillButtonCommand { get; set; }
-        public Model.Command CheckingToolButtonCommand { get; set; }
+        public Phase2.Model.Command AutoFillButtonCommand { get; set; }
+        public Phase2.Model.Command CheckingToolButtonCommand { get; set; }
 
-        public Model.Command Button1Command { get; set; }
-        public Model.Command Button2Command { get; set; }
+        public Phase2.Model.Command Button1Command { get; set; }
+        public Phase2.Model.Command Button2Command { get; set; }
 
         public List<Model.Report.AreaObject> areaObjects { get; set; }
     }

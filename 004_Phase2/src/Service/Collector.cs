@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows;
 using Phase2.Core.Commands;
-using Phase2.Views;
 using System.Text.RegularExpressions;
 
 namespace Phase2.Service

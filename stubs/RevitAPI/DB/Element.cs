@@ -49,7 +49,7 @@ namespace Autodesk.Revit.DB
         public string FamilyName => Data.Value<string>("familyName") ?? "";
     }
 
-    public class Category
+    public partial class Category
     {
         private static readonly Dictionary<BuiltInCategory, Category> Known = new Dictionary<BuiltInCategory, Category>();
         private Category(BuiltInCategory builtIn) { BuiltInCategory = builtIn; Id = new ElementId(builtIn); Name = builtIn.ToString().Replace("OST_", ""); }
@@ -83,7 +83,7 @@ namespace Autodesk.Revit.DB
     }
 
     /// <summary>A room or area: name, number and area come from its built-in parameters.</summary>
-    public abstract class SpatialElement : Element
+    public abstract partial class SpatialElement : Element
     {
         public string Number => get_Parameter(BuiltInParameter.ROOM_NUMBER)?.AsString() ?? "";
         public override string Name

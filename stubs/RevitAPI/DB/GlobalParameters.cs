@@ -11,7 +11,7 @@ namespace Autodesk.Revit.DB
     public class ElementIdParameterValue : ParameterValue { public ElementIdParameterValue(ElementId value) { Value = value; } public ElementId Value { get; set; } }
 
     /// <summary>A global parameter; its value is the model file's "value" with the storage type of "storage".</summary>
-    public class GlobalParameter : Element
+    public partial class GlobalParameter : Element
     {
         public StorageType StorageType => System.Enum.TryParse(Data.Value<string>("storage"), out StorageType t) ? t
             : Data["value"]?.Type == Newtonsoft.Json.Linq.JTokenType.String ? StorageType.String : StorageType.Double;

@@ -4,9 +4,10 @@ using System.Linq;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using DorriVel.Model.Calculation;
+using Phase2.Model.Calculation;
 using DorriVel.Model.Report;
-using DorriVel.Service;
+using Phase2.Service;
+using Phase2.Core;
 using DorriVel.UI.Windows;
 
 namespace DorriVel.Core.Commands
@@ -160,7 +161,7 @@ namespace DorriVel.Core.Commands
                     // Revit reports area in square feet; this is converted with
                     // UnitConversion.SqFeettom and rounded to 3 decimals.
                     object1.RoomArea = Math.Round(UnitConversion.SqFeettom(room.get_Parameter(BuiltInParameter.ROOM_AREA).AsDouble()), 3);
-                    object1.ID = room.Id.ToInt();
+                    object1.ID = RevitElementIdUtil.ToInt(room.Id);
                     // Only parameters whose names are listed in AreaObject.ParameterNames are
                     // copied.
                     List<Parameter> parms = room.Parameters.Cast<Parameter>().Where(s => AreaObject.ParameterNames().Contains(s.Definition.Name)).ToList();

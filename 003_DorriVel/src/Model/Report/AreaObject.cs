@@ -1,4 +1,3 @@
-using DorriVel.Model.Entities;
 using System.ComponentModel.DataAnnotations;
 
 namespace DorriVel.Model.Report
@@ -7,7 +6,7 @@ namespace DorriVel.Model.Report
     /// One record per area element. Parameter values are kept as text, and the IsRed flags record
     /// which check failed when the workbook rules are applied in the checking window.
     /// </summary>
-    public class AreaObject
+    public partial class AreaObject
     {
         #region Props
         public int OrderGFA { get; set; }

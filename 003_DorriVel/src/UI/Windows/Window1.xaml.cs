@@ -153,10 +153,10 @@ namespace DorriVel.UI.Windows
                                 // DomExemptAreavalues need at least two entries each.
                                 rules1.AddRange(new RulesClass[]
                                    {
-                       new RulesClass(typeof(RulesClass), param.DomGFAvalues[0], cella4),
-                       new RulesClass(typeof(RulesClass), param.DomGFAvalues[1], cella4),
-                       new RulesClass(typeof(RulesClass), param.DomExemptAreavalues[0], cella4),
-                       new RulesClass(typeof(RulesClass), param.DomExemptAreavalues[1], cella4)
+                       new RulesClass(param.DomGFAvalues[0], cella4),
+                       new RulesClass(param.DomGFAvalues[1], cella4),
+                       new RulesClass(param.DomExemptAreavalues[0], cella4),
+                       new RulesClass(param.DomExemptAreavalues[1], cella4)
                                    });
                             }
 
@@ -165,10 +165,10 @@ namespace DorriVel.UI.Windows
 
                                 rules1.AddRange(new RulesClass[]
                                 {
-                       new RulesClass(typeof(RulesClass), param.NonDomGFAvalues[0], cella4),
-                       new RulesClass(typeof(RulesClass), param.NonDomGFAvalues[1], cella4),
-                       new RulesClass(typeof(RulesClass), param.NonDomExemptAreavalues[0], cella4),
-                       new RulesClass(typeof(RulesClass), param.NonDomExemptAreavalues[1], cella4)
+                       new RulesClass(param.NonDomGFAvalues[0], cella4),
+                       new RulesClass(param.NonDomGFAvalues[1], cella4),
+                       new RulesClass(param.NonDomExemptAreavalues[0], cella4),
+                       new RulesClass(param.NonDomExemptAreavalues[1], cella4)
                                 });
                             }
                         }
@@ -177,7 +177,7 @@ namespace DorriVel.UI.Windows
                     if (cells[iii, columnDefinition]?.Value2 != null && cells[iii, columnType2]?.Value2 != null)
                     {
                         if (param.CheckCaseFunctionofArea.Contains(cella1))
-                            rules2.Add(new RulesClass(typeof(RulesClass), item, cella4));
+                            rules2.Add(new RulesClass(item, cella4));
                     }
 
                     if (cells[iii, columnbas]?.Value2 != null && cells[iii, columnbasDefinition]?.Value2 != null)
@@ -185,13 +185,13 @@ namespace DorriVel.UI.Windows
                         // Both the concession and the second concession must be in their capped
                         // lists. Otherwise the row is ignored.
                         if (param.ConcessionsWithCap.Contains(cella5) && param.Concessions2WithCap.Contains(cella6))
-                            rules3.Add(new RulesClass(typeof(RulesClass), cella5, cella6));
+                            rules3.Add(new RulesClass(cella5, cella6));
                     }
 
                     if (cells[iii, columnEssential]?.Value2 != null && cells[iii, columnEssentialDefinition]?.Value2 != null)
                     {
                         if (param.ConcessionsWithCap.Contains(cella7))
-                            rules4.Add(new RulesClass(typeof(RulesClass), cella7, cella8));
+                            rules4.Add(new RulesClass(cella7, cella8));
                     }
                    }
                 #endregion

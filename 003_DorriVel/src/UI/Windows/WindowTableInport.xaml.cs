@@ -6,13 +6,8 @@ using System.Windows.Documents;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using System.Runtime.InteropServices;
-using Class;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.Attributes;
-
-using DorriVel.Core.Handlers;
-using DorriVel.Core.Services;
-using DorriVel.Core.Models;
 
 namespace DorriVel.UI.Windows
 {

@@ -8,9 +8,6 @@ namespace Phase2.Model.Excel
     {
         public static void ExportToExcel<T>(this IEnumerable<T> data, string filePath)
         {
-            // EPPlus throws on creating a package unless a license context is set first.
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
-
             using (var package = new ExcelPackage())
             {
                 var ws = package.Workbook.Worksheets.Add("Sheet1");

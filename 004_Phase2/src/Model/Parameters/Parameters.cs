@@ -7,7 +7,7 @@ namespace Phase2.Model.Parameters
     /// instance do not show up in another. The fields are readonly, which fixes only the list
     /// reference; the contents of every list here can still be changed through it.
     /// </summary>
-    class Parameters
+    public class Parameters
     {
         
         public readonly List<string> BalUPvalues; //BalUPvalues[0] = BalConcessionValue; BalUPvalues[1] = UPConcessionValue; BalUPvalues[2] = UnderBalConcessionValue; BalUPvalues[3] = UnderUPConcessionValue;

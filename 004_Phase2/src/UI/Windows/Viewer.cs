@@ -1,7 +1,6 @@
 using Autodesk.Revit.DB;
 using System.Collections.Generic;
 using Autodesk.Revit.UI;
-using Autodesk.Revit.UI.DockablePanes;
 using System.Windows.Controls;
 using System.Linq;
 

@@ -5,23 +5,19 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Phase2.Model.Enums;
-using Phase2.Model.Interfaces;
-using Phase2.Model.Functions;
 using Color = System.Drawing.Color;
 using Phase2.Model.Parameters;
 using Phase2.Model.Report;
 
 using System.Collections;
 
-using Phase2.Model.Checking;
 
 
 
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
 
 

@@ -11,7 +11,7 @@ namespace Phase2.Model.Excel.WorkSheets
 {
     using Excel = Microsoft.Office.Interop.Excel;
 
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes one row per balcony or utility platform record for each flat and level, and

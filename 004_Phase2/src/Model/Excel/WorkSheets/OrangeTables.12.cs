@@ -10,13 +10,10 @@ using Schema = Autodesk.Revit.DB.ExtensibleStorage.Schema;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Analysis;
 using System.Drawing;
-using Phase2.Model.Geomteries;
-using Phase2.Model.WorkPlane;
 using Autodesk.Revit.DB.Mechanical;
 using System.Runtime.Remoting.Messaging;
 using Microsoft.Office.Interop.Excel;
 using Phase2.Model.Parameters;
-using Phase2.Model.CSV;
 
 namespace Phase2.Model.Excel.WorkSheets
 {

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using EXCELWORKSHEET = Microsoft.Office.Interop.Excel;
-using Phase2.Model.Excel.Reading;
-using Phase2.Model.Table;
 using Phase2.Model.Report;
 using System.Drawing;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         public static void CommSkyGardenOrangeTable(ExcelSheetData ExcelData, EXCELWORKSHEET.Worksheet wksheet, int startRow, int startCol,
            IEnumerable<IGrouping<Object, AreaObject>> groupedConcessionSkyGardenAObjs, string titleName, IEnumerable<AreaObject> DomorNonDomGFAAObjs, IEnumerable<AreaObject> UFSs = null)

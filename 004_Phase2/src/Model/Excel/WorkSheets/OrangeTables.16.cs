@@ -8,7 +8,7 @@ using System.Drawing;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         
 

@@ -1,29 +1,15 @@
 using Autodesk.Revit.DB;
 using Microsoft.Office.Interop.Excel;
-using Phase2.Model.Allocate.ObjectData;
-using Phase2.Model.Constants;
-using Phase2.Model.Convert;
-using Phase2.Model.ExcelDataConvert;
-using Phase2.Model.Extensible;
-using Phase2.Model.Extensible.Datatypes;
-using Phase2.Model.Formula.GFA;
 using Phase2.Model.Parameters;
-using Phase2.Model.PluginData.RefereceData;
 using Phase2.Model.Report;
-using Phase2.Model.Schema;
-using Phase2.Model.SharedData;
-using Phase2.Model.Storage;
-using Phase2.ViewModel.ViewContent;
-using Phase2.ViewModel.ViewData.ReferenceData.Excel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using static Phase2.Model.Schema.SchemaFactory;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         #region Tables
         /// <summary>

@@ -8,7 +8,7 @@ using System.Drawing;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes one row per AHU serving zone, comparing its AHU room area with 4% of the zone's

@@ -44,7 +44,7 @@ namespace Phase2.Model.Excel.WorkSheets
                     #region Prerequest
 
                     IEnumerable<IGrouping<dynamic, AreaObject>> GFA = null;
-                    MultiplexData mData = AreaObject.BalsorUPsSameMultiplexNew(areaObjects, AllConcessionAObjs, rooms); ;
+                    MultiplexData mData = AreaObject.BalsorUPsSameMultiplexNew(areaObjects, AllConcessionAObjs, rooms, false); ;
                     // Each area counts once per storey and is rounded to 3 decimals. The UFS at
                     // the UFS column is not rounded.
                     numberofConcessionABalsor = Math.Round(mData.ConcessionAObjs.Sum(e => e.RoomArea * e.NoofStory), 3);

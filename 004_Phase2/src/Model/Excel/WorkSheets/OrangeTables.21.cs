@@ -10,7 +10,7 @@ using Phase2.Model.Report;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         public static double Item26dataOrangeTable2(
             ExcelSheetData ExcelData,

@@ -12,7 +12,7 @@ namespace Phase2.Model.Excel.WorkSheets
     /// <summary>
     /// Class for Getting Orange Output Tables
     /// </summary>
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Method to get Item 35 37 Orange Table

@@ -8,7 +8,7 @@ using System.Drawing;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         public static void Item35_37OrangeTableT2(ExcelSheetData ExcelData, Worksheet wksheet, int startRow, int startCol, List<double> BonusPR, List<double> BonusSC)
         {

@@ -10,7 +10,7 @@ using System.Linq;
 #endregion
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes one site-coverage table: the header row at startRow, then the values of every

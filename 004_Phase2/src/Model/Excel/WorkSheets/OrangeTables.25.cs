@@ -9,7 +9,7 @@ using XlHAlign = Microsoft.Office.Interop.Excel.XlHAlign;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         public static void ItemScCalculationOrangeTable2(
            ExcelSheetData ExcelData,

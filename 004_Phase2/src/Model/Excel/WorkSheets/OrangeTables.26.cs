@@ -10,7 +10,7 @@ using Phase2.Model.Report;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes the title at startRow - 1, the header at startRow and one data row per premise

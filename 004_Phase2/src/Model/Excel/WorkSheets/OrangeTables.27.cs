@@ -2,7 +2,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Microsoft.Office.Interop.Excel;
 using Phase2.Model.Calculation;
-using Phase2.Model.Geometry;
 using Phase2.Model.Parameters;
 using Phase2.Model.Report;
 using System;
@@ -14,7 +13,7 @@ using Color = System.Drawing.Color;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes the title, header row, one row per room group and two total rows, and returns how

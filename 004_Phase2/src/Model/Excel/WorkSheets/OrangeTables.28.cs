@@ -11,7 +11,7 @@ using Grid = Microsoft.Office.Interop.Excel;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes the plot-ratio and site-coverage sheet row by row into columns B–S, using the row

@@ -1,13 +1,12 @@
 using Microsoft.Office.Interop.Excel;
 using Phase2.Model.Excel.WorkSheets;
-using Policies.IRefuseRoom;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes the title at startRow - 1, headers at startRow and three data rows below them, so

@@ -6,7 +6,7 @@ using Microsoft.Office.Interop.Excel;
 namespace Phase2.Model.Excel.WorkSheets
 
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         public static void Item4datOrangeTableT1(ExcelSheetData ExcelData, Worksheet wksheet, int startRow,
            int startCol, List<(double, string)> results, string titleName)

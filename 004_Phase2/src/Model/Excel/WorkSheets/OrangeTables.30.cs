@@ -16,7 +16,7 @@ using Range = Microsoft.Office.Interop.Excel.Range;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes one header row at startRow and one data row just below it, starting at startCol.

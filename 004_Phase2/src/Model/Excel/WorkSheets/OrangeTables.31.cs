@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes the title at startRow - 1, headers at startRow, three use rows below them and a

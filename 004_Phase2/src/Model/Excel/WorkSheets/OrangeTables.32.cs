@@ -8,7 +8,7 @@ namespace Phase2.Model.Excel.WorkSheets
 {
     using Excel = Microsoft.Office.Interop.Excel;
 
-    public class OrangeTables
+    public partial class OrangeTables
     {
        
 

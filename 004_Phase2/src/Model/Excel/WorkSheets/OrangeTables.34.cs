@@ -5,7 +5,6 @@ using System.Linq;
 
 using Microsoft.Office.Interop.Excel;
 
-using Phase2.Model.Excel.StyleContainer;
 using System.Reflection;
 using System.Drawing;
 using Phase2.Model.Report;
@@ -13,7 +12,7 @@ using Type = System.Type;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         public static double TBE2_new(ExcelSheetData ExcelData, Worksheet wksheet, int startRow, int startCol, System.Data.DataTable dt, IEnumerable<AreaObject> TBEs)
         {

@@ -1,17 +1,12 @@
 using Autodesk.Revit.UI;
 using Microsoft.Office.Interop.Excel;
 using Phase2.Model.Calculation;
-using Phase2.Model.Help;
-using Phase2.Model.MainCalculation;
-using Phase2.Model.Operation;
 using Phase2.Model.Parameters;
 using Phase2.Model.Report;
-using Phase2.SettingsFolder;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Phase2.Model.PointsEntry;
 using Application = Microsoft.Office.Interop.Excel.Application;
 using Color = System.Drawing.Color;
 

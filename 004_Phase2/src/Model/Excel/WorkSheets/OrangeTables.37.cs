@@ -1,7 +1,6 @@
 using Autodesk.Revit.DB;
 using Microsoft.Office.Interop.Excel;
 using Phase2.Model.Calculation;
-using Phase2.Model.General;
 using Phase2.Model.Report;
 using System;
 using System.Collections.Generic;
@@ -29,7 +28,7 @@ namespace Phase2.Model.Excel.WorkSheets
                 TablesData.CreateTableColumnsNames(startRow, startCol, ExcelData.HeaderNames, wksheet, Color.DarkOrange);
 
                 wksheet.Name = ExcelData.Name;
-                var Para = new Parameters();
+                var Para = new Parameters.Parameters();
                 var i = 0;//index
                 var LvName = "";
                 double DomConcessionGFA = 0;

@@ -1,6 +1,5 @@
 using Phase2.Model.Parameters;
 using Phase2.Model.Report;
-using Phase2.Model.Reports;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlTypes;
@@ -9,7 +8,7 @@ using System.Linq;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         #region Building Classification
 

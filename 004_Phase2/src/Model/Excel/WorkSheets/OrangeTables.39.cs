@@ -4,12 +4,11 @@ using System.Linq;
 using Microsoft.Office.Interop.Excel;
 using Phase2.Model.Report;
 using Phase2.Model.Excel;
-using Phase2.Model.Excel.Sheet;
 
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
 
         /// <summary>

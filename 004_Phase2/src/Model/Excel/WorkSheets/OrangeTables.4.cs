@@ -1,6 +1,5 @@
 using Autodesk.Revit.DB;
 using Microsoft.Office.Interop.Excel;
-using Phase2.Model.Excel.ExcelTableFormatterStyling;
 using Phase2.Model.Report;
 using System;
 using System.Collections.Generic;
@@ -10,7 +9,7 @@ using Range = Microsoft.Office.Interop.Excel.Range;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         public static bool Item4datOrangeTableT2(ExcelSheetData ExcelData, Worksheet wksheet, int startRow, int startCol, IEnumerable<IGrouping<object, AreaObject>> groupedareaObjects, IEnumerable<AreaObject> HotelBoHs, string titleName, int remarkVal)
         {

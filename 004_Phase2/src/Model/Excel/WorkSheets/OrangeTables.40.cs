@@ -10,7 +10,7 @@ using Phase2.Model.Report;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes the titled table with its top-left header cell at column 12 (L) of row startRow,

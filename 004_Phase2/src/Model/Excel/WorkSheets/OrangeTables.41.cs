@@ -5,7 +5,7 @@ using Microsoft.Office.Interop.Excel;
 using Phase2.Model.Report;
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public  class OrangeTables
+    public  partial class OrangeTables
     {
 
 

@@ -5,7 +5,7 @@ using System.Windows.Media;
 using Microsoft.Office.Interop.Excel;
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes one storey's table: a merged title row at startRow - 1, a header row at startRow,

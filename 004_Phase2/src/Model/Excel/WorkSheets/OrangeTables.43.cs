@@ -8,7 +8,7 @@ namespace Phase2.Model.Excel.WorkSheets
 {
     using Excel = Microsoft.Office.Interop.Excel;
 
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes one storey block: title at startRow - 1, headers at startRow, one row per area

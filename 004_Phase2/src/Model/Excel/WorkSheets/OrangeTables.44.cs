@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         public static int UFAUFSFloorSummaryOrangeTable(ExcelSheetData ExcelData, Worksheet wksheet, int startRow, int startCol, string titleName, IEnumerable<AreaObject> rooms, IEnumerable<IGrouping<object, AreaObject>> groupedareaObjs)
         {

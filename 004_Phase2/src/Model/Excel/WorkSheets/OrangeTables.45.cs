@@ -314,7 +314,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                             {
                                                 foreach (var tp in item)
                                                 {
-                                                    TotalP += Convert.ToInt32(aobj.Overriding_Person_Count) * aobj.NoofStory;
+                                                    TotalP = Convert.ToInt32(aobj.Overriding_Person_Count) * aobj.NoofStory;
                                                 }
                                             }
                                             else
@@ -577,7 +577,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                             {
                                                 foreach (var s in item)
                                                 {
-                                                    TotalP += Convert.ToInt32(item.FirstOrDefault().Overriding_Person_Count * item.FirstOrDefault().NoofStory);
+                                                    TotalP = Convert.ToInt32(item.FirstOrDefault().Overriding_Person_Count * item.FirstOrDefault().NoofStory);
                                                 }
                                             }
                                             else

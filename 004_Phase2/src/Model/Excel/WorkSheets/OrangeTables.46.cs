@@ -1,9 +1,7 @@
 using Microsoft.Office.Interop.Excel;
-using Phase2.Model.BuildingInfoObj;
 using Phase2.Model.Calculation;
 using Phase2.Model.Parameters;
 using Phase2.Model.Report;
-using Phase2.Utils;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -12,7 +10,7 @@ using System.Linq;
 namespace Phase2.Model.Excel.WorkSheets
 {
     // Create Sanitary Fitment Tables
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes one sanitary fitment row per groupedTable row under a dark orange header at

@@ -12,7 +12,7 @@ using Phase2.Model.Report;
 namespace Phase2.Model.Excel.WorkSheets
 {
     
-    public class OrangeTables
+    public partial class OrangeTables
     {
 
         public static int SFOrangeTableT5(ExcelSheetData ExcelData,Application xlApp, Worksheet wksheet, int startRow, int startCol, IGrouping<object, Autodesk.Revit.DB.Level> GLv, IEnumerable<FamilyInstanceObj> famInstanceobjs, List<AreaObject> areaObjects, string titleName)

@@ -11,7 +11,7 @@ using Microsoft.Office.Interop.Excel;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes table tablenum (1 to 5) of the SelteVel checking report. Its header row is at

@@ -11,7 +11,7 @@ using System.Drawing;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
        /// <summary>
        /// Writes a header row at startRow, one row per area below it, then a totals row directly

@@ -12,7 +12,7 @@ using Color = Microsoft.Office.Interop.Excel.XlRgbColor;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes one table whose header sits on startRow; data rows follow directly below it, and

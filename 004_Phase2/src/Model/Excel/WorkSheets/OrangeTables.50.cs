@@ -9,7 +9,7 @@ using Phase2.Model.Excel;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes the header row at startRow, one row per area directly below it and then a totals

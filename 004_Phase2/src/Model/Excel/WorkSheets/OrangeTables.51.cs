@@ -8,7 +8,7 @@ using Application = Microsoft.Office.Interop.Excel.Application;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes headers at startRow, one row per area below them, then a totals row straight

@@ -9,7 +9,7 @@ using Phase2.Model.Parameters;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
          /// <summary>
          /// Writes one header row at startRow and one data row per area below it, then a totals

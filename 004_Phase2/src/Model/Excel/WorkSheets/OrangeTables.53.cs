@@ -9,7 +9,7 @@ using System.Drawing;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class OrangeTables
+    public partial class OrangeTables
     {
         /// <summary>
         /// Writes one table: a header row at startRow from column startCol, one row per area object

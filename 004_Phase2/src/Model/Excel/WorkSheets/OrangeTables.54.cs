@@ -2,12 +2,6 @@ using Autodesk.Revit.DB;
 using Microsoft.CSharp.RuntimeBinder;
 using Microsoft.Office.Interop.Excel;
 using Phase2.Core.Commands;
-using Phase2.Core.SplitElements;
-using Phase2.Model.BCAConstants;
-using Phase2.Model.Constants;
-using Phase2.Model.DataFormForModify.Group;
-using Phase2.Model.Material;
-using Phase2.Model.MEPObject;
 using Phase2.Model.Parameters;
 using Phase2.Model.Report;
 using Phase2.Service;
@@ -15,11 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CNApp = Microsoft.Office.Interop.Excel.Application;
-using Phase2.Model.Check;
-using Phase2.Model.BimObject;
 using System.Threading;
-using static Phase2.Model.BCAConstants.StaticStrings;
-using static Phase2.Model.BCAConstants.Helpers;
 using WinForm = System.Windows.Forms;
 
 namespace Phase2.Model.Excel.WorkSheets

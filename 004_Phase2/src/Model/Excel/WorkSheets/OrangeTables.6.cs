@@ -6,7 +6,6 @@ using System.Runtime;
 using Autodesk.Revit.DB;
 using System.Windows.Forms;
 using OfficeOpenXml;
-using Phase2.Model.Extensible_Storage;
 using Phase2.Model.Report;
 using Phase2.Model.Calculation;
 using Autodesk.Revit.DB.Architecture;
@@ -95,7 +94,7 @@ namespace Phase2.Model.Excel.WorkSheets
 
 
 
-                        var areal_objs = group.AsEnumerable().BalsorUPsSameMultiplexNew(BalUPAObjs, Rooms,true);
+                        var areal_objs = AreaObject.BalsorUPsSameMultiplexNew(group, BalUPAObjs, Rooms,true);
                         var ufs = areal_objs.UFSs;
                         var otherBalUPAObjs = areal_objs.OtherBalUPAObjs; var concessionAObjects = areal_objs.ConcessionAObjs;
                         var getBalorUPsMultplex = ufs;

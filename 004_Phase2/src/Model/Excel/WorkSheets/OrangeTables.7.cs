@@ -2,7 +2,6 @@ using Autodesk.Revit.DB;
 using Phase2.Model.Excel.WorkSheets;
 using Phase2.Model.Parameters;
 using Phase2.Model.Report;
-using Phase2.ViewModel.Commands;
 using System;
 using System.Collections.Generic;
 using System.Data;

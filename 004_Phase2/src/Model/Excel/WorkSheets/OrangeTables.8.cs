@@ -75,7 +75,8 @@ namespace Phase2.Model.Excel.WorkSheets
                         ACGFA = 0;
                         SameMultiplexBalUPareas = 0;
                         AfterBouns_SameMultiplexBalUPareas = 0;
-                        var SameLevelPremiseBalOROP = AreaObject.BalsorUPsSameMultiplex(sameConcessionArea, BalUPAObjs, Rooms, true, out IEnumerable<AreaObject> SameMultiplexBalconyArea, out IEnumerable<AreaObject> SameMultiplexUPArea);
+                        IEnumerable<AreaObject> SameMultiplexBalconyArea = null, SameMultiplexUPArea = null;
+                        var SameLevelPremiseBalOROP = AreaObject.BalsorUPsSameMultiplex(sameConcessionArea, BalUPAObjs, Rooms, true, ref SameMultiplexBalconyArea, ref SameMultiplexUPArea);
 
                         IEnumerable<AreaObject> FirstBalGroupObject = SameMultiplexBalconyArea;
                         // These are AC platforms on the same location, level name and premise ID

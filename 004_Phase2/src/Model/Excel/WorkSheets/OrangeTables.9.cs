@@ -95,7 +95,7 @@ namespace Phase2.Model.Excel.WorkSheets
                         IEnumerable<AreaObject> ACFACBalMUArea = null;
 
                         var SMU = AreaObject.BalsorUPsSameMultiplex(d.AsEnumerable(),
-                            BalUPAObjs, Rooms, true, out BalUpObjs, out ACFACBalMUArea);
+                            BalUPAObjs, Rooms, true, ref BalUpObjs, ref ACFACBalMUArea);
 
 
 

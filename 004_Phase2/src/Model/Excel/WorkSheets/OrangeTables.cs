@@ -14,7 +14,7 @@ namespace Phase2.Model.Excel.WorkSheets
     /// startRow, then one data row per AreaObject from startRow + 1, with columns in HeaderNames
     /// order from startCol.
     /// </summary>
-    public class OrangeTables
+    public partial class OrangeTables
     {
         #region item1data1
 

@@ -10,7 +10,7 @@ namespace Phase2.Model.Excel.WorkSheets
 	/// Builds the usable-floor-area summary with one label column and two value columns, one for
 	/// each equipment-room check.
 	/// </summary>
-	public class SummarizeTables
+	public partial class SummarizeTables
 	{
 		/// <summary>
 		/// startRow and startCol must both be at least 2, because headings go one row above and one

@@ -1,7 +1,6 @@
 using Microsoft.Office.Interop.Excel;
 using System.Collections.Generic;
 using System.Linq;
-using Phase2.Model.Manager;
 using Phase2.Model.Report;
 
 

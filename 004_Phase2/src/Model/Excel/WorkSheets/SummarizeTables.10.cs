@@ -10,7 +10,7 @@ using Label = System.Windows.Controls.Label;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
         /// <summary>
         /// Writes title cells, one bold header row at startRow, then one row per group beneath it.

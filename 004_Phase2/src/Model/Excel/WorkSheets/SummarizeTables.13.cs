@@ -14,7 +14,7 @@ namespace Phase2.Model.Excel.WorkSheets
     /// Writes one summary table: a merged title row, a shaded header row, then one bordered row per
     /// group of area records.
     /// </summary>
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
         public static void SummaryTableStorey_Flat_ScheduleV2(ExcelSheetData ExcelData, Microsoft.Office.Interop.Excel.Worksheet wksheet, int startRow, int startCol, IEnumerable<IGrouping<object, Level>> groupedlevels, IEnumerable<IGrouping<object, AreaObject>> AllAObjs, string titleName)
         {

@@ -1,19 +1,19 @@
 using Autodesk.Revit.DB;
 using Microsoft.Office.Interop.Excel;
 using Newtonsoft.Json;
-using Phase2.Model.Excel.Context;
 using Phase2.Model.Report;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using Color = System.Drawing.Color;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
   /// <summary>
   /// Writes summary tables into Excel worksheets for the model report.
   /// </summary>
-  public class SummarizeTables
+  public partial class SummarizeTables
   {
     /// <summary>
     /// Draws a title row, a header row, then one row per level, in group order and then level order

@@ -7,7 +7,7 @@ using Phase2.Model.Report;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
         /// <summary>
         /// Writes a title row, a header row and one data row per group, with the title in the row

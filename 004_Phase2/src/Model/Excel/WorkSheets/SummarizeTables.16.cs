@@ -1,19 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Phase2.Model.Filter;
 using RevitAPI = Autodesk.Revit.DB;
 using RevitAPIUI = Autodesk.Revit.UI;
 using System.Data;
 using System.Windows;
-using Phase2.Model.Checker;
 using Phase2.Model.Report;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
     using Excel = Microsoft.Office.Interop.Excel;
 
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
         /// <summary>
         /// Writes a merged title row at startRow - 1, a grey header row at startRow, then one row

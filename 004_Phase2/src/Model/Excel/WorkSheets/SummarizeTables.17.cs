@@ -7,7 +7,7 @@ namespace Phase2.Model.Excel.WorkSheets
 {
     using Excel = Microsoft.Office.Interop.Excel;
 
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
         /// <summary>
         /// Writes the title, header and data rows starting at startRow and startCol, which are

@@ -9,17 +9,14 @@ using OfficeOpenXml.Style;
 using OfficeOpenXml;
 using System.Drawing;
 using Phase2.Model.Calculation;
-using Phase2.Model.Util;
 using Color = System.Drawing.Color;
 using Autodesk.Revit.DB.ExtensibleStorage;
-using Phase2.Model.RevitData;
-using Phase2.Model.Excel.ExcelModel;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
     using Excel = Microsoft.Office.Interop.Excel;
 
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
         #region Level 
         /// <summary>
@@ -64,7 +61,7 @@ namespace Phase2.Model.Excel.WorkSheets
                             switch (ExcelData.HeaderNames[j])
                             {
                                 case "Elevation (mPD)":
-                                    wksheet.Cells[rowIndex + startRow + 1, j + startCol] = item.Elevation.FeettoM();
+                                    wksheet.Cells[rowIndex + startRow + 1, j + startCol] = UnitConversion.FeettoM(item.Elevation);
                                     break;
                                 case "Level":
                                     wksheet.Cells[rowIndex + startRow + 1, j + startCol] = item.Name;

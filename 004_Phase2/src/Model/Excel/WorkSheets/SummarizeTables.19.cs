@@ -8,7 +8,7 @@ using DataTable = System.Data.DataTable;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
         public static void FlexibleSCandSetbackSummaryTableV2(ExcelSheetData ExcelData, ExcelInterop.Worksheet wksheet, int startRow, int startCol, double StreetLevel)
         {

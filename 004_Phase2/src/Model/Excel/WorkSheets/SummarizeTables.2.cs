@@ -2,8 +2,6 @@ using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Microsoft.Office.Interop.Excel;
-using Phase2.Model.Excel.ExcelData;
-using Phase2.Model.ExcelEvents;
 using Phase2.Model.Report;
 using System;
 using System.Collections;
@@ -20,7 +18,7 @@ using Autodesk.Revit.Exceptions;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
 
         /// <summary>

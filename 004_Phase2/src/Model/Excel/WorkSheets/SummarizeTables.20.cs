@@ -4,13 +4,12 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.Drawing;
 using System.Linq;
-using static Training2.Core.GlobalData;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
     using Excel = Microsoft.Office.Interop.Excel;
 
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
 
         /// <summary>

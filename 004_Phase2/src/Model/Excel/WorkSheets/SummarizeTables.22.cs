@@ -4,7 +4,6 @@ using OfficeOpenXml.Style;
 using OfficeOpenXml.Table;
 using Phase2.Model.Calculation;
 using Phase2.Model.Excel.WorkSheets;
-using Phase2.Model.Helper;
 using Phase2.Model.Parameters;
 using Phase2.Model.Report;
 using System;
@@ -18,7 +17,7 @@ using XlDirection = Microsoft.Office.Interop.Excel.XlDirection;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
 
         /// <summary>

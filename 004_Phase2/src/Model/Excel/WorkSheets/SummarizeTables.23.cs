@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Phase2.Model.ExtensibleStorage;
 using System.Windows.Media;
 using Excel = Microsoft.Office.Interop.Excel;
 using MessageBox = System.Windows.MessageBox;
@@ -10,7 +9,7 @@ using System.Drawing;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
         /// <summary>
         /// Draws an optional title, a header row at startRow and values at startRow + 1, from

@@ -1,8 +1,5 @@
 using Microsoft.Office.Interop.Excel;
-using Phase2.Model.Comparer;
-using Phase2.Model.Excel.WorkSheets.Imputs;
 using Phase2.Model.Report;
-using Phase2.View.Main;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Phase2.Model.Excel.GlobalData;
 using Phase2.Model.Report;
-using Phase2.ViewModel.Report;
-using Phase2.Commands.Phase2.UI;
 using System.Windows.Forms;
 using System.Drawing;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
         /// <summary>
         /// Writes the title and header at startRow, then one row per group from startRow + 1, with

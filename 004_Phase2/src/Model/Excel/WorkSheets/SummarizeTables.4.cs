@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Data;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using Phase2.Views;
 using System.Drawing;
 
 using Phase2.Model.Calculation;
@@ -17,7 +16,7 @@ using Phase2.Model.Report;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
         /// <summary>
         /// Writes one row per zone group directly below the header row at startRow. Each column is
@@ -224,7 +223,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                     wksheet.Cells[RowIndx + startRow + 1, col + startCol] = benchdoubleRe;
                                 }
                                 break;
-                            case "Population Factor\r\n(For uses not under Cap 123i)/\r\nActual Count":
+                            case "Population \r\nFactor\r\n(For uses not under Cap 123i)":
 
                                 // A null factor compares as false here, so the cell stays empty.
                                 if (areaObject.FirstOrDefault()?.Overriding_Occupancy_Factor > 0) //if there was a non-zero Overridden Occupancy Factor)

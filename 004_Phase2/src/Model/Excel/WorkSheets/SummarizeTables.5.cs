@@ -1,6 +1,4 @@
 using Microsoft.Office.Interop.Excel;
-using Phase2.Model.Car_Park;
-using Phase2.Model.LFA;
 using Phase2.Model.Report;
 using System;
 using System.Collections.Generic;
@@ -15,7 +13,7 @@ using System.Windows.Media.Media3D;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
 
 

@@ -9,7 +9,7 @@ using System.Linq;
 namespace Phase2.Model.Excel.WorkSheets
 {
 
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
 
         public static void Item35_37SummaryGrayTable(ExcelSheetData ExcelData,Worksheet wksheet,int startRow,int startCol, List<string> HeaderNames, IEnumerable<AreaObject> areaObjects,Bonus bonus,double BonusPR,double BonusSC)

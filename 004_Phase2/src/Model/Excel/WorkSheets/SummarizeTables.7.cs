@@ -1,7 +1,6 @@
 using Microsoft.Office.Interop.Excel;
 using Newtonsoft.Json.Linq;
 using Phase2.Model.Report;
-using Phase2.Services;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -11,7 +10,7 @@ using Action = System.Action;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
 
 

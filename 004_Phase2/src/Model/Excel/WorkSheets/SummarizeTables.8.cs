@@ -1,5 +1,4 @@
 using Microsoft.Office.Interop.Excel;
-using Phase2.Model.Excel.WorkSheets.Item38Tabel;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -8,7 +7,7 @@ using System.Runtime.CompilerServices;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
         /// <summary>
         /// Fills one gray summary table: title cells from HeadersCell, a bold header row at

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace Phase2.Model.Excel.WorkSheets
 {
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
         /// <summary>
         /// Writes the title block, the headers at startRow and startCol, then one row per premises

@@ -5,7 +5,7 @@ namespace Phase2.Model.Excel.WorkSheets
     /// <summary>
     /// Has no fields, so constructing an instance has no side effects.
     /// </summary>
-    public class SummarizeTables
+    public partial class SummarizeTables
     {
         public SummarizeTables()
         {

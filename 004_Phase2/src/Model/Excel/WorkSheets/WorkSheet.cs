@@ -4,9 +4,6 @@ using Phase2.Model.Report; // From ReportModel.cs
 using Phase2.Model.Excel.WorkSheets; // From WorkSheetData.cs
 using System.Linq;
 using System.Drawing;
-using Phase2.Storage; // From AreaType.cs
-using Phase2.Model.Excel.WorkSheets.SWFArea; // From TablesData.cs
-using RVT_EXCEL_Python1;
 
 namespace Phase2.Model.Excel.WorkSheets
 {

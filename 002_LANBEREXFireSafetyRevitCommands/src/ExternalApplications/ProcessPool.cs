@@ -1,0 +1,56 @@
+#region Namespaces
+
+using System;
+using System.Threading;
+
+#endregion
+
+namespace LANBEREX.FireSafety.Revit.Commands.ExternalApplications;
+
+/// <summary>
+/// The slots for checker processes shared by every ProcessTaskFactory in the session. A factory
+/// starts a task only with a slot, and the task's releaser gives the slot back.
+/// </summary>
+public class ProcessPool
+{
+    /// <summary>
+    /// One pool for the whole session ("shared", "global" in ProcessTaskFactory).
+    /// </summary>
+    public static ProcessPool Instance { get; } = new();
+
+    /// <summary>
+    /// The size is not in the code: one checker process per processor is inferred.
+    /// </summary>
+    private readonly SemaphoreSlim _slots = new(Environment.ProcessorCount, Environment.ProcessorCount);
+
+    /// <summary>
+    /// Takes a free slot without waiting. On success the releaser frees it on its first Dispose;
+    /// when every slot is taken it returns false and a null releaser.
+    /// </summary>
+    public bool TryAcquireSlot(out IDisposable? releaser)
+    {
+        if (!_slots.Wait(0))
+        {
+            releaser = null;
+            return false;
+        }
+
+        releaser = new SlotReleaser(_slots);
+        return true;
+    }
+
+    private sealed class SlotReleaser : IDisposable
+    {
+        private SemaphoreSlim? _slots;
+
+        public SlotReleaser(SemaphoreSlim slots)
+        {
+            _slots = slots;
+        }
+
+        public void Dispose()
+        {
+            Interlocked.Exchange(ref _slots, null)?.Release();
+        }
+    }
+}

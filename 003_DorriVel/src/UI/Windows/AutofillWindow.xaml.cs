@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using System.Windows;
+using Autodesk.Revit.UI;
+using DorriVel.Model.Report;
+
+namespace DorriVel.UI.Windows
+{
+    /// <summary>
+    /// Smart Input's review window: the areas it wrote values to.
+    /// </summary>
+    public partial class AutofillWindow : Window
+    {
+        private ExternalCommandData _commandData;
+
+        public AutofillWindow(ExternalCommandData commandData)
+        {
+            InitializeComponent();
+            _commandData = commandData;
+        }
+
+        public void PopulateGridView(List<AreaObject> areaObjects)
+        {
+            ResultGrid.ItemsSource = areaObjects;
+        }
+    }
+}
