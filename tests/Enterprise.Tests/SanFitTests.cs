@@ -28,67 +28,14 @@ namespace Enterprise.Tests
     {
         private const string Shortfall = "Provided sanitary fitment is less than required";
 
-        /// <summary>
-        /// Runs the command as a person would: the save dialog is accepted under its default name
-        /// (the project name) in the current folder, its "create the file?" question is answered OK,
-        /// and "Do You Want to open the File" is answered No. Any other message box (an error) is
-        /// closed and its text returned, so a failure shows instead of hanging.
-        /// </summary>
-        private static (Result result, string folder, List<string> messages) RunAnsweringDialogs()
-        {
-            var doc = TestModels.Open("examples/sanfit.json");
-            var folder = Path.Combine(Path.GetTempPath(), "sanfit-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            var messages = new List<string>();
-            var previous = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = folder;
-            var timer = new Timer { Interval = 200 };
-            // A click opens the next dialog (the save button asks whether to create the file) in
-            // a modal loop of its own; clicking after the tick returns lets the timer see it.
-            void Click(Form form, Button button) => form.BeginInvoke((Action)(() => button?.PerformClick()));
-            timer.Tick += (s, e) =>
-            {
-                foreach (var form in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    var buttons = Buttons(form).ToList();
-                    Button Named(string name) => buttons.FirstOrDefault(b => b.Text.Replace("&", "") == name);
-                    if (form.Text == "Open")
-                        Click(form, Named("No"));
-                    else if (form.Text == "Save path of the file to be exported")
-                        Click(form, (Button)form.AcceptButton);
-                    else if (form.Text == "Save" && Named("OK") != null)
-                        Click(form, Named("OK"));
-                    else
-                    {
-                        messages.Add(form.Text + ": " + string.Join(" ", Labels(form)));
-                        Click(form, (Button)form.AcceptButton ?? buttons.FirstOrDefault());
-                    }
-                }
-            };
-            try
-            {
-                timer.Start();
-                var result = TestModels.Run<SanFitCommand>(doc, out _);
-                return (result, folder, messages);
-            }
-            finally
-            {
-                timer.Stop();
-                Environment.CurrentDirectory = previous;
-            }
-        }
-
-        private static IEnumerable<Button> Buttons(Control c) => c.Controls.Cast<Control>().SelectMany(x => (x is Button b ? new[] { b } : new Button[0]).Concat(Buttons(x)));
-        private static IEnumerable<string> Labels(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x.Text }.Concat(Labels(x)));
-
         [Fact]
         public void SanFit_SavesTheWorkbookWithFiguresFromTheModel()
         {
-            var (result, folder, messages) = RunAnsweringDialogs();
+            var (result, _, path, messages) = TestModels.RunAnsweringDialogs<SanFitCommand>(TestModels.Open("examples/sanfit.json"), "SanFit Tower");
+            var folder = Path.GetDirectoryName(path);
 
             Assert.Equal(Result.Succeeded, result);
             Assert.Empty(messages);
-            var path = Path.Combine(folder, "SanFit Tower.xlsx");
             Assert.True(File.Exists(path), "no workbook in " + folder + ": " + string.Join(", ", Directory.GetFiles(folder)));
             using (var package = new ExcelPackage(new FileInfo(path)))
             {

@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.StandIn;
 using Autodesk.Revit.UI;
 using Newtonsoft.Json.Linq;
-
-// The commands keep their document in static fields, so tests must not run in parallel.
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Enterprise.Tests
 {
@@ -32,6 +31,62 @@ namespace Enterprise.Tests
         /// <summary>Runs the command class as a ribbon button does, through the host stand-in.</summary>
         public static Result Run<TCommand>(Document document, out string message, IDictionary<string, string> journal = null) where TCommand : IExternalCommand =>
             RevitHost.Program.Run(document, typeof(TCommand).Assembly.Location, typeof(TCommand).FullName, journal ?? new Dictionary<string, string>(), out message);
+
+        /// <summary>
+        /// Runs a workbook command as a person would: the save dialog is accepted under its default
+        /// name in a fresh folder, its "create the file?" box (title "Save") with OK, and "Do You Want
+        /// to open the File" with No; any other box is closed and its title and text returned, so a
+        /// failure shows instead of hanging. The file name is typed with the folder in front, as
+        /// Mono's dialog opens in the folder it last saved to (kept in ~/.mono/mwf_config). Each box
+        /// is answered once, through BeginInvoke: a click made inside the Tick would open the next
+        /// box inside it, and Mono's timer does not tick again until the Tick returns.
+        /// </summary>
+        public static (Result result, string message, string path, List<string> boxes) RunAnsweringDialogs<TCommand>(Document doc, string fileName) where TCommand : IExternalCommand
+        {
+            var folder = Path.Combine(Path.GetTempPath(), typeof(TCommand).Name + "-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var boxes = new List<string>();
+            var answered = new HashSet<Form>();
+            var previous = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = folder;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && answered.Add(f)).ToList())
+                {
+                    var buttons = Controls(form).OfType<Button>().ToList();
+                    Func<string, Button> button = text => buttons.First(b => b.Text.Replace("&", "") == text);
+                    Button click;
+                    if (form.Text == "Save path of the file to be exported")
+                    {
+                        var name = Controls(form).OfType<ComboBox>().First(c => c.Text == fileName);
+                        name.Text = Path.Combine(folder, name.Text + ".xlsx");
+                        click = (Button)form.AcceptButton;
+                    }
+                    else if (form.Text == "Save") click = button("OK");
+                    else if (form.Text == "Open") click = button("No");
+                    else
+                    {
+                        boxes.Add(form.Text + ": " + string.Join(" ", Controls(form).Select(c => c.Text)));
+                        click = form.AcceptButton as Button ?? buttons.First();
+                    }
+                    form.BeginInvoke(new Action(click.PerformClick));
+                }
+            };
+            try
+            {
+                timer.Start();
+                var result = Run<TCommand>(doc, out string message);
+                return (result, message, Path.Combine(folder, fileName + ".xlsx"), boxes);
+            }
+            finally
+            {
+                timer.Stop();
+                Environment.CurrentDirectory = previous;
+            }
+        }
+
+        private static IEnumerable<Control> Controls(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(Controls(x)));
 
         public static string Text(Element element, string parameter) => element.LookupParameter(parameter).AsString();
     }
