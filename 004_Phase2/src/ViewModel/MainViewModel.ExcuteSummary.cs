@@ -25,11 +25,6 @@ namespace Phase2.ViewModel
     {
         public void ExcuteSummary(int mode)
         {
-            // Checked before the dialog, so the BD export fails without asking for a path.
-            if (mode != 2)
-            {
-                throw new NotImplementedException("MainViewModel.ExcuteSummary(" + mode + "): the BD workbook (mode 1) is not written yet.");
-            }
             string path = AskSummaryPath();
             // Cancel does nothing, as in SanFit.
             if (path == null) { return; }
@@ -37,10 +32,11 @@ namespace Phase2.ViewModel
             Excel.Application app = new Excel.Application();
             Excel.Workbooks workbooks = app.Workbooks;
             Excel.Workbook workbook = workbooks.Add();
-            List<AreaObject> AreaObjs = CreateSummaryAreaObjects(out _);
+            List<AreaObject> AreaObjs = CreateSummaryAreaObjects(out List<LevelObject> levelObjects);
             // The checking table merges cells that hold text; Excel would ask about each.
             app.DisplayAlerts = false;
-            LandsDepartmentSummary(workbook, AreaObjs);
+            if (mode == 1) { BuildingsDepartmentSummary(workbook, AreaObjs, levelObjects); }
+            else { LandsDepartmentSummary(workbook, AreaObjs); }
             app.DisplayAlerts = true;
             SaveSummaryWorkbook(workbooks, workbook, path);
             AskToOpenSummary(path);

@@ -170,23 +170,23 @@ namespace Phase2.Model.Excel.WorkSheets
                             Roofs, Gardens, MutlipleShopLocation);
                         foreach (dynamic roomItem in GetAreaObjects)
                         {
-                            // A col of 0 means the value has no side column and is skipped. Any
+                            // A ColNo of 0 means the value has no side column and is skipped. Any
                             // other col n lands in sheet column n + 13, so col 1 is column 14 and
                             // col 12 is column 25.
-                            if (roomItem.col != 0)
+                            if (roomItem.ColNo != 0)
                             {
                                 wksheet.Cells[
                                                 counter + startRow + 1,
-                                                roomItem.col + 13] = roomItem.val;
+                                                roomItem.ColNo + 13] = roomItem.Value;
 
-                                wksheet.Cells[counter + startRow + 1, roomItem.col + 13].HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter; // horizontal alignment
+                                wksheet.Cells[counter + startRow + 1, roomItem.ColNo + 13].HorizontalAlignment = Microsoft.Office.Interop.Excel.XlHAlign.xlHAlignCenter; // horizontal alignment
                                 // The width is read back from the displayed text after writing,
                                 // and the column is only ever widened, never narrowed. For
                                 // example, 20 characters in a 15-wide column gives a width of 23.
-                                string cellText = wksheet.Cells[counter + startRow + 1, roomItem.col + 13].Text;
-                                if (cellText != null && wksheet.Cells[counter + startRow + 1, roomItem.col + 13].ColumnWidth < cellText.Length)
+                                string cellText = wksheet.Cells[counter + startRow + 1, roomItem.ColNo + 13].Text;
+                                if (cellText != null && wksheet.Cells[counter + startRow + 1, roomItem.ColNo + 13].ColumnWidth < cellText.Length)
                                 {
-                                    wksheet.Cells[counter + startRow + 1, roomItem.col + 13].ColumnWidth = cellText.Length + 3;
+                                    wksheet.Cells[counter + startRow + 1, roomItem.ColNo + 13].ColumnWidth = cellText.Length + 3;
                                 }
                             }
 

@@ -102,7 +102,7 @@ namespace Phase2.Model.Excel.WorkSheets
                         }
                         // The border is drawn for every header column, including ones no case
                         // matched.
-                        wksheet.Cells[row + startRow + 1, i + startCol].BorderAround(Microsoft.Office.Interop.Excel.XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(System.Drawing.Color.Black));
+                        wksheet.Cells[row + startRow + 1, i + startCol].BorderAround(Type.Missing, Microsoft.Office.Interop.Excel.XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(System.Drawing.Color.Black));
 
 
                     }
@@ -212,7 +212,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                 }
 
                         }
-                        wksheet.Cells[row + startRow + 1, i + startCol].BorderAround(Microsoft.Office.Interop.Excel.XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(System.Drawing.Color.Black));
+                        wksheet.Cells[row + startRow + 1, i + startCol].BorderAround(Type.Missing, Microsoft.Office.Interop.Excel.XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(System.Drawing.Color.Black));
 
 
                     }
