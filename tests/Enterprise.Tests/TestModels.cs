@@ -52,14 +52,15 @@ namespace Enterprise.Tests
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && answered.Add(f)).ToList())
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !answered.Contains(f)).ToList())
                 {
                     var buttons = Controls(form).OfType<Button>().ToList();
                     Func<string, Button> button = text => buttons.First(b => b.Text.Replace("&", "") == text);
                     Button click;
                     if (form.Text == "Save path of the file to be exported")
                     {
-                        var name = Controls(form).OfType<ComboBox>().First(c => c.Text == fileName);
+                        var name = Controls(form).OfType<ComboBox>().FirstOrDefault(c => c.Text == fileName);
+                        if (name == null) continue;     // not filled in yet: the next tick answers it
                         name.Text = Path.Combine(folder, name.Text + ".xlsx");
                         click = (Button)form.AcceptButton;
                     }
@@ -70,6 +71,7 @@ namespace Enterprise.Tests
                         boxes.Add(form.Text + ": " + string.Join(" ", Controls(form).Select(c => c.Text)));
                         click = form.AcceptButton as Button ?? buttons.First();
                     }
+                    answered.Add(form);
                     form.BeginInvoke(new Action(click.PerformClick));
                 }
             };
