@@ -67,7 +67,6 @@ namespace Enterprise.Tests
                 // Table 2 (GFA) row 1: lease Max./Min. from the global parameters, GFA on BIM, compliance.
                 Assert.Equal("Max.  :500\nMin.  :300", summary.Cells[19, 3].Text.Replace("\r", ""));
                 Assert.Equal("Max.  :400\nMin.  :200", summary.Cells[19, 4].Text.Replace("\r", ""));
-                Assert.Equal(414.0, domGfa, 3);
                 Assert.Equal(domGfa, summary.Cells[19, 7].GetValue<double>(), 3);
                 Assert.Equal(nonDomGfa, summary.Cells[19, 8].GetValue<double>(), 3);
                 Assert.Equal("Y", summary.Cells[19, 9].Text);

@@ -59,6 +59,26 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void AreaObjectsCreator_PassesOverAFilledRegionBesideRoomsAndAreas()
+        {
+            var room = Area(12, "Lobby", 200.0, new JObject());
+            room["class"] = "Room";
+            var doc = ModelFile.Read(new JObject
+            {
+                ["elements"] = new JArray
+                {
+                    new JObject { ["id"] = 2, ["class"] = "Level", ["name"] = "2/F" },
+                    room,
+                    Area(10, "Balcony", 100.0, new JObject()),
+                    new JObject { ["id"] = 20, ["class"] = "FilledRegion", ["level"] = 2, ["parameters"] = new JObject { ["Comments"] = "hatch" } }
+                }
+            });
+            BDExportCommand.doc = doc;
+
+            Assert.Equal(new[] { 12, 10 }, new ExportCommand().AreaObjectsCreator().Select(a => a.ID));
+        }
+
+        [Fact]
         public void WizardSteps_AreBuiltAlikeInBothLanguages()
         {
             string[] Ids(SmartWizardLanguage language) =>

@@ -151,7 +151,7 @@ namespace DorriVel.Core.Commands
             List<AreaObject> areaObjects = new List<AreaObject>();
             foreach (var room in Collector.RoomsAndAreas)
             {
-                if (room.get_Parameter(BuiltInParameter.ROOM_AREA).AsDouble() != 0)
+                if ((room.get_Parameter(BuiltInParameter.ROOM_AREA)?.AsDouble() ?? 0) != 0)
                 {
                     var object1 = new AreaObject();
                     object1.Level = room.Document.GetElement(room.LevelId) as Level;

@@ -177,7 +177,7 @@ namespace DorriVel.UI.Windows
                     if (cells[iii, columnDefinition]?.Value2 != null && cells[iii, columnType2]?.Value2 != null)
                     {
                         if (param.CheckCaseFunctionofArea.Contains(cella1))
-                            rules2.Add(new RulesClass(item, cella4));
+                            rules2.Add(new RulesClass(item, cella1));
                     }
 
                     if (cells[iii, columnbas]?.Value2 != null && cells[iii, columnbasDefinition]?.Value2 != null)
