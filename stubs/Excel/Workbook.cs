@@ -228,7 +228,7 @@ namespace Microsoft.Office.Interop.Excel
     public interface Name
     {
         string Name { get; }
-        dynamic RefersTo { get; }
+        Range RefersToRange { get; }
     }
 
     public class Names : IEnumerable
@@ -275,8 +275,7 @@ namespace Microsoft.Office.Interop.Excel
 
             public string Name => Scope == null ? Key : Quote(Scope.Name) + "!" + Key;
 
-            public dynamic RefersTo => Sheet == null ? "=" + Formula
-                : "=" + Quote(Sheet.Name) + "!" + new Range(Sheet, Area.R1, Area.C1, Area.R2, Area.C2).Address;
+            public Range RefersToRange => Sheet == null ? null : new Range(Sheet, Area.R1, Area.C1, Area.R2, Area.C2);
 
             private static string Quote(string sheet) => sheet.All(char.IsLetterOrDigit) ? sheet : "'" + sheet.Replace("'", "''") + "'";
         }

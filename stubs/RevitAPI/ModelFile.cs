@@ -45,6 +45,7 @@
 //   RevitLinkInstance: "link" (linked model file, relative to this file), type a RevitLinkType
 //     ("loaded": false for an unloaded link)
 //   SketchPlane: "origin", "normal"
+//   ViewSchedule: "header": [["text", ...], ...]  the header section's cell texts, row by row
 using System;
 using System.IO;
 using System.Linq;

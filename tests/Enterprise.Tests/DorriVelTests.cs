@@ -1,10 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.StandIn;
+using Autodesk.Revit.UI;
 using DorriVel.Core.Commands;
+using DorriVel.Core.Handlers;
 using DorriVel.Model.Report;
 using DorriVel.Model.Wizard;
 using Newtonsoft.Json.Linq;
+using OfficeOpenXml;
 using Phase2.Core.Commands;
 using Xunit;
 
@@ -76,6 +82,54 @@ namespace Enterprise.Tests
             BDExportCommand.doc = doc;
 
             Assert.Equal(new[] { 12, 10 }, new ExportCommand().AreaObjectsCreator().Select(a => a.ID));
+        }
+
+        /// <summary>A workbook whose named tables hold the given rows, each table in its own sheet.</summary>
+        private static string Workbook(params (string name, object[,] cells)[] tables)
+        {
+            var path = Path.Combine(Path.GetTempPath(), "smart-import-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            using (var package = new ExcelPackage())
+            {
+                foreach (var (name, cells) in tables)
+                {
+                    var sheet = package.Workbook.Worksheets.Add(name);
+                    sheet.Cells[2, 2].LoadFromArrays(Enumerable.Range(0, cells.GetLength(0))
+                        .Select(r => Enumerable.Range(0, cells.GetLength(1)).Select(c => cells[r, c]).ToArray()));
+                    package.Workbook.Names.Add(name, sheet.Cells[2, 2, cells.GetLength(0) + 1, cells.GetLength(1) + 1]);
+                }
+                package.SaveAs(new FileInfo(path));
+            }
+            return path;
+        }
+
+        [Fact]
+        public void SmartImport_WritesEachSelectedTableIntoTheScheduleOfItsName_ReplacingRowsOnTheNextImport()
+        {
+            var doc = ModelFile.Read(new JObject { ["elements"] = new JArray() });
+            var app = new UIApplication(new Autodesk.Revit.ApplicationServices.Application()) { ActiveUIDocument = new UIDocument(doc) };
+            Func<JToken[]> schedules = () => ModelFile.Write(doc)["elements"].Where(e => (string)e["class"] == "ViewSchedule").ToArray();
+            ExcelImportHandler.ScheduleNames = new List<string>();
+            ExcelImportHandler.FilePath = Workbook(
+                ("bd_item1_table1", new object[,] { { "Item", "Area (m²)" }, { "Flat A", 12.5 }, { "Flat B", 30 } }),
+                ("sf_separated_table1", new object[,] { { "WC", "2" } }),
+                ("not_selected", new object[,] { { "x" } }));
+            ExcelImportHandler.TableNames = new List<string> { "bd_item1_table1", "sf_separated_table1" };
+
+            ExternalEvent.Create(new ExcelImportHandler()).Raise();
+            ExternalEvent.RunPending(app);
+
+            Assert.Equal(new[] { "bd_item1_table1", "sf_separated_table1" }, schedules().Select(s => (string)s["name"]));
+            Assert.Equal("[[\"Item\",\"Area (m²)\"],[\"Flat A\",\"12.5\"],[\"Flat B\",\"30\"]]", schedules()[0]["header"].ToString(Newtonsoft.Json.Formatting.None));
+            Assert.Equal("[[\"WC\",\"2\"]]", schedules()[1]["header"].ToString(Newtonsoft.Json.Formatting.None));
+            Assert.Equal("Smart Import: 2 table(s) imported.", TaskDialog.Shown.Last());
+
+            ExcelImportHandler.FilePath = Workbook(("bd_item1_table1", new object[,] { { "Total" } }));
+            ExcelImportHandler.TableNames = new List<string> { "bd_item1_table1" };
+            ExternalEvent.Create(new ExcelImportHandler()).Raise();
+            ExternalEvent.RunPending(app);
+
+            Assert.Equal(2, schedules().Length);
+            Assert.Equal("[[\"Total\"]]", schedules()[0]["header"].ToString(Newtonsoft.Json.Formatting.None));
         }
 
         [Fact]

@@ -45,6 +45,7 @@ namespace Enterprise.Tests
         {
             var folder = Path.Combine(Path.GetTempPath(), typeof(TCommand).Name + "-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
+            var path = Path.Combine(folder, fileName + ".xlsx");
             var boxes = new List<string>();
             var answered = new HashSet<Form>();
             var previous = Environment.CurrentDirectory;
@@ -59,10 +60,10 @@ namespace Enterprise.Tests
                     Button click;
                     if (form.Text == "Save path of the file to be exported")
                     {
-                        var name = Controls(form).OfType<ComboBox>().FirstOrDefault(c => c.Text == fileName);
-                        if (name == null) continue;     // not filled in yet: the next tick answers it
-                        name.Text = Path.Combine(folder, name.Text + ".xlsx");
-                        click = (Button)form.AcceptButton;
+                        var name = Controls(form).OfType<ComboBox>().FirstOrDefault(c => c.Text == fileName || c.Text == path);
+                        click = form.AcceptButton as Button;
+                        if (name == null || click == null) continue;     // not filled in yet: the next tick answers it
+                        name.Text = path;
                     }
                     else if (form.Text == "Save") click = button("OK");
                     else if (form.Text == "Open") click = button("No");
@@ -71,15 +72,17 @@ namespace Enterprise.Tests
                         boxes.Add(form.Text + ": " + string.Join(" ", Controls(form).Select(c => c.Text)));
                         click = form.AcceptButton as Button ?? buttons.First();
                     }
+                    // A button that cannot take the click yet (the box is still being shown) ignores
+                    // it, so the box is answered again on the next tick.
                     answered.Add(form);
-                    form.BeginInvoke(new Action(click.PerformClick));
+                    form.BeginInvoke(new Action(() => { if (click.CanSelect) click.PerformClick(); else answered.Remove(form); }));
                 }
             };
             try
             {
                 timer.Start();
                 var result = Run<TCommand>(doc, out string message);
-                return (result, message, Path.Combine(folder, fileName + ".xlsx"), boxes);
+                return (result, message, path, boxes);
             }
             finally
             {

@@ -133,7 +133,7 @@ namespace Autodesk.Revit.DB
     public class View : Element
     {
         public View() { BuiltInCategory = BuiltInCategory.OST_Views; }
-        public ViewType ViewType => Enum.TryParse(Data.Value<string>("viewType"), out ViewType t) ? t : ViewType.Undefined;
+        public ViewType ViewType => this is ViewSchedule ? ViewType.Schedule : Enum.TryParse(Data.Value<string>("viewType"), out ViewType t) ? t : ViewType.Undefined;
         public bool IsTemplate => Data.Value<bool?>("isTemplate") ?? false;
         public Level GenLevel => Document?.GetElement(LevelId) as Level;
     }

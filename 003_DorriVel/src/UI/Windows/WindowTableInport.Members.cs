@@ -7,13 +7,13 @@ namespace DorriVel.UI.Windows
 {
     public partial class WindowTableInport
     {
-        /// <summary>Names of the document's schedules, loaded when the window opens.</summary>
+        /// <summary>
+        /// Names of the document's schedules, loaded when the window opens; Import hands them to
+        /// the handler, which replaces the rows of a schedule named here.
+        /// </summary>
         private List<string> _scheduleNames = new List<string>();
 
-        /// <summary>
-        /// Loads the names of the document's schedules (inferred from the constructor's comment,
-        /// "load the hidden lists of schedules"); none without a document.
-        /// </summary>
+        /// <summary>Loads the names of the document's schedules (not templates); none without a document.</summary>
         private void LoadAllSchedules()
         {
             if (doc == null)

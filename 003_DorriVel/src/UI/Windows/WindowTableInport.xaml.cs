@@ -9,6 +9,8 @@ using System.Runtime.InteropServices;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.Attributes;
 
+using DorriVel.Core.Handlers;
+
 namespace DorriVel.UI.Windows
 {
     /// <summary>
@@ -131,6 +133,22 @@ namespace DorriVel.UI.Windows
                 // Освобождаем COM-объекты
                 Marshal.ReleaseComObject(excelApp);
             }
+        }
+
+        /// <summary>
+        /// Hands the workbook, the selected named tables and the document's schedule names to the
+        /// import handler and raises its event; with no table selected it does nothing.
+        /// </summary>
+        private void ButtonImport_Click(object sender, System.Windows.RoutedEventArgs e)
+        {
+            if (listboxNameTable.SelectedItems.Count == 0)
+                return;
+            ExcelImportHandler.FilePath = txtFileName.Text;
+            ExcelImportHandler.TableNames = new List<string>();
+            foreach (string name in listboxNameTable.SelectedItems)
+                ExcelImportHandler.TableNames.Add(name);
+            ExcelImportHandler.ScheduleNames = _scheduleNames;
+            _externalEvent.Raise();
         }
     }
 }
