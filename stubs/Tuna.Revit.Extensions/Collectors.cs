@@ -48,7 +48,6 @@ namespace Tuna.Revit.Extensions
     /// <summary>Category ids of the built-in categories the add-ins collect.</summary>
     public static class BuiltInCategories
     {
-        public static ElementId Rooms => new ElementId(BuiltInCategory.OST_Rooms);
         public static ElementId Areas => new ElementId(BuiltInCategory.OST_Areas);
         public static ElementId Doors => new ElementId(BuiltInCategory.OST_Doors);
         public static ElementId Windows => new ElementId(BuiltInCategory.OST_Windows);

@@ -11,23 +11,13 @@ namespace Tuna.Revit.Extensions
         public TransactionRollbackException() : base("The transaction was rolled back on request.") { }
     }
 
-    /// <summary>How a transaction run through NewTransaction/NewTransactionGroup ended.</summary>
-    public sealed class TransactionResult
-    {
-        internal TransactionResult(TransactionStatus status, Exception exception = null) { Status = status; Exception = exception; }
-        public TransactionStatus Status { get; }
-        /// <summary>The exception that ended the action, if any.</summary>
-        public Exception Exception { get; }
-        public bool IsCommitted => Status == TransactionStatus.Committed;
-    }
-
     public static class TransactionExtensions
     {
         /// <summary>
         /// Runs the action in a new transaction and commits it. A TransactionRollbackException rolls
         /// the transaction back quietly; any other exception rolls it back and is rethrown.
         /// </summary>
-        public static TransactionResult NewTransaction(this Document document, Action<FailureHandlingOptions> action, string name = "Tuna transaction")
+        public static void NewTransaction(this Document document, Action<FailureHandlingOptions> action, string name = "Tuna transaction")
         {
             using (var transaction = new Transaction(document, name))
             {
@@ -37,11 +27,11 @@ namespace Tuna.Revit.Extensions
                     var options = transaction.GetFailureHandlingOptions();
                     action(options);
                     transaction.SetFailureHandlingOptions(options);
-                    return new TransactionResult(transaction.Commit());
+                    transaction.Commit();
                 }
-                catch (TransactionRollbackException e)
+                catch (TransactionRollbackException)
                 {
-                    return new TransactionResult(transaction.RollBack(), e);
+                    transaction.RollBack();
                 }
                 catch
                 {
@@ -55,7 +45,7 @@ namespace Tuna.Revit.Extensions
         /// Runs the action in a transaction group and assimilates it. Any exception (a
         /// TransactionRollbackException or another) rolls the group back and is swallowed.
         /// </summary>
-        public static TransactionResult NewTransactionGroup(this Document document, Action action, string name = "Tuna transaction group")
+        public static void NewTransactionGroup(this Document document, Action action, string name = "Tuna transaction group")
         {
             using (var group = new TransactionGroup(document, name))
             {
@@ -63,11 +53,11 @@ namespace Tuna.Revit.Extensions
                 try
                 {
                     action();
-                    return new TransactionResult(group.Assimilate());
+                    group.Assimilate();
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    return new TransactionResult(group.RollBack(), e);
+                    group.RollBack();
                 }
             }
         }

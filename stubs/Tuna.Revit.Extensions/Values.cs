@@ -12,7 +12,6 @@ namespace Tuna.Revit.Extensions
         public static bool AlmostEquals(this double value, double other, double tolerance = 1e-9) => Math.Abs(value - other) <= tolerance;
 
         public static double FeetToMillimeters(this double feet) => feet * MillimetersPerFoot;
-        public static double MillimetersToFeet(this double millimeters) => millimeters / MillimetersPerFoot;
         public static double MillimetersToFeet(this int millimeters) => millimeters / MillimetersPerFoot;
         /// <summary>Millimetres to feet (Revit's internal length unit).</summary>
         public static double ConvertToFeet(this double millimeters) => millimeters / MillimetersPerFoot;

@@ -20,7 +20,7 @@ namespace Enterprise.Tests
         private static void AssertGroupedAs(Document doc, List<ModelCurve> curves, string groupName)
         {
             var group = Assert.Single(doc.Elements.OfType<Group>(), g => g.GroupType.Name.StartsWith(groupName));
-            Assert.Equal(curves.Select(c => c.Id.Value).OrderBy(v => v), group.GetMemberIds().Select(id => id.Value).OrderBy(v => v));
+            Assert.Equal(curves.Select(c => c.Id.Value).OrderBy(v => v), group.Data["members"].Values<long>().OrderBy(v => v));
         }
 
         [Fact]
@@ -186,7 +186,7 @@ namespace Enterprise.Tests
                 Assert.Single(second);                                           // b-a repeats a-b across calls
                 Assert.Equal(2, undeduplicated.Count);                           // no key set: no de-duplication
                 Assert.True(second[0].GeometryCurve.GetEndPoint(1).IsAlmostEqualTo(new XYZ(0, 10, 10)));   // c-d, in feet
-                Assert.All(first.Concat(second), m => Assert.True(m.SketchPlane.GetPlane().Normal.IsAlmostEqualTo(XYZ.BasisZ)));
+                Assert.All(first.Concat(second), m => Assert.True(((SketchPlane)doc.GetElement(new ElementId(m.Data.Value<long>("sketchPlane")))).GetPlane().Normal.IsAlmostEqualTo(XYZ.BasisZ)));
                 transaction.Commit();
             }
         }

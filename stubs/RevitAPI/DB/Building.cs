@@ -32,9 +32,6 @@ namespace Autodesk.Revit.DB
     {
         private readonly List<Phase> _phases;
         internal PhaseArray(IEnumerable<Phase> phases) { _phases = phases.ToList(); }
-        public int Size => _phases.Count;
-        public bool IsEmpty => _phases.Count == 0;
-        public Phase this[int index] => _phases[index];
         public IEnumerator GetEnumerator() => _phases.GetEnumerator();
     }
 
@@ -56,7 +53,6 @@ namespace Autodesk.Revit.DB
         private readonly List<CompoundStructureLayer> _layers;
         internal CompoundStructure(IEnumerable<CompoundStructureLayer> layers) { _layers = layers.ToList(); }
         public IList<CompoundStructureLayer> GetLayers() => _layers.ToList();
-        public int LayerCount => _layers.Count;
         public double GetWidth() => _layers.Sum(l => l.Width);
     }
 

@@ -5,7 +5,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public enum CurveElementType { Invalid, ModelCurve, DetailCurve, SymbolicCurve, ReferenceLine, CurveByPoints, RoomSeparation, SpaceSeparation, AreaSeparation }
+    public enum CurveElementType { ModelCurve, RoomSeparation }
 
     public partial class CurveElement : Element
     {
@@ -15,8 +15,6 @@ namespace Autodesk.Revit.DB
 
         public CurveElementType CurveElementType =>
             Enum.TryParse(Data.Value<string>("curveElementType"), out CurveElementType t) ? t : CurveElementType.ModelCurve;
-
-        public SketchPlane SketchPlane => Document?.GetElement(new ElementId(Data.Value<long?>("sketchPlane") ?? -1)) as SketchPlane;
 
         /// <summary>The line style (a graphics style element); setting it is a recorded change.</summary>
         public Element LineStyle
@@ -46,10 +44,7 @@ namespace Autodesk.Revit.DB
     public partial class ModelCurveArray : System.Collections.IEnumerable
     {
         private readonly System.Collections.Generic.List<ModelCurve> _items = new System.Collections.Generic.List<ModelCurve>();
-        public int Size => _items.Count;
-        public bool IsEmpty => _items.Count == 0;
         public void Append(ModelCurve curve) => _items.Add(curve);
-        public ModelCurve this[int index] => _items[index];
         public System.Collections.IEnumerator GetEnumerator() => _items.GetEnumerator();
     }
 

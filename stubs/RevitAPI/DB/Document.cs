@@ -16,9 +16,6 @@ namespace Autodesk.Revit.DB
         public string Title { get; set; }
         public string PathName { get; set; } = "";
         public Guid Guid { get; }
-        public bool IsLinked { get; internal set; }
-        public bool IsModifiable => OpenTransactions > 0;
-        public bool IsReadOnly { get; set; }
         public ProjectInfo ProjectInformation => Elements.OfType<ProjectInfo>().FirstOrDefault();
         public View ActiveView { get; set; }
         public ApplicationServices.Application Application { get; set; }
@@ -27,7 +24,6 @@ namespace Autodesk.Revit.DB
         public IEnumerable<Element> Elements => _elements.Values.OrderBy(e => e.Id.Value).ToList();
 
         public Element GetElement(ElementId id) => id != null && _elements.TryGetValue(id, out var e) ? e : null;
-        public Element GetElement(string uniqueId) => _elements.Values.FirstOrDefault(e => e.UniqueId == uniqueId);
 
         /// <summary>Adds an element under its own id, or a new one when it has none.</summary>
         public T AddElement<T>(T element) where T : Element
@@ -39,17 +35,6 @@ namespace Autodesk.Revit.DB
             RecordChange(() => _elements.Remove(element.Id));
             return element;
         }
-
-        public ICollection<ElementId> Delete(ElementId id)
-        {
-            var element = GetElement(id);
-            if (element == null) return new List<ElementId>();
-            _elements.Remove(id);
-            RecordChange(() => _elements[id] = element);
-            return new List<ElementId> { id };
-        }
-
-        public void Regenerate() { }
 
         // ---- transactions: every change is recorded while one is open, so RollBack can undo it ----
         internal int OpenTransactions { get; set; }

@@ -20,7 +20,6 @@ namespace Autodesk.Revit.DB
         public Category Category => BuiltInCategory == BuiltInCategory.INVALID ? null : Category.Of(BuiltInCategory);
         public virtual string Name { get => _name ?? ""; set { var old = _name; Document?.RecordChange(() => _name = old); _name = value; } }
         public ParameterSet Parameters => new ParameterSet(ParameterList);
-        public bool IsValidObject => Document != null && Document.GetElement(Id) == this;
 
         /// <summary>Fields of the model file that this element's kind reads (geometry, links, ...).</summary>
         public JObject Data { get; set; } = new JObject();
@@ -29,7 +28,6 @@ namespace Autodesk.Revit.DB
         public Parameter LookupParameter(string name) => ParameterList.FirstOrDefault(p => p.Definition.Name == name);
         public Parameter get_Parameter(BuiltInParameter parameter) =>
             ParameterList.FirstOrDefault(p => ((InternalDefinition)p.Definition).BuiltInParameter == parameter);
-        public IList<Parameter> GetParameters(string name) => ParameterList.Where(p => p.Definition.Name == name).ToList();
 
         /// <summary>Adds a parameter (model loading and tests); returns it.</summary>
         public Parameter AddParameter(string name, StorageType storageType, object value, ForgeTypeId dataType = null, BuiltInParameter builtIn = BuiltInParameter.INVALID)
@@ -64,22 +62,18 @@ namespace Autodesk.Revit.DB
                 return category;
             }
         }
-        public static Category GetCategory(Document document, BuiltInCategory builtIn) => Of(builtIn);
     }
 
     public class Level : Element
     {
         public Level() { BuiltInCategory = BuiltInCategory.OST_Levels; }
         public double Elevation { get => Data.Value<double?>("elevation") ?? 0.0; set => Data["elevation"] = value; }
-        public double ProjectElevation => Elevation;
     }
 
     public class ProjectInfo : Element
     {
         public ProjectInfo() { BuiltInCategory = BuiltInCategory.OST_ProjectInformation; }
         public override string Name { get => Data.Value<string>("name") ?? ""; set => Data["name"] = value; }
-        public string Number => Data.Value<string>("number") ?? "";
-        public string Address => Data.Value<string>("address") ?? "";
     }
 
     /// <summary>A room or area: name, number and area come from its built-in parameters.</summary>
@@ -140,11 +134,7 @@ namespace Autodesk.Revit.DB
 
     public class ViewPlan : View { }
 
-    public class SharedParameterElement : Element
-    {
-        public Guid GuidValue => Guid.TryParse(Data.Value<string>("guid"), out var g) ? g : Guid.Empty;
-        public InternalDefinition GetDefinition() => new InternalDefinition(Name, SpecTypeId.String.Text);
-    }
+    public class SharedParameterElement : Element { }
 }
 
 namespace Autodesk.Revit.DB.Architecture

@@ -1,7 +1,7 @@
 // Stand-in for Revit's API (not Revit itself): the enumerations the add-ins use.
 namespace Autodesk.Revit.DB
 {
-    public enum StorageType { None, Integer, Double, String, ElementId }
+    public enum StorageType { Integer, Double, String, ElementId }
 
     public enum BuiltInCategory
     {
@@ -17,11 +17,8 @@ namespace Autodesk.Revit.DB
         OST_Columns = -2000100,
         OST_StructuralColumns = -2001330,
         OST_RoomSeparationLines = -2000066,
-        OST_DetailComponents = -2000150,
         OST_GenericModel = -2000151,
         OST_PlumbingFixtures = -2001160,
-        OST_Furniture = -2000080,
-        OST_SpecialityEquipment = -2001350,
         OST_Levels = -2000240,
         OST_Views = -2000279,
         OST_ProjectInformation = -2003101,
@@ -30,7 +27,6 @@ namespace Autodesk.Revit.DB
         OST_Parking = -2001180,
         OST_FilledRegion = -2000190,
         OST_IOSModelGroups = -2000095,
-        OST_GenericLines = -2000050,
     }
 
     public enum BuiltInParameter

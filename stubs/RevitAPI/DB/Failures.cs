@@ -5,10 +5,6 @@ namespace Autodesk.Revit.DB
     public partial class FailureHandlingOptions
     {
         internal FailureHandlingOptions() { }
-        public bool ClearAfterRollback { get; private set; }
-        public bool DelayedMiniWarnings { get; private set; }
-        public FailureHandlingOptions SetClearAfterRollback(bool clear) { ClearAfterRollback = clear; return this; }
-        public FailureHandlingOptions SetDelayedMiniWarnings(bool delayed) { DelayedMiniWarnings = delayed; return this; }
     }
 
     public partial class Transaction

@@ -9,7 +9,6 @@ namespace Autodesk.Revit.DB
     public abstract class ElementFilter : IDisposable
     {
         public abstract bool PassesFilter(Element element);
-        public bool PassesFilter(Document document, ElementId id) => PassesFilter(document.GetElement(id));
         public void Dispose() { }
     }
 
@@ -41,7 +40,6 @@ namespace Autodesk.Revit.DB
     {
         private readonly IList<ElementFilter> _filters;
         public LogicalOrFilter(IList<ElementFilter> filters) { _filters = filters; }
-        public LogicalOrFilter(ElementFilter a, ElementFilter b) : this(new List<ElementFilter> { a, b }) { }
         public override bool PassesFilter(Element element) => _filters.Any(f => f.PassesFilter(element));
     }
 
@@ -49,7 +47,6 @@ namespace Autodesk.Revit.DB
     {
         private readonly IList<ElementFilter> _filters;
         public LogicalAndFilter(IList<ElementFilter> filters) { _filters = filters; }
-        public LogicalAndFilter(ElementFilter a, ElementFilter b) : this(new List<ElementFilter> { a, b }) { }
         public override bool PassesFilter(Element element) => _filters.All(f => f.PassesFilter(element));
     }
 
@@ -62,10 +59,6 @@ namespace Autodesk.Revit.DB
             if (document == null) throw new Exceptions.ArgumentNullException("document");
             _elements = document.Elements;
         }
-        public FilteredElementCollector(Document document, ElementId viewId) : this(document)
-        {
-            _elements = _elements.Where(e => !(e is ElementType) && !(e is View));
-        }
         public FilteredElementCollector(Document document, ICollection<ElementId> ids) : this(document)
         {
             _elements = _elements.Where(e => ids.Contains(e.Id));
@@ -77,12 +70,9 @@ namespace Autodesk.Revit.DB
         public FilteredElementCollector OfClass(Type type) => WherePasses(new ElementClassFilter(type));
         public FilteredElementCollector WhereElementIsNotElementType() => WherePasses(new ElementIsElementTypeFilter(true));
         public FilteredElementCollector WhereElementIsElementType() => WherePasses(new ElementIsElementTypeFilter());
-        public FilteredElementCollector Excluding(ICollection<ElementId> ids) { var s = _elements; _elements = s.Where(e => !ids.Contains(e.Id)); return this; }
 
         public IList<Element> ToElements() => _elements.ToList();
         public ICollection<ElementId> ToElementIds() => _elements.Select(e => e.Id).ToList();
-        public Element FirstElement() => _elements.FirstOrDefault();
-        public ElementId FirstElementId() => FirstElement()?.Id ?? ElementId.InvalidElementId;
         public int GetElementCount() => _elements.Count();
 
         public IEnumerator<Element> GetEnumerator() => _elements.ToList().GetEnumerator();

@@ -33,7 +33,6 @@ namespace Autodesk.Revit.DB
 
     public static class GlobalParametersManager
     {
-        public static bool AreGlobalParametersAllowed(Document document) => true;
         public static ISet<ElementId> GetAllGlobalParameters(Document document) =>
             new SortedSet<ElementId>(document.Elements.OfType<GlobalParameter>().Select(g => g.Id));
         public static ElementId FindByName(Document document, string name) =>

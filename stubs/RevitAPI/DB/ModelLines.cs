@@ -15,7 +15,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public enum GraphicsStyleType { Projection, Cut }
+    public enum GraphicsStyleType { Projection }
 
     public class Color
     {
@@ -23,7 +23,6 @@ namespace Autodesk.Revit.DB
         public byte Red { get; }
         public byte Green { get; }
         public byte Blue { get; }
-        public bool IsValid => true;
     }
 
     public partial class Category
@@ -62,9 +61,6 @@ namespace Autodesk.Revit.DB
             Style.SetData(graphicsStyleType == GraphicsStyleType.Projection ? "lineWeight" : "cutLineWeight", lineWeight);
         }
 
-        public int? GetLineWeight(GraphicsStyleType graphicsStyleType) =>
-            Style.Data.Value<int?>(graphicsStyleType == GraphicsStyleType.Projection ? "lineWeight" : "cutLineWeight") ?? 1;
-
         /// <summary>The subcategory's projection style; the stand-in creates no cut style (null).</summary>
         public GraphicsStyle GetGraphicsStyle(GraphicsStyleType graphicsStyleType) =>
             graphicsStyleType == GraphicsStyleType.Projection ? Style : null;
@@ -76,9 +72,6 @@ namespace Autodesk.Revit.DB
     /// <summary>The way a subcategory is drawn; a model curve's line style is one.</summary>
     public class GraphicsStyle : Element
     {
-        public GraphicsStyleType GraphicsStyleType =>
-            System.Enum.TryParse(Data.Value<string>("graphicsStyleType"), out GraphicsStyleType t) ? t : GraphicsStyleType.Projection;
-
         public Category GraphicsStyleCategory => Category.OfStyle(this);
 
         internal void SetData(string key, JToken value)
@@ -147,9 +140,6 @@ namespace Autodesk.Revit.DB
         public Group() { BuiltInCategory = BuiltInCategory.OST_IOSModelGroups; }
 
         public GroupType GroupType => Document?.GetElement(TypeId) as GroupType;
-
-        public IList<ElementId> GetMemberIds() =>
-            ((Data["members"] as JArray) ?? new JArray()).Select(t => new ElementId(t.Value<long>())).ToList();
     }
 }
 

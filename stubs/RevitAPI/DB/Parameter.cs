@@ -59,7 +59,6 @@ namespace Autodesk.Revit.DB
         public StorageType StorageType { get; }
         public bool IsReadOnly { get; set; }
         public bool HasValue => _value != null;
-        public bool IsShared => ((InternalDefinition)Definition).BuiltInParameter == BuiltInParameter.INVALID;
         public ElementId Id => new ElementId((long)((InternalDefinition)Definition).BuiltInParameter);
 
         /// <summary>The stored value as the model file holds it (string, double, int or ElementId).</summary>
@@ -88,9 +87,6 @@ namespace Autodesk.Revit.DB
         }
 
         public bool Set(string value) => Store(StorageType.String, value);
-        public bool Set(double value) => StorageType == StorageType.Integer ? Store(StorageType.Integer, (int)value) : Store(StorageType.Double, value);
-        public bool Set(int value) => StorageType == StorageType.Double ? Store(StorageType.Double, (double)value) : Store(StorageType.Integer, value);
-        public bool Set(ElementId value) => Store(StorageType.ElementId, value);
 
         private bool Store(StorageType type, object value)
         {
@@ -107,8 +103,6 @@ namespace Autodesk.Revit.DB
     {
         private readonly List<Parameter> _items;
         public ParameterSet(IEnumerable<Parameter> items) { _items = new List<Parameter>(items); }
-        public int Size => _items.Count;
-        public bool IsEmpty => _items.Count == 0;
         public IEnumerator GetEnumerator() => _items.GetEnumerator();
     }
 }
@@ -120,5 +114,4 @@ namespace Autodesk.Revit.Exceptions
     public class ArgumentException : ApplicationException { public ArgumentException(string message) : base(message) { } }
     public class ArgumentNullException : ArgumentException { public ArgumentNullException(string message) : base(message) { } }
     public class ModificationOutsideTransactionException : InvalidOperationException { public ModificationOutsideTransactionException() : base("Attempt to modify the model outside of transaction.") { } }
-    public class OperationCanceledException : ApplicationException { public OperationCanceledException(string message) : base(message) { } }
 }

@@ -42,7 +42,6 @@ namespace Autodesk.Revit.DB
                 if (!File.Exists(path)) return null;
                 _linkDocument = ModelFile.Open(path);
             }
-            _linkDocument.IsLinked = true;
             return _linkDocument;
         }
     }

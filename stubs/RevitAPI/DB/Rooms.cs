@@ -12,13 +12,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public enum SpatialElementBoundaryLocation { Finish, Center, CoreBoundary, CoreCenter }
-
-    public partial class SpatialElementBoundaryOptions
-    {
-        public SpatialElementBoundaryLocation SpatialElementBoundaryLocation { get; set; } = SpatialElementBoundaryLocation.Finish;
-        public bool StoreFreeBoundaryFaces { get; set; }
-    }
+    public partial class SpatialElementBoundaryOptions { }
 
     public partial class BoundarySegment
     {

@@ -3,7 +3,7 @@ using System;
 
 namespace Autodesk.Revit.DB
 {
-    public enum TransactionStatus { Uninitialized, Started, RolledBack, Committed, Pending, Error, Proceed }
+    public enum TransactionStatus { Uninitialized, Started, RolledBack, Committed }
 
     public partial class Transaction : IDisposable
     {
@@ -11,14 +11,11 @@ namespace Autodesk.Revit.DB
         private int _mark;
 
         public Transaction(Document document) { _document = document; }
-        public Transaction(Document document, string name) : this(document) { Name = name; }
+        public Transaction(Document document, string name) : this(document) { }
 
-        public string Name { get; set; }
         public TransactionStatus Status { get; private set; } = TransactionStatus.Uninitialized;
-        public bool HasStarted() => Status == TransactionStatus.Started;
-        public bool HasEnded() => Status == TransactionStatus.Committed || Status == TransactionStatus.RolledBack;
 
-        public TransactionStatus Start(string name) { Name = name; return Start(); }
+        public TransactionStatus Start(string name) => Start();
         public TransactionStatus Start()
         {
             if (Status == TransactionStatus.Started) throw new Exceptions.InvalidOperationException("The transaction has already started.");
@@ -51,18 +48,14 @@ namespace Autodesk.Revit.DB
         private readonly Document _document;
         private int _mark;
         public TransactionGroup(Document document) { _document = document; }
-        public TransactionGroup(Document document, string name) : this(document) { Name = name; }
-        public string Name { get; set; }
+        public TransactionGroup(Document document, string name) : this(document) { }
         public TransactionStatus Status { get; private set; } = TransactionStatus.Uninitialized;
-        public bool HasStarted() => Status == TransactionStatus.Started;
-        public TransactionStatus Start(string name) { Name = name; return Start(); }
         public TransactionStatus Start()
         {
             if (_document.OpenTransactions > 0) throw new Exceptions.InvalidOperationException("A transaction is open.");
             _mark = _document.UndoMark;
             return Status = TransactionStatus.Started;
         }
-        public TransactionStatus Commit() => Status = TransactionStatus.Committed;
         public TransactionStatus Assimilate() => Status = TransactionStatus.Committed;
         public TransactionStatus RollBack()
         {

@@ -10,13 +10,11 @@ namespace Autodesk.Revit.DB
         public static readonly XYZ BasisY = new XYZ(0, 1, 0);
         public static readonly XYZ BasisZ = new XYZ(0, 0, 1);
 
-        public XYZ() : this(0, 0, 0) { }
         public XYZ(double x, double y, double z) { X = x; Y = y; Z = z; }
 
         public double X { get; }
         public double Y { get; }
         public double Z { get; }
-        public double this[int index] => index == 0 ? X : index == 1 ? Y : Z;
 
         public XYZ Add(XYZ o) => new XYZ(X + o.X, Y + o.Y, Z + o.Z);
         public XYZ Subtract(XYZ o) => new XYZ(X - o.X, Y - o.Y, Z - o.Z);
@@ -36,7 +34,6 @@ namespace Autodesk.Revit.DB
         public static XYZ operator -(XYZ a, XYZ b) => a.Subtract(b);
         public static XYZ operator -(XYZ a) => a.Negate();
         public static XYZ operator *(XYZ a, double f) => a.Multiply(f);
-        public static XYZ operator *(double f, XYZ a) => a.Multiply(f);
         public static XYZ operator /(XYZ a, double f) => a.Divide(f);
 
         public override string ToString() => $"({X:0.000000000}, {Y:0.000000000}, {Z:0.000000000})";
@@ -44,7 +41,6 @@ namespace Autodesk.Revit.DB
 
     public class UV
     {
-        public UV() { }
         public UV(double u, double v) { U = u; V = v; }
         public double U { get; }
         public double V { get; }

@@ -4,18 +4,16 @@ using System;
 
 namespace Autodesk.Revit.UI
 {
-    public enum DockPosition { Top = 56, Left = 57, Right = 58, Bottom = 59, Tabbed = 60, Floating = 61 }
+    public enum DockPosition { Tabbed = 60, Floating = 61 }
 
     public class DockablePaneId
     {
-        public DockablePaneId(Guid guid) { Guid = guid; }
-        public Guid Guid { get; }
+        public DockablePaneId(Guid guid) { }
     }
 
     public static class BuiltInDockablePanes
     {
         public static DockablePaneId ProjectBrowser { get; } = new DockablePaneId(new Guid("b9d4f3f2-6b1f-4b5f-9e7a-3b7c1f0a0001"));
-        public static DockablePaneId PropertiesPalette { get; } = new DockablePaneId(new Guid("b9d4f3f2-6b1f-4b5f-9e7a-3b7c1f0a0002"));
     }
 
     public class DockablePaneState

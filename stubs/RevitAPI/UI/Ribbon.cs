@@ -9,15 +9,12 @@ namespace Autodesk.Revit.UI
     {
         private readonly Dictionary<string, List<RibbonPanel>> _tabs = new Dictionary<string, List<RibbonPanel>> { [""] = new List<RibbonPanel>() };
 
-        public IReadOnlyDictionary<string, List<RibbonPanel>> Tabs => _tabs;
-
         public void CreateRibbonTab(string tabName)
         {
             if (_tabs.ContainsKey(tabName)) throw new Exceptions.ArgumentException($"Tab '{tabName}' already exists.");
             _tabs[tabName] = new List<RibbonPanel>();
         }
 
-        public RibbonPanel CreateRibbonPanel(string panelName) => CreateRibbonPanel("", panelName);
         public RibbonPanel CreateRibbonPanel(string tabName, string panelName)
         {
             if (!_tabs.TryGetValue(tabName, out var panels)) throw new Exceptions.ArgumentException($"Tab '{tabName}' does not exist.");
@@ -27,7 +24,6 @@ namespace Autodesk.Revit.UI
             return panel;
         }
 
-        public List<RibbonPanel> GetRibbonPanels() => GetRibbonPanels("");
         public List<RibbonPanel> GetRibbonPanels(string tabName) =>
             _tabs.TryGetValue(tabName, out var panels) ? new List<RibbonPanel>(panels) : throw new Exceptions.ArgumentException($"Tab '{tabName}' does not exist.");
     }
@@ -36,7 +32,6 @@ namespace Autodesk.Revit.UI
     {
         public RibbonPanel(string name) { Name = name; }
         public string Name { get; }
-        public string Title { get; set; }
         public List<RibbonItem> Items { get; } = new List<RibbonItem>();
 
         public RibbonItem AddItem(RibbonItemData data)
@@ -49,9 +44,7 @@ namespace Autodesk.Revit.UI
 
     public abstract class RibbonItemData
     {
-        protected RibbonItemData(string name, string text) { Name = name; Text = text; }
-        public string Name { get; }
-        public string Text { get; set; }
+        protected RibbonItemData(string name, string text) { }
         public string ToolTip { get; set; }
         public ImageSource Image { get; set; }
         public ImageSource LargeImage { get; set; }
@@ -60,12 +53,7 @@ namespace Autodesk.Revit.UI
 
     public class PushButtonData : RibbonItemData
     {
-        public PushButtonData(string name, string text, string assemblyName, string className) : base(name, text)
-        {
-            AssemblyName = assemblyName; ClassName = className;
-        }
-        public string AssemblyName { get; set; }
-        public string ClassName { get; set; }
+        public PushButtonData(string name, string text, string assemblyName, string className) : base(name, text) { }
         internal override RibbonItem CreateItem() => new PushButton(this);
     }
 
@@ -77,22 +65,16 @@ namespace Autodesk.Revit.UI
 
     public abstract class RibbonItem
     {
-        protected RibbonItem(RibbonItemData data) { Name = data.Name; ItemText = data.Text; ToolTip = data.ToolTip; Image = data.Image; LargeImage = data.LargeImage; }
-        public string Name { get; }
-        public string ItemText { get; set; }
+        protected RibbonItem(RibbonItemData data) { ToolTip = data.ToolTip; LargeImage = data.LargeImage; }
         public string ToolTip { get; set; }
-        public ImageSource Image { get; set; }
         public ImageSource LargeImage { get; set; }
-        public bool Enabled { get; set; } = true;
     }
 
     public class RibbonButton : RibbonItem { protected RibbonButton(RibbonItemData data) : base(data) { } }
 
     public class PushButton : RibbonButton
     {
-        public PushButton(PushButtonData data) : base(data) { ClassName = data.ClassName; AssemblyName = data.AssemblyName; }
-        public string ClassName { get; }
-        public string AssemblyName { get; }
+        public PushButton(PushButtonData data) : base(data) { }
     }
 
     public class PulldownButton : RibbonButton

@@ -6,31 +6,17 @@ using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.ApplicationServices
 {
-    public class Application
-    {
-        public string VersionNumber { get; set; } = "2023";
-        public string VersionName => "Revit " + VersionNumber;
-        public string Username { get; set; } = Environment.UserName;
-    }
+    public class Application { }
 }
 
 namespace Autodesk.Revit.Attributes
 {
-    public enum TransactionMode { Automatic, Manual, ReadOnly }
-    public enum RegenerationOption { Automatic, Manual }
+    public enum TransactionMode { Manual }
 
     [AttributeUsage(AttributeTargets.Class)]
     public class TransactionAttribute : Attribute
     {
-        public TransactionAttribute(TransactionMode mode) { Mode = mode; }
-        public TransactionMode Mode { get; }
-    }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public class RegenerationAttribute : Attribute
-    {
-        public RegenerationAttribute(RegenerationOption option) { Option = option; }
-        public RegenerationOption Option { get; }
+        public TransactionAttribute(TransactionMode mode) { }
     }
 }
 
@@ -39,16 +25,13 @@ namespace Autodesk.Revit.DB
     public class ElementSet : System.Collections.IEnumerable
     {
         private readonly List<Element> _items = new List<Element>();
-        public int Size => _items.Count;
-        public bool IsEmpty => _items.Count == 0;
-        public bool Insert(Element element) { if (_items.Contains(element)) return false; _items.Add(element); return true; }
         public System.Collections.IEnumerator GetEnumerator() => _items.GetEnumerator();
     }
 }
 
 namespace Autodesk.Revit.UI
 {
-    public enum Result { Failed = -1, Succeeded = 0, Cancelled = 1 }
+    public enum Result { Failed = -1, Succeeded = 0 }
 
     public interface IExternalCommand
     {
@@ -79,22 +62,14 @@ namespace Autodesk.Revit.UI
         public ExternalCommandData(UIApplication application) { Application = application; }
         public UIApplication Application { get; }
         public IDictionary<string, string> JournalData { get; set; } = new Dictionary<string, string>();
-        public View View => Application.ActiveUIDocument?.Document?.ActiveView;
     }
 
-    public enum TaskDialogResult { None = 0, Ok = 1, Cancel = 2, Retry = 4, Yes = 6, No = 7, Close = 8 }
+    public enum TaskDialogResult { Close = 8 }
 
     public class TaskDialog
     {
         /// <summary>Every dialog shown so far, as "title: text" (the host prints them; tests read them).</summary>
         public static List<string> Shown { get; } = new List<string>();
-
-        public TaskDialog(string title) { Title = title; }
-        public string Title { get; set; }
-        public string MainInstruction { get; set; }
-        public string MainContent { get; set; }
-
-        public TaskDialogResult Show() => Show(Title, string.Join(Environment.NewLine, new[] { MainInstruction, MainContent }));
 
         public static TaskDialogResult Show(string title, string mainInstruction)
         {
@@ -104,7 +79,7 @@ namespace Autodesk.Revit.UI
         }
     }
 
-    public enum ExternalEventRequest { Accepted, Pending, Denied, TimedOut }
+    public enum ExternalEventRequest { Accepted, Pending }
 
     public interface IExternalEventHandler
     {
@@ -129,7 +104,6 @@ namespace Autodesk.Revit.UI
 
         /// <summary>Host side: how many created events have never been raised (work still under way).</summary>
         public static int AwaitedCount { get { lock (Pending) return _neverRaised; } }
-        public bool IsPending { get { lock (Pending) return _raised; } }
 
         public ExternalEventRequest Raise()
         {
