@@ -10,12 +10,9 @@ namespace DorriVel.UI.Windows
     /// </summary>
     public partial class AutofillWindow : Window
     {
-        private ExternalCommandData _commandData;
-
         public AutofillWindow(ExternalCommandData commandData)
         {
             InitializeComponent();
-            _commandData = commandData;
         }
 
         public void PopulateGridView(List<AreaObject> areaObjects)

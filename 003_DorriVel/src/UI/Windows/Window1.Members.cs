@@ -13,11 +13,6 @@ namespace DorriVel.UI.Windows
     /// </summary>
     public partial class Window1
     {
-        private ExternalCommandData _commandData;
-
-        /// <summary>Fire-safety category → requested check steps; null unless fire codes were asked for.</summary>
-        private Dictionary<string, List<string>> _fireSafetyMap;
-
         /// <summary>
         /// Opens on the tab whose header is tool and, for fire safety, on the sub-tab of the first
         /// requested category (inferred from the headers ExportCommand passes).
@@ -25,8 +20,6 @@ namespace DorriVel.UI.Windows
         public Window1(ExternalCommandData commandData, string tool, Dictionary<string, List<string>> fireSafetyMap)
         {
             InitializeComponent();
-            _commandData = commandData;
-            _fireSafetyMap = fireSafetyMap;
 
             var toolTab = ToolTabControl.Items.OfType<TabItem>().FirstOrDefault(t => (string)t.Header == tool);
             if (toolTab != null)
