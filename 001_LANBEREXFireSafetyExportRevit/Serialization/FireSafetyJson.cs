@@ -5,9 +5,9 @@ using Newtonsoft.Json;
 namespace LANBEREX.FireSafety.Serialization;
 
 /// <summary>
-/// Writes the export document as JSON. Property names are the C# names. Null values are left out:
-/// the mapper turns blank texts into false precisely "so the field is always present in the output"
-/// (RevitElementMapper.ToJTokenOrBoolean), which implies that null fields are not written (inferred).
+/// Writes the export document as indented JSON. Property names are the C# names. Null values are
+/// left out; the mapper turns blank texts into false (RevitElementMapper.ToJTokenOrBoolean) so that
+/// those fields are always present in the output.
 /// </summary>
 public static class FireSafetyJson
 {

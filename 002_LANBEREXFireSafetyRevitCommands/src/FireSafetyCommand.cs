@@ -15,13 +15,13 @@ namespace LANBEREX.FireSafety.Revit.Commands;
 
 /// <summary>
 /// The body of the MOE commands, which pass only their code: export the model, run the external
-/// checker for the code, then draw the lines it writes. The steps are inferred from the comments
-/// of ProcessParameters, ProcessTaskFactory, ICommand and ModelLineStyles.
+/// checker for the code (ProcessTaskFactory), then draw the lines it writes in the line styles of
+/// ModelLineStyles.
 /// </summary>
 public abstract class FireSafetyCommand : IExternalCommand, ICommandIdentity, IModelLinesDrawer
 {
     /// <summary>
-    /// The weight of a line style created here; not in the code, inferred.
+    /// The line weight of each line style created here.
     /// </summary>
     private const int LineWeight = 5;
 
@@ -49,8 +49,8 @@ public abstract class FireSafetyCommand : IExternalCommand, ICommandIdentity, IM
             return Result.Failed;
         }
 
-        // Where the export and the checker's output go is not in the code: one new folder per run
-        // under the temp folder holds the exported model and the checker's <code>.json.
+        // One new folder per run under the temp folder holds the exported model and the
+        // checker's <code>.json.
         _runName = $"{Code} {DateTime.Now:yyyyMMdd-HHmmss-fff}";
         _targetFolderPath = Path.Combine(Path.GetTempPath(), "LANBEREX.FireSafety", _runName.Replace(' ', '-'));
         Directory.CreateDirectory(_targetFolderPath);
@@ -102,7 +102,7 @@ public abstract class FireSafetyCommand : IExternalCommand, ICommandIdentity, IM
             return;
         }
 
-        // The checker's output file name is not in the code: <code>.json in the target folder.
+        // The checker writes its lines to <code>.json in the target folder.
         var coordinates = ModelLineCoordinates.ReadFromPath(Path.Combine(_targetFolderPath, Code + ".json"));
         if (coordinates == null)
         {

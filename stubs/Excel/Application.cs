@@ -1,5 +1,5 @@
-// Stand-in for Excel's COM interop assembly (Microsoft.Office.Interop.Excel), written from the
-// add-ins' calls: no Excel process is started, workbooks and their cells live in memory, and .xlsx
+// Stand-in for Excel's COM interop assembly (Microsoft.Office.Interop.Excel), the members the
+// add-ins call: no Excel process is started, workbooks and their cells live in memory, and .xlsx
 // files are written (Workbook.SaveAs) and read (Workbooks.Open) through EPPlus 4.5.3.3.
 // Members that Excel's interop types as object are dynamic here, as the callers use them.
 using System;

@@ -1,5 +1,5 @@
-// Stand-in for Tuna.Revit.Extensions (not that library): element collection on a document, written
-// from the calls of the fire-safety add-ins on top of the Revit API stand-in.
+// Stand-in for Tuna.Revit.Extensions (not that library): element collection on a document, the
+// members the fire-safety add-ins call, on top of the Revit API stand-in.
 using System;
 using System.Collections.Generic;
 using System.Linq;

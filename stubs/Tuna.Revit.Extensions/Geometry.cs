@@ -1,5 +1,5 @@
-// Stand-in for Tuna.Revit.Extensions (not that library): an element's solids, written from the
-// calls of the fire-safety add-ins.
+// Stand-in for Tuna.Revit.Extensions (not that library): an element's solids, as the
+// fire-safety add-ins read them.
 using System;
 using System.Collections.Generic;
 using System.Linq;

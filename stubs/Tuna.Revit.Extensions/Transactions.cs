@@ -1,5 +1,5 @@
 // Stand-in for Tuna.Revit.Extensions (not that library): transactions and transaction groups run
-// around an action, written from the calls of the fire-safety add-ins.
+// around an action, as the fire-safety add-ins call them.
 using System;
 using Autodesk.Revit.DB;
 

@@ -1,5 +1,5 @@
 // Stand-in for Tuna.Revit.Extensions (not that library): comparisons, unit conversions (Revit's
-// internal units are feet) and element ids, written from the calls of the fire-safety add-ins.
+// internal units are feet) and element ids, as the fire-safety add-ins call them.
 using System;
 using Autodesk.Revit.DB;
 

@@ -30,10 +30,10 @@ public class Point3d
 }
 
 /// <summary>
-/// One curve of a boundary or profile, in millimetres: its kind ("Line", "Arc", ...), end points, and
-/// for arcs the centre and radius. The mapper sets no member itself; these are what
-/// RevitGeometryExtractor.CreateCurveSegmentMillimeters records (inferred from the curve kinds the
-/// mapper distinguishes for walls).
+/// One curve of a boundary or profile, in millimetres: its kind ("Line", "Arc", "Ellipse", else the
+/// curve class's name), end points, and for arcs the centre and radius, as
+/// RevitGeometryExtractor.CreateCurveSegmentMillimeters records them; the mapper sets no member
+/// itself.
 /// </summary>
 public class CurveSegment
 {

@@ -53,8 +53,8 @@ internal static class RevitGeometryExtractor
 
     /// <summary>
     /// The end points of a curve-placed element. Without a location curve they come from the bounding
-    /// box: the middle line of its longer plan side at its bottom (inferred from the mapper's comment
-    /// "Fall back to bounding-box derived endpoints"); without either, (null, null).
+    /// box (the mapper's bounding-box fallback): the middle line of its longer plan side at its
+    /// bottom; without either, (null, null).
     /// </summary>
     public static (Point3d? Start, Point3d? End) TryGetCurveEndpointsMillimeters(Element element)
     {

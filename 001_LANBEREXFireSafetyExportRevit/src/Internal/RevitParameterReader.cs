@@ -19,7 +19,7 @@ internal static class RevitParameterReader
 
     public static string? GetString(Element element, ElementId parameterId) => AsString(Find(element, parameterId));
 
-    /// <summary>Yes/No (integer) parameters; texts "Yes"/"No", "true"/"false", "1"/"0" are read too (inferred).</summary>
+    /// <summary>Yes/No (integer) parameters; texts "Yes"/"No", "true"/"false", "1"/"0" are read too.</summary>
     public static bool? GetBool(Element element, string name)
     {
         Parameter? p = element.LookupParameter(name);

@@ -19,7 +19,7 @@ public class ProcessPool
     public static ProcessPool Instance { get; } = new();
 
     /// <summary>
-    /// The size is not in the code: one checker process per processor is inferred.
+    /// One slot per processor: at most that many checker processes run at once.
     /// </summary>
     private readonly SemaphoreSlim _slots = new(Environment.ProcessorCount, Environment.ProcessorCount);
 

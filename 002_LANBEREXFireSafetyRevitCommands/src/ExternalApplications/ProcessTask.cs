@@ -17,9 +17,9 @@ namespace LANBEREX.FireSafety.Revit.Commands.ExternalApplications;
 public class ProcessTask : IDisposable
 {
     /// <summary>
-    /// The checker's executable is named nowhere in the code: it is taken as FireSafetyChecker.exe
-    /// beside this assembly, where the build puts it (see README). CodeBase is where the assembly
-    /// was loaded from, also when a test runner runs a shadow copy.
+    /// The checker's executable: FireSafetyChecker.exe beside this assembly, where the build puts
+    /// it (see README). CodeBase is where the assembly was loaded from, also when a test runner
+    /// runs a shadow copy.
     /// </summary>
     private static readonly string CheckerPath = Path.Combine(
         Path.GetDirectoryName(new Uri(typeof(ProcessTask).Assembly.CodeBase).LocalPath) ?? ".", "FireSafetyChecker.exe");

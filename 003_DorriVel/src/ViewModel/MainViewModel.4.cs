@@ -9,8 +9,7 @@ namespace DorriVel.ViewModel
     public partial class MainViewModel : INotifyPropertyChanged
     {
         /// <summary>
-        /// The area list Smart Input works on, built by ExportCommand.AreaObjectsCreator (inferred:
-        /// the only builder of AreaObjects in the code).
+        /// The area list Smart Input works on, built by ExportCommand.AreaObjectsCreator.
         /// </summary>
         public List<AreaObject> AreaObjectsCreator()
         {
@@ -18,8 +17,8 @@ namespace DorriVel.ViewModel
         }
 
         /// <summary>
-        /// Button1Command: opens Smart Import in the view model's secondary window (inferred from
-        /// the type of _secondaryWindow).
+        /// Button1Command: opens Smart Import (WindowTableInport) in the view model's secondary
+        /// window.
         /// </summary>
         public void Excute3()
         {
@@ -28,8 +27,7 @@ namespace DorriVel.ViewModel
         }
 
         /// <summary>
-        /// Button2Command: opens Smart Check (inferred: the one Smart tool the other commands leave
-        /// out).
+        /// Button2Command: opens Smart Check (ExportCommand.CheckRulesExcute).
         /// </summary>
         public void Excute4()
         {

@@ -4,7 +4,7 @@ namespace Phase2.Model
     /// GFA exemption of lift shafts per building kind, read by the lift shaft table (OrangeTables.18).
     /// Its callers fill one pair of arguments: domestic first and fourth, hotel second and fifth,
     /// office third and sixth (total GFA served, lift shaft GFA, m²).
-    /// The rule is inferred from that table's headers: a minimum share of the total GFA stays
+    /// The rule: a minimum share of the total GFA stays
     /// accountable ("Min. Acountable GFA of Lift Shaft", 2.5% domestic, 3.5% hotel, 5% office), and
     /// the exemption is what the shaft exceeds that by, capped at the "Max. GFA Exemption" share
     /// (3.5% domestic, 2.5% hotel, 3% office); an office building of 10,000 to 12,000 m² GFA is

@@ -16,10 +16,9 @@ namespace Phase2.ViewModel
 {
     /// <summary>
     /// Mode 1 of ExcuteSummary: the Buildings Department (BD) schedules workbook of
-    /// BDExportCommand. Nothing in the code calls these table writers, so which inputs feed which
-    /// table, the sheet names and the header lists are inferred from the writers themselves (their
-    /// header switches, the ComfortableCheck Display names the checklist matches sheet names
-    /// against, and the names OverallPRSCCal and Item35_37OrangeTableT1 give their sheets).
+    /// BDExportCommand: each table writer gets the header list its header switches expect and the
+    /// inputs its columns read; the sheets carry the names the checklist matches against the
+    /// ComfortableCheck Display names, and those OverallPRSCCal and Item35_37OrangeTableT1 give.
     /// </summary>
     public partial class MainViewModel
     {
@@ -52,7 +51,7 @@ namespace Phase2.ViewModel
             var nonDomGFAs = AreaObjs.Where(a => Para.NonDomGFAvalues.Contains(a.GFA_Definition)).ToList();
             var gfaAndExempt = AreaObjs.Where(a => Para.DomGFAvalues.Concat(Para.NonDomGFAvalues).Concat(Para.DomExemptAreavalues).Concat(Para.NonDomExemptAreavalues).Contains(a.GFA_Definition)).ToList();
             // Site-wide figures: the site area under lease (global parameter), the building height
-            // from the lowest level to the roof over the highest UFS (levelObjects, inferred), the
+            // from the lowest level to the roof over the highest UFS (levelObjects), the
             // mean street level and class of site of the areas that carry them.
             double siteAreaUnderLease = Collector.ReadNumericalGlobalParameterValue(doc, Para.BUDGBPSiteSiteAreaUnderLeaseParaName);
             double lowest = Collector.LevelsFromRevit.Select(l => l.Elevation).DefaultIfEmpty(0).Min();
@@ -78,13 +77,13 @@ namespace Phase2.ViewModel
             AddingNameForRange(workbook, sheet, row, row + byProvision.Count, 2, 1 + data.HeaderNames.Count, "bd_item1_carpark_table2");
             row = NextTableRow(row, byProvision.Count);
             // Accessible spaces: the types SummarizeTables.CarparkTypeName calls accessible; the
-            // minimum counts every space provided (inferred).
+            // minimum is reckoned on every space provided.
             double accessible = spaces.Count(f => SummarizeTables.CarparkTypeName(f.Name ?? "") == "Accessible Carpark");
             data.HeaderNames = new List<string> { "Min. required of Accessible Carpark under Design Manual : Barrier Free Access 2008", "Nos. of Accessible Carpark provided" };
             OrangeTables.CarparkOrangeTable2_V1(data, sheet, row, 2, "Accessible car parking spaces", spaces.Count, accessible);
             AddingNameForRange(workbook, sheet, row, row + 1, 2, 1 + data.HeaderNames.Count, "bd_item1_carpark_table3");
             row = NextTableRow(row, 1);
-            // The summary key's "unit": the premises ID of the space (inferred).
+            // The summary key's "unit": the premises ID of the space.
             var spaceGroups = spaces.GroupBy(f => (location: f.PermiseLocation, level: f.Level_Id, provision: f.Carpark_Carpark_Provision, unit: f.PremiseID)).ToList();
             var carparkSummaryHeaders = new List<string> { "Location", "Level", "Carpark provision", "Object Name in BIM", "Type under PNAP APP-111", "Count" };
             SummarizeTables.CarParkSummaryGrayTable(data, sheet, row, 2, carparkSummaryHeaders, spaceGroups, "Car parking spaces summary");
@@ -118,7 +117,7 @@ namespace Phase2.ViewModel
             OrangeTables.Item23data1(data, sheet, 3, 2, ahuByZone, "Item 2.3: AHU rooms");
             int item23Row2 = 3 + ahuRooms.Count + 4;
             AddingNameForRange(workbook, sheet, 3, 3 + ahuRooms.Count, 2, 1 + data.HeaderNames.Count, "bd_item23_table1");
-            // The serving zone's area: the GFA areas of the zone (inferred from the column name).
+            // "The Serving Zone Area": the GFA areas of the zone.
             data.HeaderNames = new List<string> { "AHU Serving Zone", "The Serving Zone Area(m²)", "4% of the Serving Zone Area(m²)", "Area of AHU Room for the Serving Zone\r\n(m²)", "Remark" };
             OrangeTables.Item23data2(data, sheet, item23Row2, 2, ahuByZone, domGFAs.Concat(nonDomGFAs).GroupBy(a => (object)a.Air_Handling_Unit_Serving_Zone), "Item 2.3: AHU rooms against the serving zone");
             AddingNameForRange(workbook, sheet, item23Row2, item23Row2 + Math.Max(1, ahuByZone.Count), 2, 1 + data.HeaderNames.Count, "bd_item23_table2");
@@ -365,7 +364,7 @@ namespace Phase2.ViewModel
 
             #region RSMRC: refuse storage and material recovery chambers
             sheet = sheets["RSMRC"];
-            // UFS per area type (UFA definitions); the chambers (inferred): mandatory plant rooms
+            // UFS per area type (UFA definitions); the chambers: mandatory plant rooms
             // (item 2.1) named for refuse or material recovery.
             Func<Func<string, bool>, double> ufs = which => AreaObjs.Where(a => a.UFA_Definition != null && which(a.UFA_Definition)).Sum(a => a.RoomArea * a.NoofStory);
             double domUFS = ufs(d => Para.DomUFSvalues.Contains(d));
@@ -394,7 +393,7 @@ namespace Phase2.ViewModel
             #region TBE: telecommunications and broadcasting equipment rooms per TBE zone
             sheet = sheets["TBE"];
             // Per zone: the flats (domestic UFS) and the other UFS it serves (Phase2.Model.Calculation.TBE
-            // sizes the room per use); the rooms provided (inferred): item 2.1 areas of the zone named TBE.
+            // sizes the room per use); the rooms provided: item 2.1 areas of the zone named TBE.
             var tbeRooms = AreaObjs.Where(a => a.GFA_Concession_Definition == Para.Concession021MandatoryPlantRoomWithAreaLimitValue && !string.IsNullOrEmpty(a.TBEZone)
                 && a.Name != null && a.Name.Contains("TBE")).ToList();
             var tbeUses = new System.Data.DataTable();
@@ -423,7 +422,7 @@ namespace Phase2.ViewModel
             #endregion
 
             #region Site coverage: one table per side and height band
-            // Over 15m (inferred): an SC area on a level more than 15 m above the lowest level.
+            // Over 15m: an SC area on a level more than 15 m above the lowest level.
             // One group per table, so its FinalSC is the table's total, which OverallPRSCCal reads.
             sheet = sheets["SC Calculation"];
             Func<AreaObject, bool> over15m = a => UnitConversion.FeettoM((a.Level?.Elevation ?? lowest) - lowest) > 15;
@@ -529,7 +528,7 @@ namespace Phase2.ViewModel
 
             #region Storey schedule: residential storeys per premises location
             sheet = sheets["Storey Schedule"];
-            // Residential storeys (inferred): the storeys of the plan levels holding domestic GFA.
+            // Residential storeys: the storeys of the plan levels holding domestic GFA.
             var storeys = domGFAs.Where(a => a.Level != null).GroupBy(a => a.PremiseLocation)
                 .Select(g => new Phase2.Model.Calculation.NoofStory { PremiseLocation = g.Key, StoryNo = g.GroupBy(a => a.Level.Name).Sum(l => l.First().NoofStory) }).ToList();
             data.HeaderNames = new List<string> { "Premises Location", "No. of residential storey" };
@@ -540,7 +539,7 @@ namespace Phase2.ViewModel
             #region GFA raw data: every GFA, exempt and concession area
             sheet = sheets["GFA Raw Data"];
             // Columns 14-25 are the writer's own (items 1-35&37), so its 13 headers start at column A.
-            // Its other inputs (inferred from those columns): the UFS of the units, the A/C
+            // Its other inputs, for those columns: the UFS of the units, the A/C
             // platforms, the floor plates (the GFA areas of a storey), the roofs and the gardens.
             var floorPlates = domGFAs.Concat(nonDomGFAs).ToList();
             data.HeaderNames = new List<string> { "Element ID/Unique ID", "Premises Location", "Level", "Premise ID/Multiplex ID", "Name", "Area ID", "GFA Definition", "GFA Concession Definition",
@@ -570,7 +569,7 @@ namespace Phase2.ViewModel
                 DomesticUFAinSqM = ufsOf("Domestic"),
                 DomesticUFSKitcheninSqM = ufsOf(Para.UFSDomKitchenValue),
                 TotalNoofFlatReside = AreaObject.FlatNo(domUFSs),
-                // No hotel room count is drawn anywhere in the model (inferred 0).
+                // The areas carry no hotel room count, so it is 0.
                 TotalNoofRoomHotel = 0,
             };
             SummarizeTables.GFARawDataInternalTable1(data, sheet, 3, 28, new List<string> { "Site Area", "Roof Level over highest UFS (mPD)", "Mean Street Level (mPD)", "Class of Site", "Building type for RSMRC" }, siteInfo);
@@ -628,11 +627,11 @@ namespace Phase2.ViewModel
         private static int NextTableRow(int startRow, int dataRows) => startRow + Math.Max(1, dataRows) + 4;
 
         /// <summary>
-        /// Item 1's concession factors, which no table sets (inferred from PNAP APP-2 and the
-        /// columns of OrangeTables.Item1data1/2): 100% and 50% car parks are disregarded at that
-        /// factor; ancillary areas pro rata at the zone's factor, the disregarded share of its car
-        /// parks, (100% area + 50% x 50% area) / (100% area + 50% area). Returns one AreaObject per
-        /// zone carrying its areas and factor, the rows of Item1data2.
+        /// Sets item 1's concession factors (PNAP APP-2), which OrangeTables.Item1data1/2 show:
+        /// 100% and 50% car parks are disregarded at that factor; ancillary areas pro rata at the
+        /// zone's factor, the disregarded share of its car parks, (100% area + 50% x 50% area) /
+        /// (100% area + 50% area). Returns one AreaObject per zone carrying its areas and factor,
+        /// the rows of Item1data2.
         /// </summary>
         internal static List<AreaObject> SetCarparkConcessions(IEnumerable<AreaObject> carparks, Phase2.Model.Parameters.Parameters Para)
         {

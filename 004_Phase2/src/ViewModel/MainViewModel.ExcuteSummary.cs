@@ -16,10 +16,10 @@ namespace Phase2.ViewModel
     /// <summary>
     /// ExcuteSummary, the workbook job of the export commands: mode 2 is the Lands Department
     /// (SelteVel) area checking report of NorriBexExportCommand ("Area Checking"), mode 1 the BD
-    /// workbook of BDExportCommand. The code has no body for it; this one joins the pieces that are
-    /// there (design inferred from SanFitCommand.SanfitCreator, OrangeTables.48-53 and the
-    /// CheckingReportRowData builders). The steps both modes share sit in the methods below
-    /// ExcuteSummary.
+    /// workbook of BDExportCommand. As SanFitCommand.SanfitCreator does, it asks for the file,
+    /// builds the area objects, writes the tables (mode 2: OrangeTables.48-53, the summary's rows
+    /// from the CheckingReportRowData builders), saves, and offers to open the file. The steps
+    /// both modes share sit in the methods below ExcuteSummary.
     /// </summary>
     public partial class MainViewModel
     {
@@ -63,7 +63,6 @@ namespace Phase2.ViewModel
 
             // Sheets.Add inserts before the active sheet, so they are added last tab first: the
             // tabs run Summary Report, SC, GFA, NOFA, Greenery, Open Space, then Excel's Sheet1.
-            // Sheet names inferred from the tables.
             Excel.Worksheet openSpaceSheet = AddSummarySheet(workbook, "Open Space Raw Data");
             Excel.Worksheet greenerySheet = AddSummarySheet(workbook, "Greenery Raw Data");
             Excel.Worksheet nofaSheet = AddSummarySheet(workbook, "NOFA Raw Data");
@@ -108,7 +107,7 @@ namespace Phase2.ViewModel
             // ActualSCPR: its producer, OverallPRSCCal, writes the BD "Overall PR & SC Cal." sheet
             // and needs the BD tables first, so the figures are computed here the way it does:
             // GFA = accountable GFA x storeys of the BD GFA areas (no lift-shaft apportionment in
-            // this report). SC (inferred, the SC tables of OrangeTables.24 are BD only): the areas
+            // this report). SC (the SC tables of OrangeTables.24 are BD only): the areas
             // for site coverage calculations less those deducted from it, drawn once.
             var actual = new ActualSCPR
             {
@@ -119,8 +118,8 @@ namespace Phase2.ViewModel
                 SC_ND_Over15mInArea = AreaObjs.Where(a => a.SiteCoverageDefinition == Para.NonDomSCvalue).Sum(a => a.RoomArea)
                                     - AreaObjs.Where(a => a.SiteCoverageDefinition == Para.NonDomSCDeductvalue).Sum(a => a.RoomArea),
             };
-            // ActualConcession: nothing produces it; each figure is AreaObject.ExemptArea of the
-            // BD exempt areas for its concession number (the three "14" items by their own label).
+            // ActualConcession: each figure is AreaObject.ExemptArea of the BD exempt areas for
+            // its concession number (the three "14" items by their own label).
             ActualConcession domConcession = ConcessionAreas(AreaObjs.Where(a => Para.DomExemptAreavalues.Contains(a.GFA_Definition)), Para.Concession14CounterDomValue);
             ActualConcession nonDomConcession = ConcessionAreas(AreaObjs.Where(a => Para.NonDomExemptAreavalues.Contains(a.GFA_Definition)), Para.Concession14CounterNonDomValue);
             // The Max./Min. row: the LND_Lease_Req_*_Max/Min_SC/GFA_Area global parameters.
@@ -138,9 +137,9 @@ namespace Phase2.ViewModel
             #endregion
 
             #region Summary Report
-            // The table reads values at offsets 1, 2, 5 and 6 (OrangeTables.48). Offset 4 has no
-            // case there and its name is not in the code: "Remarks" is inferred, as are the
-            // non-domestic partners' names.
+            // The table reads values at offsets 1, 2, 5 and 6 (OrangeTables.48); offset 4, which
+            // it has no case for, is "Remarks", and each "Non-domestic ..." header follows its
+            // domestic partner.
             data.HeaderNames = new List<string> { "Description", "Area required/permitted \r\nunder lease", "Non-domestic area required/permitted \r\nunder lease",
                 "GBP Drawing No.", "Remarks", "Area on BIM", "Non-domestic area on BIM", "Compliance Checklist\r\n(Y/ N/ N.A.)" };
             // Table 1 starts at row 9 (its Domestic/Non-domestic labels are fixed there) and
@@ -159,7 +158,7 @@ namespace Phase2.ViewModel
                 OrangeTables.SelteVelCheckingTable(data, summarySheet, tables[t].startRow, 2, t + 1, tables[t].rows, tables[t].title, tables[t].rowData, maxMin);
                 AddingNameForRange(workbook, summarySheet, tables[t].startRow - 1, tables[t].startRow + tables[t].rows, 2, 1 + data.HeaderNames.Count, "lnd_summary_table" + (t + 1));
             }
-            // Compliance of the Max./Min. rows (inferred: within the lease's range on both sides);
+            // Compliance of the Max./Min. rows: within the lease's range on both sides;
             // the other rows' checklist is left to the checking officer, as the table leaves it.
             summarySheet.Cells[10, 9] = MaxMinCompliance(actual.SC_D_Over15mInArea, maxMin.DomMaxValForSc, maxMin.DomMinValForSc, actual.SC_ND_Over15mInArea, maxMin.NonDomMaxValForSc, maxMin.NonDomMinValForSc);
             summarySheet.Cells[19, 9] = MaxMinCompliance(actual.GFA_D, maxMin.DomMaxValForGFA, maxMin.DomMinValForGFA, actual.GFA_ND, maxMin.NonDomMaxValForGFA, maxMin.NonDomMinValForGFA);

@@ -1,6 +1,6 @@
 // Stand-in for Revit's API (not Revit itself): line styles (subcategories of Lines with colour and
 // weight, and their graphics styles), model curves drawn on sketch planes, and model groups with
-// their group types, written from the calls of the fire-safety commands.
+// their group types, as the fire-safety commands draw and group their lines.
 //
 // The stand-in keeps a subcategory as its projection graphics style element (class GraphicsStyle,
 // the subcategory's name), so the two share one id. In the model file:

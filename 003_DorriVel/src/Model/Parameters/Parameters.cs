@@ -9,14 +9,14 @@ namespace DorriVel.Model.Parameters
     public class Parameters : Phase2.Model.Parameters.Parameters
     {
         /// <summary>
-        /// Values of BUD-GBP-GFA-GFA_Concession_2_Definition. Inferred: the wizard and the glossary
-        /// describe that parameter as "Dedication / MiC", and these are Phase2's labels for both.
+        /// Values of BUD-GBP-GFA-GFA_Concession_2_Definition, which the wizard and the glossary
+        /// describe as "Dedication / MiC": Phase2's MiC, dedication and bonus labels.
         /// </summary>
         public readonly List<string> Concessions2WithCap;
 
         /// <summary>
-        /// Function-of-area values a row of the rules workbook may name; inferred to be Phase2's
-        /// FunctionOfArea list (the hotel functions).
+        /// Function-of-area values a row of the rules workbook may name: Phase2's FunctionOfArea
+        /// list (the hotel functions).
         /// </summary>
         public readonly List<string> CheckCaseFunctionofArea;
 

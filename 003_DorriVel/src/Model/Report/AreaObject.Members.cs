@@ -27,9 +27,9 @@ namespace DorriVel.Model.Report
         public string UpdatedFunction_of_Area { get; set; }
 
         /// <summary>
-        /// Shared parameter name → the property that holds its value. Inferred from the callers:
-        /// Smart Input and Smart Check read these properties, and the export of MainViewModel.2
-        /// reads the same values under these parameter names.
+        /// Shared parameter name → the property that holds its value. Smart Input and Smart Check
+        /// read these properties, and the export of MainViewModel.2 reads the same values under
+        /// these parameter names.
         /// </summary>
         private static readonly Dictionary<string, string> PropertyOfParameter = new Dictionary<string, string>
         {

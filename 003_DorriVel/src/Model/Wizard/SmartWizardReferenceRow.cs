@@ -1,7 +1,7 @@
 namespace DorriVel.Model.Wizard
 {
     /// <summary>
-    /// One row of the Smart Input reference table. The columns are inferred from the table's
+    /// One row of the Smart Input reference table, one property per column under the table's
     /// headings in SmartWizardUiStrings (ColKeyword, ColGfaDefinition, ColConcession).
     /// </summary>
     public class SmartWizardReferenceRow

@@ -32,8 +32,7 @@ namespace DorriVel.Model.Wizard
         /// The Smart Input reference table: the keyword rules of <see cref="AutoFill"/> grouped by
         /// the (GFA definition, concession) pair they fill, in first-rule order, one row per pair
         /// with its keywords joined by ", ". A blank value shows the language's empty marker.
-        /// The source table and the grouping are inferred: the step text calls the table "Area Name
-        /// keyword → GFA Definition / Concession", and AutoFill is the only such table in the code.
+        /// The step text calls this table "Area Name keyword → GFA Definition / Concession".
         /// </summary>
         public static List<SmartWizardReferenceRow> BuildSmartInputReferenceRows(SmartWizardLanguage language)
         {

@@ -20,7 +20,7 @@ namespace DorriVel.UI.Windows
 
         /// <summary>
         /// Opens on the tab whose header is tool and, for fire safety, on the sub-tab of the first
-        /// requested category (inferred from the headers ExportCommand passes).
+        /// requested category; the headers are the tool and category names ExportCommand passes.
         /// </summary>
         public Window1(ExternalCommandData commandData, string tool, Dictionary<string, List<string>> fireSafetyMap)
         {

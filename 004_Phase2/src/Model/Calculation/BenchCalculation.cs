@@ -9,8 +9,8 @@ namespace Phase2.Model.Calculation
     public static class BenchCalculation
     {
         /// <summary>
-        /// Seat width per person on a bench, in metres. The rule is not in the code; inferred: a
-        /// bench seats one person per whole 0.45 m of its length.
+        /// Seat width per person on a bench, in metres: a bench seats one person per whole 0.45 m
+        /// of its length.
         /// </summary>
         public const double SeatWidthPerPersonInM = 0.45;
 

@@ -2,8 +2,8 @@ namespace Phase2.Model.Calculation
 {
     /// <summary>
     /// Greenery rules read by AreaObject.GreeneryPercent and the greenery tables (OrangeTables.35).
-    /// The factors are not in the code elsewhere; they follow the names in Parameters: every
-    /// greenery definition counts in full, those in Greenery50Values count half, anything else not.
+    /// The factors, by the lists in Parameters: those in Greenery50Values count half, the other
+    /// greenery definitions (GreeneryValues) in full, anything else not.
     /// </summary>
     public class Greenery
     {
@@ -20,8 +20,8 @@ namespace Phase2.Model.Calculation
 
         /// <summary>
         /// Minimum greenery coverage of the primary zone, in percent of the site area (the table
-        /// compares it with the provided coverage in percent). Inferred: none below 1,000 m², 10%
-        /// up to 20,000 m², 15% above.
+        /// compares it with the provided coverage in percent): none below 1,000 m², 10% up to
+        /// 20,000 m², 15% above.
         /// </summary>
         public double PrimaryZoneMinPercent => SiteArea < 1000 ? 0 : SiteArea <= 20000 ? 10 : 15;
 

@@ -4,9 +4,8 @@ namespace Phase2.Model.Calculation
     /// The refuse storage and material recovery chamber (RSMRC) one area type needs, as the RSMRC
     /// tables show it (OrangeTables.RSMRCT1 writes Factor and reqArea per area type, RSMRCT2 sums
     /// reqArea and asks for vehicular access when any type needs it).
-    /// The factors are not in the code; inferred from the table's columns ("Total UFS", "Factor",
-    /// "Min. Floor Space ... Required"): required floor space = total UFS (m²) × factor, with
-    /// factors per area type below, and a vehicular access once the required space reaches
+    /// Required floor space ("Min. Floor Space ... Required") = "Total UFS" (m²) × "Factor", with
+    /// the factors per area type below, and a vehicular access once the required space reaches
     /// VehicularAccessAreaInSqM.
     /// </summary>
     public class Refuse

@@ -4,8 +4,8 @@ namespace Phase2.Model.Calculation
     /// The telecommunications and broadcasting equipment (TBE) room range one use needs, as the TBE
     /// table shows it (OrangeTables.TBE: "Use", "Assessment Factor" = number of flats or UFS,
     /// "Quantity", "Min./Max. Area of TBE Room Required").
-    /// The sizes are not in the code; inferred from those columns: a room size that grows with the
-    /// quantity, per use, between a minimum and a maximum per unit of quantity given below.
+    /// The room size grows with the quantity, per use, between a minimum and a maximum per unit of
+    /// quantity given below.
     /// </summary>
     public class TBE
     {

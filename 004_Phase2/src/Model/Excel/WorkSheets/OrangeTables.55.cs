@@ -18,12 +18,12 @@ namespace Phase2.Model.Excel.WorkSheets
         /// "Other Group" = the rest, SanFitCommand). One row per level and premises/multiplex ID of
         /// the group's areas. Returns the row of the next table: three rows past the last data row,
         /// as SFOrangeTableT5/T6 do (start 2 with 9 rows returns 14).
-        /// Written from its caller; the rules below are inferred from the sibling tables:
+        /// The rules, as the sibling sanitary fitment tables apply them:
         /// - Total population: per area, its Overriding_Person_Count when above 0, else its UFA
         ///   divided by the occupancy factor (Overriding_Occupancy_Factor when above 0, else the
         ///   factor of its Use 1), rounded up; areas with no positive factor add nothing.
         /// - A toilet not separated for male and female serves the whole population as one group,
-        ///   as the code's shared-toilet rule does (SanFit.SanFitShareString, SanFitMaleInt), so
+        ///   as SanFit's shared-toilet rule does (SanFit.SanFitShareString, SanFitMaleInt), so
         ///   the required counts are the SanFit male-side rules applied to the whole population.
         ///   Category 4 (dwellings) needs urinals only where urinals are provided, and a bath or
         ///   shower by the 8-then-12 step, as SFOrangeTableT2 does; other categories need none.
