@@ -151,6 +151,7 @@ namespace Enterprise.Tests
             var wall = Entry(export, "Walls", 100);
             Assert.Equal(199.9488, (double)wall["WallThickness"], 6);                           // 0.656 ft
             Assert.Equal(3657.6, (double)wall["BoundingBoxMax"]["Z"], 6);                       // 12 ft high
+            Assert.Equal(3657.6, (double)wall["UnconnectedHeight"], 6);
             Assert.Equal(0.0, (double)wall["BoundingBoxMin"]["Z"], 6);
             var staircase = Entry(export, "Zones", 200);
             Assert.Equal(9.344 * 9.344 * 0.09290304, (double)staircase["Area"], 6);            // ft² -> m²

@@ -404,7 +404,7 @@ internal static class RevitElementMapper
         entity.BaseOffset = TryGetBuiltInLengthMillimeters(wall, BuiltInParameter.WALL_BASE_OFFSET);
 
         // Unconnected Height
-        entity.UnconnectedHeight = TryGetBuiltInLengthMillimeters(wall, BuiltInParameter.WALL_TOP_OFFSET);
+        entity.UnconnectedHeight = TryGetBuiltInLengthMillimeters(wall, BuiltInParameter.WALL_USER_HEIGHT_PARAM);
 
         // Top Constraint ("Up to level")
         string? topConstraintValue =

@@ -81,11 +81,19 @@ namespace Autodesk.Revit.DB
 
     /// <summary>
     /// A wall along its location "curve" on its level. It rises from the level plus WALL_BASE_OFFSET to
-    /// the level of WALL_HEIGHT_TYPE plus WALL_TOP_OFFSET, or by "height" (feet, default 10) when unconnected.
+    /// the level of WALL_HEIGHT_TYPE plus WALL_TOP_OFFSET, or by "height" (feet, default 10) when unconnected;
+    /// an unconnected wall gets that height as its WALL_USER_HEIGHT_PARAM.
     /// </summary>
     public partial class Wall : HostObject
     {
         public Wall() { BuiltInCategory = BuiltInCategory.OST_Walls; }
+
+        protected internal override void OnLoaded()
+        {
+            base.OnLoaded();
+            if (get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE) == null && get_Parameter(BuiltInParameter.WALL_USER_HEIGHT_PARAM) == null)
+                AddParameter("Unconnected Height", StorageType.Double, Data.Value<double?>("height") ?? 10.0, SpecTypeId.Length, BuiltInParameter.WALL_USER_HEIGHT_PARAM);
+        }
 
         public WallType WallType => Document?.GetElement(TypeId) as WallType;
         public double Width => WallType?.Width ?? 0.0;
@@ -94,7 +102,7 @@ namespace Autodesk.Revit.DB
         internal double TopZ =>
             get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE)?.AsElementId() is ElementId top && Document?.GetElement(top) is Level topLevel
                 ? topLevel.Elevation + DoubleParameter(BuiltInParameter.WALL_TOP_OFFSET, 0.0)
-                : BaseZ + (Data.Value<double?>("height") ?? 10.0);
+                : BaseZ + DoubleParameter(BuiltInParameter.WALL_USER_HEIGHT_PARAM, Data.Value<double?>("height") ?? 10.0);
 
         /// <summary>The plan rectangle of a straight wall: its location line widened by half the width each side.</summary>
         internal List<XYZ> Footprint()
