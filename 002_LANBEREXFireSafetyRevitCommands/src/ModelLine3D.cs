@@ -142,10 +142,26 @@ internal class ModelLine3D
 
                 var line = Line.CreateBound(p1, p2);
 
-                // The plane sits at p1's elevation, so a segment only fits in it when both ends
-                // share the same Z.
-                var horizontalSketchPlane = CreateHorizontalSketchPlane(doc, p1.Z);
-                var model = doc.Create.NewModelCurve(line, horizontalSketchPlane);
+                // The horizontal plane sits at p1's elevation, so it only fits a segment whose ends
+                // share the same Z. Any other segment gets a vertical plane through it.
+                SketchPlane sketchPlane;
+                if (p2.IsAlmostEqualTo(new XYZ(p2.X, p2.Y, p1.Z)))
+                {
+                    sketchPlane = CreateHorizontalSketchPlane(doc, p1.Z);
+                }
+                else
+                {
+                    var direction = (p2 - p1).Normalize();
+                    var normal = direction.CrossProduct(XYZ.BasisZ);
+                    if (normal.IsZeroLength())
+                    {
+                        normal = XYZ.BasisX.CrossProduct(direction);
+                    }
+
+                    sketchPlane = SketchPlane.Create(doc, Plane.CreateByNormalAndOrigin(normal.Normalize(), p1));
+                }
+
+                var model = doc.Create.NewModelCurve(line, sketchPlane);
 
                 model.LineStyle = graphicsStyle;
                 currentGroupIds.Add(model.Id);
