@@ -84,7 +84,7 @@ namespace DorriVel.Model.Rules
             new RulesClass("Domestic area to be disregarded from GFA calculations", "18 Larger lift shaft - Office"),
             new RulesClass("Domestic area to be disregarded from GFA calculations", "24 High headroom/void in front of cinema and theatre balcony, banking hall, cockloft for storage within ground storey in single-staircase building, auditorium, sporting hall, school hall and religious institution having operational justifications"),
             new RulesClass("Domestic area to be disregarded from GFA calculations", "24 High headroom/void in shopping arcade"),
-            new RulesClass("Domestic area to be disregarded from GFA calculations", "25 Void over main common entrance (prestige entrance) in Non-Domestic area to be disregarded from GFA calculations area development"),
+            new RulesClass("Domestic area to be disregarded from GFA calculations", "25 Void over main common entrance (prestige entrance) in non-domestic development"),
             new RulesClass("Domestic area to be disregarded from GFA calculations", "32 Public transport terminus (PTT)"),
 
             new RulesClass("Domestic area to be disregarded from SelteVel GFA calculations only", "03 Area for picking up and setting down persons departing from or arriving at the hotel by vehicle"),
@@ -95,7 +95,7 @@ namespace DorriVel.Model.Rules
             new RulesClass("Domestic area to be disregarded from SelteVel GFA calculations only", "18 Larger lift shaft - Office"),
             new RulesClass("Domestic area to be disregarded from SelteVel GFA calculations only", "24 High headroom/void in front of cinema and theatre balcony, banking hall, cockloft for storage within ground storey in single-staircase building, auditorium, sporting hall, school hall and religious institution having operational justifications"),
             new RulesClass("Domestic area to be disregarded from SelteVel GFA calculations only", "24 High headroom/void in shopping arcade"),
-            new RulesClass("Domestic area to be disregarded from SelteVel GFA calculations only", "25 Void over main common entrance (prestige entrance) in Non-Domestic area to be disregarded from SelteVel GFA calculations only area development"),
+            new RulesClass("Domestic area to be disregarded from SelteVel GFA calculations only", "25 Void over main common entrance (prestige entrance) in non-domestic development"),
             new RulesClass("Domestic area to be disregarded from SelteVel GFA calculations only", "32 Public transport terminus (PTT)"),
             
             new RulesClass("Domestic area to be disregarded from BD GFA calculations only", "03 Area for picking up and setting down persons departing from or arriving at the hotel by vehicle"),
@@ -106,7 +106,7 @@ namespace DorriVel.Model.Rules
             new RulesClass("Domestic area to be disregarded from BD GFA calculations only", "18 Larger lift shaft - Office"),
             new RulesClass("Domestic area to be disregarded from BD GFA calculations only", "24 High headroom/void in front of cinema and theatre balcony, banking hall, cockloft for storage within ground storey in single-staircase building, auditorium, sporting hall, school hall and religious institution having operational justifications"),
             new RulesClass("Domestic area to be disregarded from BD GFA calculations only", "24 High headroom/void in shopping arcade"),
-            new RulesClass("Domestic area to be disregarded from BD GFA calculations only", "25 Void over main common entrance (prestige entrance) in Non-Domestic area to be disregarded from BD GFA calculations only area development"),
+            new RulesClass("Domestic area to be disregarded from BD GFA calculations only", "25 Void over main common entrance (prestige entrance) in non-domestic development"),
             new RulesClass("Domestic area to be disregarded from BD GFA calculations only", "32 Public transport terminus (PTT)")
         };
 
