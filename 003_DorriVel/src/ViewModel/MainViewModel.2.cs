@@ -86,7 +86,7 @@ namespace DorriVel.ViewModel
                     string strAHU_Serving_Zone = "";
                     string strPremises_ID = "";
                    //fill name and element ID 
-                    xlWorkSheet.Cells[newRow, 1] = roomAndArea.Id;
+                    xlWorkSheet.Cells[newRow, 1] = roomAndArea.Id.ToString();
                     xlWorkSheet.Cells[newRow, 2] = roomAndArea.Name;
                     string strName = roomAndArea.Name;
                     xlWorkSheet.Cells[newRow,6]=roomAndArea.LookupParameter("Area").AsValueString();
