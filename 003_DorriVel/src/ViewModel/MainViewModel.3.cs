@@ -123,7 +123,7 @@ namespace DorriVel.ViewModel
                         {
                             // A room name only matches as a whole word, ignoring case. For
                             // example, "Store" matches "Store Room" but not "Storeroom".
-                            if (Regex.IsMatch(areaObject.Name.ToLower(), @"\b" + autoFillClass.RoomName.ToLower() + @"\b", RegexOptions.IgnoreCase | RegexOptions.Singleline))
+                            if (Regex.IsMatch(areaObject.Name.ToLower(), @"\b" + Regex.Escape(autoFillClass.RoomName.ToLower()) + @"\b", RegexOptions.IgnoreCase | RegexOptions.Singleline))
                             {
                                 // A value is only written when the area has none yet, so existing
                                 // classifications are kept.
