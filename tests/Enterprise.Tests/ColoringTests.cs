@@ -49,7 +49,7 @@ namespace Enterprise.Tests
             Assert.Equal("LIGHT BLUE", Colour(doc, 203, BdColour));
             Assert.Equal("WOOD", Colour(doc, 301, BdColour));
             Assert.Equal("PURPLE HATCHED BLACK", Colour(doc, 302, BdColour));            // bonus with dedication overrides RED
-            Assert.Equal("PURPLE", Colour(doc, 303, BdColour));                          // no BD branch: the old colour stays
+            Assert.Equal("", Colour(doc, 303, BdColour));                                // no BD branch: the old colour is cleared
             Assert.Equal("", Colour(doc, 101, LndColour));
         }
 

@@ -63,6 +63,7 @@ namespace Phase2.Core.Commands
                         // Areas without the colouring parameter keep whatever value they had.
                         if (ColoringProperty != null)
                         {
+                            ColoringProperty.Set(string.Empty);
                             if (parameter.DomGFAvalues.Contains(GFA_Result))
                             {
                                 ColoringProperty.Set(parameter.OrangeColor);
