@@ -54,6 +54,7 @@ namespace Phase2.Core.Commands
         }
         public void SanfitCreator()
         {
+            Excel.Application app = null;
             try
             {
                 Parameters Para = new Parameters();
@@ -73,7 +74,7 @@ namespace Phase2.Core.Commands
                 // doing any work.
                 if (saveFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    Excel.Application app = new Excel.Application();
+                    app = new Excel.Application();
                     Excel.Workbooks workbooks = app.Workbooks;
                     Excel.Workbook workbook = workbooks.Add();
                     Excel.Sheets Sheets = workbook.Sheets;
@@ -952,7 +953,7 @@ namespace Phase2.Core.Commands
                     }
 
                     #endregion
-                    app.DisplayAlerts = true;
+                    app.DisplayAlerts = false;
 
                     #region Release Excel Objects
                     // Runs after every table is written, so this font overrides any set by the
@@ -995,6 +996,15 @@ namespace Phase2.Core.Commands
 
                 MessageBox.Show("An Error has occurred.\r\nPlease contact the BIM Helpdesk at helpdesk@support.example\r\n\r\nError details:\r\n" + ex.ToString(), "Error", MessageBoxButtons.OK);
 
+            }
+            finally
+            {
+                // Quits the hidden Excel without asking to save, whether the export ended or failed.
+                if (app != null)
+                {
+                    app.DisplayAlerts = false;
+                    app.Quit();
+                }
             }
         }
         
