@@ -4,8 +4,9 @@ using System.Collections.Generic;
 namespace Phase2.Model.Calculation {
     /// <summary>
     /// Fitment counts are keyed by the group id from SF_GID. Head counts arrive as strings and go
-    /// through int.Parse, which throws on non-numeric text. A group a method doesn't list gets 0
-    /// unless noted.
+    /// through int.Parse, which throws on non-numeric text; group 2 needs no head count, so the
+    /// "-" that SanFitMale and SanFitFemale give for it is not parsed. A group a method doesn't
+    /// list gets 0 unless noted.
     /// </summary>
     public class SanFit {
 
@@ -265,7 +266,7 @@ namespace Phase2.Model.Calculation {
         public string SanFitFemale(int SF_GID, int SF_CapacitySum, string m) {
             string SanFit_F = string.Empty;
             // Due to the previous SanFit_M calculated because of %1.5, need to calculate the opposite to cancel out
-            int M = int.Parse(m);
+            int M = SF_GID == 2 ? 0 : int.Parse(m);
             switch (SF_GID) {
                 case 2:
                     SanFit_F = "-";
@@ -281,7 +282,7 @@ namespace Phase2.Model.Calculation {
 
 
         public int SanFitMaleWC(int SF_GID, int SF_CapacitySum, string m) {
-            int M = int.Parse(m);
+            int M = SF_GID == 2 ? 0 : int.Parse(m);
             int WC_Count = 0;
             switch (SF_GID) {
                 case 1:
@@ -397,7 +398,7 @@ namespace Phase2.Model.Calculation {
         }
 
         public int SanFitFemaleWC(int SF_GID, int SF_CapacitySum, string f) {
-            int F = int.Parse(f);
+            int F = SF_GID == 2 ? 0 : int.Parse(f);
             int WC_Count = 0;
             switch (SF_GID) {
                 case 1:
@@ -494,7 +495,7 @@ namespace Phase2.Model.Calculation {
         }
 
         public int SanFitMaleBasin(int SF_GID, string m, int WC_M) {
-            int M = int.Parse(m);
+            int M = SF_GID == 2 ? 0 : int.Parse(m);
             int Basin_Count = 0;
             switch (SF_GID) {
                 case 1:
@@ -564,7 +565,7 @@ namespace Phase2.Model.Calculation {
         }
 
         public int SanFitFemaleBasin(int SF_GID, int SF_CapacitySum, string f, int WC_F) {
-            int F = int.Parse(f);
+            int F = SF_GID == 2 ? 0 : int.Parse(f);
             int Basin_Count = 0;
             switch (SF_GID) {
                 case 1:
@@ -630,7 +631,7 @@ namespace Phase2.Model.Calculation {
         }
 
         public int SanFitMaleUrinal(int SF_GID, string m, int WC_M) {
-            int M = int.Parse(m);
+            int M = SF_GID == 2 ? 0 : int.Parse(m);
             int Urinal_Count = 0;
             switch (SF_GID) {
                 case 1:
@@ -709,7 +710,7 @@ namespace Phase2.Model.Calculation {
         }
 
         public int SanFitMaleBath(int SF_GID, string m, int WC_M) {
-            int M = int.Parse(m);
+            int M = SF_GID == 2 ? 0 : int.Parse(m);
             int Bath_Count = 0;
             switch (SF_GID) {
                 case 2:
