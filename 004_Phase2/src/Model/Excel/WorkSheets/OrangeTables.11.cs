@@ -170,7 +170,7 @@ namespace Phase2.Model.Excel.WorkSheets
                             case "Type":
                                 try
                                 {
-                                    if (areaObject.GFA_Concession_Definition == "05 Balcony")
+                                    if (areaObject.GFA_Concession_Definition == BalConcession || areaObject.GFA_Concession_Definition == UnderBalConcession)
                                     {
                                         strAccType = "Balcony";
                                     }
@@ -312,6 +312,9 @@ namespace Phase2.Model.Excel.WorkSheets
                                 // + 0.75 + 0.5 = 2.75 exempted, and the accountable column then
                                 // shows 4 + 2 + 0.5 − 2.75 = 3.75.
                                 wksheet.Cells[cnt + startRow + 1, l + startCol] = sumAddtionalBonus = sumAddtionalBonus5 + sumAddtionalBonus12 + sumAdditionalAC;
+                                BalGFA = BalArea - sumAddtionalBonus5;
+                                UPGFA = UPArea - sumAddtionalBonus12;
+                                ACGFA = ACPlatformArea - sumAdditionalAC;
                                 break;
                             case "Accountable GFA & SC for Balcony & UP & AC Platform\r\n(m²)":
 
@@ -408,7 +411,7 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
 
 
