@@ -146,8 +146,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                TaskDialog.Show("Error", ex.Message);
             }
         }
     }
