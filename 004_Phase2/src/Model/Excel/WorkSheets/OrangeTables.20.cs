@@ -171,8 +171,8 @@ namespace Phase2.Model.Excel.WorkSheets
                     }
                 }
             }
-            catch (Exception e) { };
-            // An exception ends the table early, and the total summed so far is returned.
+            catch (Exception e) { MessageBox.Show(e.Message); };
+            // An exception ends the table early with a message, and the total summed so far is returned.
             return Balsor;
         }
 
