@@ -61,7 +61,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                 if (num4 < sumAreaVoid)
                                 {
                                     value = "<";
-                                    var list = groupedConcessionareaObjects.SelectMany(s => (IEnumerable<AreaObject>)s).ToList();
+                                    var list = (groupedConcessionareaObjects ?? Enumerable.Empty<IGrouping<object, AreaObject>>()).SelectMany(s => (IEnumerable<AreaObject>)s).ToList();
                                     // Cancelling the exemption makes the whole room area count as
                                     // GFA again.
                                     list.ForEach(f => f.AccountableGFA = f.RoomArea);
@@ -89,11 +89,15 @@ namespace Phase2.Model.Excel.WorkSheets
                                     wksheet.Cells[num2 + startRow + 1, i + startCol].Interior.Color = ColorTranslator.ToOle(Color.Red);
                                     // The failure note is attached only to the first object of the
                                     // first group.
-                                    groupedConcessionareaObjects.FirstOrDefault().FirstOrDefault().ComfortableCheck = new ComfortableCheck()
+                                    var firstObject = groupedConcessionareaObjects?.FirstOrDefault()?.FirstOrDefault();
+                                    if (firstObject != null)
                                     {
-                                        Message = "Total area of voids in duplex flat exceeds the permissible",
-                                        SheetName = wksheet.Name
-                                    };
+                                        firstObject.ComfortableCheck = new ComfortableCheck()
+                                        {
+                                            Message = "Total area of voids in duplex flat exceeds the permissible",
+                                            SheetName = wksheet.Name
+                                        };
+                                    }
                                 }
 
                                 break;
@@ -123,6 +127,7 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
 
             return num;
