@@ -177,7 +177,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                 if (oAs1.GFA_Concession_2_Definition == "37 Dedication or surrendered area for use as public passage at G/F with bonus" ||
                                    oAs1.GFA_Concession_2_Definition == "37 Dedication for use as public passage at other floor levels with bonus")
                                 {
-                                    AreaValue = ApportionmentFactor * oAs1.RoomArea;
+                                    AreaValue = ApportionmentFactor * oAs1.RoomArea / 100;
                                 }
                                 else
                                 {
