@@ -205,7 +205,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                         }
                                         else
                                         {
-                                            if (wksheet.Cells[rw + startRow + 1, a + startCol].Value != null)
+                                            if (wksheet.Cells[rw + startRow + 1, a + startCol].Value == null)
                                             {
                                                 wksheet.Cells[rw + startRow + 1, a + startCol] = 0;
                                             }
@@ -213,7 +213,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                     }
                                     else
                                     {
-                                        if (wksheet.Cells[rw + startRow + 1, a + startCol].Value != null)
+                                        if (wksheet.Cells[rw + startRow + 1, a + startCol].Value == null)
                                         {
                                             wksheet.Cells[rw + startRow + 1, a + startCol] = 0;
                                         }
@@ -262,7 +262,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                         }
                                         else
                                         {
-                                            if (wksheet.Cells[rw + startRow + 1, a + startCol].Value != null)
+                                            if (wksheet.Cells[rw + startRow + 1, a + startCol].Value == null)
                                             {
                                                 wksheet.Cells[rw + startRow + 1, a + startCol] = 0;
                                             }
@@ -270,7 +270,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                     }
                                     else
                                     {
-                                        if (wksheet.Cells[rw + startRow + 1, a + startCol].Value != null)
+                                        if (wksheet.Cells[rw + startRow + 1, a + startCol].Value == null)
                                         {
                                             wksheet.Cells[rw + startRow + 1, a + startCol] = 0;
                                         }
@@ -318,7 +318,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                         }
                                         else
                                         {
-                                            if (wksheet.Cells[rw + startRow + 1, a + startCol].Value != null)
+                                            if (wksheet.Cells[rw + startRow + 1, a + startCol].Value == null)
                                             {
                                                 wksheet.Cells[rw + startRow + 1, a + startCol] = 0;
                                             }
@@ -326,7 +326,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                     }
                                     else
                                     {
-                                        if (wksheet.Cells[rw + startRow + 1, a + startCol].Value != null)
+                                        if (wksheet.Cells[rw + startRow + 1, a + startCol].Value == null)
                                         {
                                             wksheet.Cells[rw + startRow + 1, a + startCol] = 0;
                                         }
