@@ -201,7 +201,9 @@ namespace Phase2.Model.Excel.WorkSheets
                                             {
                                                 IEnumerable<AreaObject> ebjs = ExemptAObjs.Where(n => Para.BalUPvalues.Contains(n.GFA_Concession_Definition) && n.Level.Name == LvName && n.PremiseLocation == ScAreaObj.PremiseLocation
                                                                                                                                  && n.PremiseID == ScAreaObj.PremiseID
-                                                                                                                                 && n.Multiplex_ID == ScAreaObj.Multiplex_ID
+                                                                                                                                 && (n.Multiplex_ID == ScAreaObj.Multiplex_ID
+                                                                                                                                 || (string.IsNullOrEmpty(n.Multiplex_ID) &&
+                                                                                                                                     string.IsNullOrEmpty(ScAreaObj.Multiplex_ID)))
                                                                                                                                 );
                                                 if (ebjs.Any())
                                                 {
