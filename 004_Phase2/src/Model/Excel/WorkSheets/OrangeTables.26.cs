@@ -70,7 +70,7 @@ namespace Phase2.Model.Excel.WorkSheets
                         var GroupareaObj = x.ElementAt(k);
 
 
-                        var TSL = levels.Select(n => n.Name.Contains(GroupareaObj.FirstOrDefault()?.LevelName));
+                        var TSL = levels.Where(n => GroupareaObj.FirstOrDefault()?.LevelName != null && n.Name.Contains(GroupareaObj.FirstOrDefault().LevelName));
                         // True when any area on this floor has a DomUFSvalues definition. Only
                         // such floors add to the residential storey total.
                         var cheat = x.SelectMany(sm1 => sm1.AsEnumerable()).Any(a => Para.DomUFSvalues.Contains(a.UFA_Definition));
@@ -147,7 +147,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                 !double.IsNaN(GroupareaObj.FirstOrDefault().NoofStory) &&
                                 GroupareaObj.FirstOrDefault()?.NoofStory >= 1 &&
                                 (x.ElementAtOrDefault(k + 1)?.FirstOrDefault()?.TypLvNameRange == GroupareaObj
-                                     .FirstOrDefault()?.TypLvNameRange) && x.Count() >= k + 1)
+                                     .FirstOrDefault()?.TypLvNameRange) && x.Count() > k + 1)
                             {
 
                                 var NextGroupareaObj = x.ElementAtOrDefault(k + 1)?.FirstOrDefault();
