@@ -62,7 +62,7 @@ namespace Phase2.Model.Excel.WorkSheets
 
                 foreach (var GroupareaObj in GroupedAObjsbyPremiseLocationElevationPremiseID)
                 {
-                    var checkLevel = levels.Select(n => n.Name.Contains(GroupareaObj.FirstOrDefault()?.LevelName));
+                    var checkLevel = levels.Where(n => n.Name.Contains(GroupareaObj.FirstOrDefault()?.LevelName));
 
                     if (checkLevel != null && checkLevel.Any())
                     {
@@ -134,6 +134,10 @@ namespace Phase2.Model.Excel.WorkSheets
                                     // A group with no storey count adds 0 storeys.
                                     storey = GroupareaObj.FirstOrDefault()?.NoofStory ?? 0;
                                     totalstoreys += storey;
+                                    if (GroupareaObj.Any(a => Para.DomUFSvalues.Contains(a.UFA_Definition)))
+                                    {
+                                        residentialstarys += storey;
+                                    }
                                     wksheet.Cells[counter + startRow + 1, j + startCol] = storey;
                                     break;
 
@@ -172,17 +176,17 @@ namespace Phase2.Model.Excel.WorkSheets
                 }
 
                 // The total rows go directly below the last group row. If a header is missing,
-                // IndexOf returns -1 and the label lands one column left of the index offset.
-                wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("Level") + 2] = ("Total no. of storey:");
-                wksheet.Cells[counter + startRow + 2, ExcelData.HeaderNames.IndexOf("Level") + 2] = ("Total no. of residential storey:");
-                wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("No. of Flat/Room") + 2] = "Total no. of flat/room:";
+                // IndexOf returns -1 and the label lands one column left of startCol.
+                wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("Level") + startCol] = ("Total no. of storey:");
+                wksheet.Cells[counter + startRow + 2, ExcelData.HeaderNames.IndexOf("Level") + startCol] = ("Total no. of residential storey:");
+                wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("No. of Flat/Room") + startCol] = "Total no. of flat/room:";
 
-                wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("No. of Storey (Quantity)") + 2] = totalstoreys;
-                wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("No. of Storey (Quantity)") + 2].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                wksheet.Cells[counter + startRow + 2, ExcelData.HeaderNames.IndexOf("No. of Storey (Quantity)") + 2] = residentialstarys;
-                wksheet.Cells[counter + startRow + 2, ExcelData.HeaderNames.IndexOf("No. of Storey (Quantity)") + 2].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("Sub-total no. of flat/room") + 2] = Totalflat;
-                wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("Sub-total no. of flat/room") + 2].HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("No. of Storey (Quantity)") + startCol] = totalstoreys;
+                wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("No. of Storey (Quantity)") + startCol].HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                wksheet.Cells[counter + startRow + 2, ExcelData.HeaderNames.IndexOf("No. of Storey (Quantity)") + startCol] = residentialstarys;
+                wksheet.Cells[counter + startRow + 2, ExcelData.HeaderNames.IndexOf("No. of Storey (Quantity)") + startCol].HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("Sub-total no. of flat/room") + startCol] = Totalflat;
+                wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("Sub-total no. of flat/room") + startCol].HorizontalAlignment = XlHAlign.xlHAlignCenter;
 
             }
             catch (Exception ex)
