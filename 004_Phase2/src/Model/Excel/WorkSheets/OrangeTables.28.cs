@@ -245,8 +245,8 @@ namespace Phase2.Model.Excel.WorkSheets
 
             row++;
             wksheet.Cells[row, 2] = ("PERMISSIBLE DOMESTIC SC NOT EXCEEDING 15m (%):");
-            // Both domestic SC rows show the same SC_D value from PermittedSCPR.
-            wksheet.Cells[row, 4] = ((Object)(PermittedPtOne.SC_D));
+            // This row shows the SC_D value for a building height not exceeding 15m.
+            wksheet.Cells[row, 4] = ((Object)(PermittedPtTwo.SC_D));
 
             row++;
             wksheet.Cells[row, 2] = ("PERMISSIBLE NON-DOMESTIC SC OVER 15m (%):");
@@ -459,11 +459,12 @@ namespace Phase2.Model.Excel.WorkSheets
                 else
                     wksheet.Cells[row, 8] = ((Object)(originalResidual = Math.Round((Existing_Domestic_GFA + PRDValue) / SiteArea, 3)));
                 wksheet.Cells[row, 9] = (Object)("(");
-                // If no residual was worked out above, or it came out at 0 or below, the full
-                // permissible domestic PR becomes the domestic limit.
+                // If no residual was worked out above, the full permissible domestic PR becomes
+                // the domestic limit. A residual at 0 or below leaves no domestic allowance.
+                bool residualApplies = (Existing_Non_Domestic_GFA + PRNDValue) > 0 && SiteArea != 0;
                 if (permittedPrDValue <= 0)
                 {
-                    permittedPrDValue = PermittedPtOne.PR_D;
+                    permittedPrDValue = residualApplies ? 0 : PermittedPtOne.PR_D;
                 }
                 // Inside this block the domestic total is already positive, so a positive bonus PR
                 // is the only thing that selects this branch. In mixed schemes the bonus PR is
@@ -500,7 +501,7 @@ namespace Phase2.Model.Excel.WorkSheets
                 }
                 else
                 {
-                    if (permittedPrDValue == 0)
+                    if (permittedPrDValue == 0 && !residualApplies)
                     {
                         permittedPrDValue = PermittedPtOne.PR_D;
                     }
@@ -693,7 +694,8 @@ namespace Phase2.Model.Excel.WorkSheets
                 double finalSCForRemainingND = 0;
 
                 // The residual domestic SC not exceeding 15m is (100 − ND%) × SC_D / 100. For
-                // example, with 40% non-domestic cover and SC_D 60 it gives 60 × 60 / 100 = 36.
+                // example, with 40% non-domestic cover and SC_D 75 (class B, not exceeding 15m)
+                // it gives 60 × 75 / 100 = 45.
                 if ((Existing_Domestic_SC_Not_Exceeding_15m + scDNot15DisplayValue) > 0 && scNDNot15DisplayValue > 0)
                 {
                     row++;
@@ -705,32 +707,32 @@ namespace Phase2.Model.Excel.WorkSheets
                     wksheet.Cells[row, 7] = (Object)(")");
                     wksheet.Cells[row, 7].HorizontalAlignment = XlHAlign.xlHAlignLeft;
                     wksheet.Cells[row, 8] = (Object)("x");
-                    wksheet.Cells[row, 9] = ((Object)(PermittedPtOne.SC_D));
+                    wksheet.Cells[row, 9] = ((Object)(PermittedPtTwo.SC_D));
                     wksheet.Cells[row, 10] = (Object)("/");
                     wksheet.Cells[row, 11] = ((Object)(100));
                     wksheet.Cells[row, 12] = (Object)("=");
-                    wksheet.Cells[row, 13] = ((Object)(finalSCForRemainingND = Math.Round(((100 - scNDNot15DisplayValue) * PermittedPtOne.SC_D / 100), 3)));
+                    wksheet.Cells[row, 13] = ((Object)(finalSCForRemainingND = Math.Round(((100 - scNDNot15DisplayValue) * PermittedPtTwo.SC_D / 100), 3)));
                     row++;
                     wksheet.Cells[row, 2] = ("TOTAL DOMESTIC SC NOT EXCEEDING 15m (%)");
                     wksheet.Cells[row, 4] = (Object)(scDNot15DisplayValue);
 
                     double scNDNot15DisplayValue1 = 0;
 
-                    // The residual is the limit only when it came out positive. Otherwise the full
-                    // permissible domestic SC applies.
-                    if (scDNot15DisplayValue > 0 && scNDNot15DisplayValue > 0 && finalSCForRemainingND > 0)
+                    // The residual is the limit whenever it was worked out; at 0 or below it leaves
+                    // no domestic allowance. Otherwise the full permissible domestic SC applies.
+                    if (scDNot15DisplayValue > 0 && scNDNot15DisplayValue > 0)
                     {
                         scNDNot15DisplayValue1 = Math.Round(finalSCForRemainingND, 3);
                     }
                     else
                     {
-                        scNDNot15DisplayValue1 = Math.Round(PermittedPtOne.SC_D, 3);
+                        scNDNot15DisplayValue1 = Math.Round(PermittedPtTwo.SC_D, 3);
                     }
 
 
-                    // Only this comparison sets the message. The bonus terms written to the right
-                    // are display only here.
-                    if (scDNot15DisplayValue > scNDNot15DisplayValue1)
+                    // Only this comparison sets the message. It includes any bonus claimed for
+                    // domestic SC not exceeding 15m.
+                    if (scDNot15DisplayValue > scNDNot15DisplayValue1 + ((bonus.BonusSiteCoverinPercentage > 0 && BonusSCClaimValue == Para.BUDGBPSCBonusSiteCoverageParaValueBonusDomesticSCNOTEXCEEDING15m) ? bonus.BonusSiteCoverinPercentage : 0))
                     {
                         wksheet.Cells[row, 5] = (Object)(">");
                         wksheet.Cells[row, 5].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
@@ -811,8 +813,8 @@ namespace Phase2.Model.Excel.WorkSheets
                 double permittedSCDValue = 0;
                 // The residual domestic SC over 15m is (SC_ND − ND%) × SC_D / SC_ND. For example,
                 // with SC_ND 65, ND 26% and SC_D 50 it gives 39 × 50 / 65 = 30. When SC_ND is 0
-                // the cell shows 0, permittedSCDValue stays 0, and the check below falls back to
-                // SC_D. This row is written on the row advanced just above, with no increment of
+                // the cell shows 0 and permittedSCDValue stays 0, which the check below uses; SC_D
+                // is then 0 too. This row is written on the row advanced just above, with no increment of
                 // its own.
                 if ((Existing_Domestic_SC_Over_15m + scDDisplayValue) > 0 && scNDDisplayValue > 0)
                 {
@@ -844,9 +846,8 @@ namespace Phase2.Model.Excel.WorkSheets
 
                         double scDDisplayValue11 = 0;
 
-                        // The residual is used as the limit only when it was computed and is
-                        // positive.
-                        if (scDDisplayValue > 0 && scNDDisplayValue > 0 && permittedSCDValue > 0)
+                        // The residual is used as the limit whenever it was computed.
+                        if (scDDisplayValue > 0 && scNDDisplayValue > 0)
                         {
                             scDDisplayValue11 = Math.Round(permittedSCDValue, 3);
                         }
@@ -857,7 +858,7 @@ namespace Phase2.Model.Excel.WorkSheets
 
 
 
-                        if (scDDisplayValue > scDDisplayValue11)
+                        if (scDDisplayValue > scDDisplayValue11 + ((bonus.BonusSiteCoverinPercentage > 0 && BonusSCClaimValue == Para.BUDGBPSCBonusSiteCoverageParaValueBonusDomesticSCEXCEEDING15m) ? bonus.BonusSiteCoverinPercentage : 0))
                         {
                             wksheet.Cells[row, 5] = (Object)(">");
                             wksheet.Cells[row, 5].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
