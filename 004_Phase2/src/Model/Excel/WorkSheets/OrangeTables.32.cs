@@ -55,7 +55,7 @@ namespace Phase2.Model.Excel.WorkSheets
                         case "Min. Area of TBE Room Required":
                             // Summation needs at least two entries: index 0 is the minimum and
                             // index 1 is the maximum.
-                            wksheet.Cells[indexCount + startRow + 1, j + startCol] = (areaMinRequired2 = Summation.ElementAt(0));
+                            wksheet.Cells[indexCount + startRow + 1, j + startCol] = (areaMinRequired = areaMinRequired2 = Summation.ElementAt(0));
                             break;
 
                         case "Max. Area of TBE Room Required":
