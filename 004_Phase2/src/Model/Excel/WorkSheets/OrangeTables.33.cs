@@ -13,7 +13,7 @@ namespace Phase2.Model.Excel.WorkSheets
  /// Writes a merged title row, a header row at startRow, then one row per record in dt below it,
  /// using HeaderNames for column order.
  /// </summary>
- public static void TBE_new(ExcelSheetData ExcelData, Worksheet wksheet, int startRow, int startCol, DataTable dt,string titleName)
+ public static void TBE_new(ExcelSheetData ExcelData, Worksheet wksheet, int startRow, int startCol, System.Data.DataTable dt,string titleName)
         {
 
             // Any exception ends the write silently, so the sheet may be left partly filled.
