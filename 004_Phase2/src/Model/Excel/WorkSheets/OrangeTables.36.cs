@@ -30,19 +30,19 @@ namespace Phase2.Model.Excel.WorkSheets
    
                 Parameters.Parameters Para=new Parameters.Parameters();
                 int rowIndex = 0; string LvName = "";
-                // These totals are declared outside the band loop, so they carry over between
-                // rows. (B), (C) and (D) overwrite theirs only when matching items exist, so
-                // otherwise the previous row's figure is written again.
+                // These totals are declared outside the band loop and reset at the start of each
+                // band.
                 double roofarea=0, wroofarea=0, micarea=0, sumarea=0, totalarea=0;
-                // This throws if groupedSetBackAreas or its first group is empty. The catch below
-                // then ends the whole table early.
-                int permssetback = groupedSetBackAreas.FirstOrDefault().ToList().FirstOrDefault().SiteSetbackPass;
+                // This falls back to 0 if groupedSetBackAreas or its first group is empty.
+                int permssetback = groupedSetBackAreas.FirstOrDefault()?.ToList().FirstOrDefault()?.SiteSetbackPass ?? 0;
 
                 foreach (var SCh in groupedSCAreas)
                 {
                     double mslvl = 0;
                     // The group key is the height, so the first object stands for the whole band.
                     double SchHeight = SCh.FirstOrDefault().FlexibleSiteCoverageSimplifiedHeight;
+                    LvName = ((Element)SCh.FirstOrDefault().Level)?.Name ?? "";
+                    wroofarea = 0; micarea = 0; sumarea = 0;
                     double permittedSC = 0,actualsc=0,actualscperc=0;
 
                     var DomSCAreas = SCh.Where(w => w.SiteCoverageDefinition == Para.NonDomSCvalue || w.SiteCoverageDefinition == Para.DomSCvalue);
