@@ -35,7 +35,7 @@ namespace Phase2.Model.Excel.WorkSheets
                 double MiCGFA = 0;
                 double WCGFA = 0;
                 double SubtotalSC = 0;
-                var PassorNot = groupedSetBackAreas.FirstOrDefault().ToList().FirstOrDefault().SiteSetbackPass;
+                var PassorNot = groupedSetBackAreas.FirstOrDefault()?.FirstOrDefault()?.SiteSetbackPass;
 
                 foreach (var group in groupedSCAreas)
                 {
@@ -62,7 +62,7 @@ namespace Phase2.Model.Excel.WorkSheets
 
                     // Columns are filled in header order, and later columns read values set by
                     // earlier ones: "Floor Level" sets LvName, "Use" sets useType and the
-                    // permitted limit, and (A) to (D) feed the sub-total, which feeds "Proposed
+                    // permitted limit, and (A), (B) and (D) feed the sub-total, which feeds "Proposed
                     // SC" and "Remarks". If the header list is reordered so that a consumer comes
                     // before its producer, that column reads the previous floor's values or zero.
                     for (int j = 0; j < ExcelData.HeaderNames.Count; j++)
@@ -157,10 +157,9 @@ namespace Phase2.Model.Excel.WorkSheets
 
                             case "Sub - total:\r\n(A) + (B) - (D)":
                                 // The result is roof-over area plus balcony concession, minus the
-                                // wider corridor and MiC allowances. For example, 100 + 20 - 5 -
-                                // 10 = 105 m².
+                                // MiC allowance. For example, 100 + 20 - 5 = 115 m².
                                 wksheet.Cells[i + startRow + 1, j + startCol]
-                                        = SubtotalSC = totalSCAreamm + DomConcessionGFA - WCGFA - MiCGFA;
+                                        = SubtotalSC = totalSCAreamm + DomConcessionGFA - MiCGFA;
                                 break;
 
                             case "Proposed SC":
