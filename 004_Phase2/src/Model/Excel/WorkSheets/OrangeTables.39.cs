@@ -15,8 +15,8 @@ namespace Phase2.Model.Excel.WorkSheets
         /// Writes one sheet: a title row, a header row at startRow, then every area of every
         /// sub-group of every group. Each sub-group is followed by a sub-total row, and each group
         /// by a group total row. Header index i maps to worksheet column i + 2, so column 1 holds
-        /// only the "Sub - total:" labels. Any exception ends the write silently, leaving whatever
-        /// was written so far.
+        /// only the "Sub - total:" labels. Any exception ends the write and is shown in a
+        /// message, leaving whatever was written so far.
         /// </summary>
         public static void GFA_SCFloorSummarydata(ExcelSheetData ExcelData, Worksheet wksheet, int startRow, IEnumerable<IGrouping<string, IGrouping<object, AreaObject>>> groupedareaObjects, string shceduleTextHeader)
         {
@@ -240,8 +240,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 // This runs last so the widths reflect every value written above.
                 wksheet.Cells.Columns.AutoFit();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
 
         }
