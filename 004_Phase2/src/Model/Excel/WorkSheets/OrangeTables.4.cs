@@ -13,8 +13,8 @@ namespace Phase2.Model.Excel.WorkSheets
     {
         public static bool Item4datOrangeTableT2(ExcelSheetData ExcelData, Worksheet wksheet, int startRow, int startCol, IEnumerable<IGrouping<object, AreaObject>> groupedareaObjects, IEnumerable<AreaObject> HotelBoHs, string titleName, int remarkVal)
         {
-            // Stays true when no BoH areas are given, so no row is written, and when an exception
-            // ends the table early before any flag is set.
+            // Stays true when no BoH areas are given, so no row is written. An exception that
+            // ends the table early makes it false, as the check did not finish.
             bool noneNonComfortableAreaExist = true;
             try
             {
@@ -135,7 +135,7 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception)
             {
-
+                noneNonComfortableAreaExist = false;
             }
             return noneNonComfortableAreaExist;
         }
