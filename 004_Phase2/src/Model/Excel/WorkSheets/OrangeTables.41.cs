@@ -12,7 +12,7 @@ namespace Phase2.Model.Excel.WorkSheets
 
         public static void GFASummardata(ExcelSheetData ExcelData, Microsoft.Office.Interop.Excel.Worksheet wksheet , int startRow, IEnumerable<IGrouping<object, AreaObject>> groupedareaObjects, string shceduleTextHeader, double Column, IEnumerable<IGrouping<object, AreaObject>> groupeLSdareaObjects)
         {
-            // Any exception stops filling silently, leaving the sheet partly written.
+            // Any exception stops filling with a message, leaving the sheet partly written.
             try
             {
                 wksheet.Name = ExcelData.Name;
@@ -135,9 +135,9 @@ namespace Phase2.Model.Excel.WorkSheets
 
                 wksheet.Cells.Columns.AutoFit();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
 
