@@ -29,7 +29,7 @@ namespace Phase2.Model.Excel.WorkSheets
             // including the "\r\n" in the area header.
             string Header_Accountable = "Accountable GFA (m²)";
             string Header_Exempted = "Exempted / Disregarded GFA (m²)";
-            string Header_PremiseID = "Premises ID / Name";
+            string Header_PremiseID = "Premises ID/ Multiplex ID / Name";
             string Header_Area = "Area for Single Storey\r\n(m²)";
             double Accountable_Total = 0;
             double Exempted_Total = 0;
@@ -110,9 +110,9 @@ namespace Phase2.Model.Excel.WorkSheets
             rowIndex += 1;
             if (ExcelData.HeaderNames.Contains(Header_PremiseID))
             {
-                wksheet.Cells[rowIndex + startRow, ExcelData.HeaderNames.IndexOf(Header_PremiseID) + 3] = "Sub-total (for each storey):";
-                wksheet.Range[wksheet.Cells[rowIndex + startRow, ExcelData.HeaderNames.IndexOf(Header_PremiseID) + 3], wksheet.Cells[rowIndex + startRow, ExcelData.HeaderNames.IndexOf(Header_PremiseID) + 4]].Merge();
-                wksheet.Range[wksheet.Cells[rowIndex + startRow, ExcelData.HeaderNames.IndexOf(Header_PremiseID) + 3], wksheet.Cells[rowIndex + startRow, ExcelData.HeaderNames.IndexOf(Header_PremiseID) + 4]].WrapText = true;
+                wksheet.Cells[rowIndex + startRow, ExcelData.HeaderNames.IndexOf(Header_PremiseID) + startCol] = "Sub-total (for each storey):";
+                wksheet.Range[wksheet.Cells[rowIndex + startRow, ExcelData.HeaderNames.IndexOf(Header_PremiseID) + startCol], wksheet.Cells[rowIndex + startRow, ExcelData.HeaderNames.IndexOf(Header_PremiseID) + startCol + 1]].Merge();
+                wksheet.Range[wksheet.Cells[rowIndex + startRow, ExcelData.HeaderNames.IndexOf(Header_PremiseID) + startCol], wksheet.Cells[rowIndex + startRow, ExcelData.HeaderNames.IndexOf(Header_PremiseID) + startCol + 1]].WrapText = true;
             }
 
 
