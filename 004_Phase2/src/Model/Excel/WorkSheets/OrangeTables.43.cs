@@ -30,7 +30,7 @@ namespace Phase2.Model.Excel.WorkSheets
             // exactly, including "\r\n", or that sub-total is not written.
             var accountableHeader = "Accountable GFA (m²)";
             var exemptedHeader = "Exempted / Disregarded GFA (m²)";
-            var premisesHeader = "Premises ID / Name";
+            var premisesHeader = "Premises ID/ Multiplex ID / Name";
             var singleStoreyHeader = "Area for Single Storey\r\n(m²)";
             var balconyHeader = "Exempted GFA for Balcony\r\n(m²)";
             var micHeader = "Exempted GFA for 10% MiC Floor Area\r\n(m²)";
@@ -122,7 +122,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                 }
                                 else
                                 {
-                                    wksheet.Cells[row_step + startRow + 1, c + 2] = "";
+                                    wksheet.Cells[row_step + startRow + 1, c + startCol] = "";
                                     a6 = 0;
                                 }
                                 Accountable += a6;
@@ -166,9 +166,9 @@ namespace Phase2.Model.Excel.WorkSheets
             // area rows used.
             if (ExcelData.HeaderNames.Contains(premisesHeader))
             {
-                wksheet.Cells[row_step + startRow, ExcelData.HeaderNames.IndexOf(premisesHeader) + 3] = "Sub-total (for each storey):";
-                wksheet.Range[wksheet.Cells[row_step + startRow, ExcelData.HeaderNames.IndexOf(premisesHeader) + 3], wksheet.Cells[row_step + startRow, ExcelData.HeaderNames.IndexOf(premisesHeader) + 4]].Merge();
-                wksheet.Range[wksheet.Cells[row_step + startRow, ExcelData.HeaderNames.IndexOf(premisesHeader) + 3], wksheet.Cells[row_step + startRow, ExcelData.HeaderNames.IndexOf(premisesHeader) + 4]].WrapText = true;
+                wksheet.Cells[row_step + startRow, ExcelData.HeaderNames.IndexOf(premisesHeader) + startCol] = "Sub-total (for each storey):";
+                wksheet.Range[wksheet.Cells[row_step + startRow, ExcelData.HeaderNames.IndexOf(premisesHeader) + startCol], wksheet.Cells[row_step + startRow, ExcelData.HeaderNames.IndexOf(premisesHeader) + startCol + 1]].Merge();
+                wksheet.Range[wksheet.Cells[row_step + startRow, ExcelData.HeaderNames.IndexOf(premisesHeader) + startCol], wksheet.Cells[row_step + startRow, ExcelData.HeaderNames.IndexOf(premisesHeader) + startCol + 1]].WrapText = true;
             }
             if (ExcelData.HeaderNames.Contains(singleStoreyHeader))
             {
