@@ -135,26 +135,26 @@ namespace Phase2.Model.Excel.WorkSheets
                 nextRow++;
 
 
-                // Columns here are the header index plus 2, which matches the table only when
-                // startCol is 2. If "Name" is missing, IndexOf gives -1 and the label falls into
-                // column 1.
-                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("Name") + 2] = "Sub-total:";
-                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("Name") + 2].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("Name") + 2].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
+                // Columns here are the header index plus startCol, which matches the table. If
+                // "Name" is missing, IndexOf gives -1 and the label falls into column
+                // startCol - 1.
+                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("Name") + startCol] = "Sub-total:";
+                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("Name") + startCol].HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("Name") + startCol].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
 
                 //In the UFA Floor Summary tab only
                 if (ExcelData.HeaderNames.Contains("UFA (m²)"))
                 {
                     //Add subtotal UFA values
-                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)") + 2] = groupSubTotalUFA;
-                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)") + 2].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)") + 2].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
+                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)") + startCol] = groupSubTotalUFA;
+                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)") + startCol].HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)") + startCol].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
 
                     // This assumes a "UFS (m²)" header sits beside "UFA (m²)". Without it the
-                    // value goes to column 1.
-                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFS (m²)") + 2] = levelSubTotalUFS;
-                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFS (m²)") + 2].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFS (m²)") + 2].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
+                    // value goes to column startCol - 1.
+                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFS (m²)") + startCol] = levelSubTotalUFS;
+                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFS (m²)") + startCol].HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFS (m²)") + startCol].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
                     // The group totals reset only after they are written, so each sub-total covers
                     // its own group alone. The storey totals keep adding up.
                     levelSubTotalUFS = 0;
@@ -162,9 +162,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 }
                 else if (ExcelData.HeaderNames.Contains("UFA (m²)/UFS (m²)"))
                 {
-                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)/UFS (m²)") + 2] = groupSubTotalUFA;
-                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)/UFS (m²)") + 2].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)/UFS (m²)") + 2].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
+                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)/UFS (m²)") + startCol] = groupSubTotalUFA;
+                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)/UFS (m²)") + startCol].HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                    wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)/UFS (m²)") + startCol].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
                     groupSubTotalUFA = 0;
                 }
 
@@ -174,30 +174,30 @@ namespace Phase2.Model.Excel.WorkSheets
             // lands on startRow+1 with zero values.
             nextRow++;
 
-            wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("Name") + 2] = "Total (for each storey):";
-            wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("Name") + 2].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-            wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("Name") + 2].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
+            wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("Name") + startCol] = "Total (for each storey):";
+            wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("Name") + startCol].HorizontalAlignment = XlHAlign.xlHAlignCenter;
+            wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("Name") + startCol].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
 
             // Add the total areas for each type
             if (ExcelData.HeaderNames.Contains("UFA (m²)"))
             {
                 // levelOverAllArea holds the UFA sum for every group, and totalOverAllArea holds
                 // the full RoomArea sum.
-                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)") + 2] = levelOverAllArea;
-                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)") + 2].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)") + 2].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
+                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)") + startCol] = levelOverAllArea;
+                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)") + startCol].HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)") + startCol].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
 
-                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFS (m²)") + 2] = totalOverAllArea;
-                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFS (m²)") + 2].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFS (m²)") + 2].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
+                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFS (m²)") + startCol] = totalOverAllArea;
+                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFS (m²)") + startCol].HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFS (m²)") + startCol].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
 
                 wksheet.Range[wksheet.Cells[nextRow + startRow, startCol], wksheet.Cells[nextRow + startRow, startCol + ExcelData.HeaderNames.Count - 1]].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
             }
             else if (ExcelData.HeaderNames.Contains("UFA (m²)/UFS (m²)"))
             {
-                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)/UFS (m²)") + 2] = levelOverAllArea;
-                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)/UFS (m²)") + 2].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)/UFS (m²)") + 2].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
+                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)/UFS (m²)") + startCol] = levelOverAllArea;
+                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)/UFS (m²)") + startCol].HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                wksheet.Cells[nextRow + startRow, ExcelData.HeaderNames.IndexOf("UFA (m²)/UFS (m²)") + startCol].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
             }
 
 
