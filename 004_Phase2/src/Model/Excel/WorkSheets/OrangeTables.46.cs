@@ -679,14 +679,11 @@ namespace Phase2.Model.Excel.WorkSheets
                                                 finalsum = filtered_famInstanceobjs2.Count();
                                             }
                                         }
-                                        // The cell and the comparison use the plain count of
-                                        // matching fittings in the zone, not the storey-weighted
+                                        // The cell and the comparison use the storey-weighted
                                         // sum above.
                                         wksheet.Cells[startingExcelRow + startRow + 1, Index + startCol]
                                             = noOfBasin_Pro
-                                            = famInstanceobjs.Count(w => System.Text.RegularExpressions.Regex.IsMatch(w.FamilyName, patternStr)
-                                                                                                        && (w.ToiltetType == para.Female || w.ToiltetType == para.SFAccessibleFemale_1)
-                                                                                                        && w.Obj_SF_Zone == SFZone);
+                                            = finalsum;
                                         if (noOfBasin_Req > noOfBasin_Pro)
                                         {
                                             basinReqComformity = true;
@@ -755,13 +752,11 @@ namespace Phase2.Model.Excel.WorkSheets
                                                 finalsum = filtered_famInstanceobjs2.Count();
                                             }
                                         }
-                                        // This is the plain count of matching fittings, not the
-                                        // storey-weighted sum.
+                                        // The cell and the comparison use the storey-weighted
+                                        // sum above.
                                         wksheet.Cells[startingExcelRow + startRow + 1, Index + startCol]
                                             = noOfWaschbasen_Pro
-                                            = famInstanceobjs.Count(w => System.Text.RegularExpressions.Regex.IsMatch(w.FamilyName, patternStr)
-                                                                                                        && (w.ToiltetType == para.Female || w.ToiltetType == para.Male || w.ToiltetType == para.SFAccessibleMale_1 || w.ToiltetType == para.SFAccessibleFemale_1)
-                                                                                                        && w.Obj_SF_Zone == SFZone);
+                                            = finalsum;
                                         // The shared basin requirement is non-zero only for
                                         // category 4, so other categories never flag here.
                                         if (noOfWaschbasen_Req > noOfWaschbasen_Pro)
@@ -833,13 +828,11 @@ namespace Phase2.Model.Excel.WorkSheets
                                             }
                                         }
 
-                                        // This is the plain count of matching fittings, not the
-                                        // storey-weighted sum.
+                                        // The cell and the comparison use the storey-weighted
+                                        // sum above.
                                         wksheet.Cells[startingExcelRow + startRow + 1, Index + startCol]
                                             = noOfbathTub_Pro
-                                            = famInstanceobjs.Count(w => (System.Text.RegularExpressions.Regex.IsMatch(w.FamilyName, patternStr) || System.Text.RegularExpressions.Regex.IsMatch(w.FamilyName, patternStr2))
-                                                                                                        && (w.ToiltetType == para.Female || w.ToiltetType == para.Male || w.ToiltetType == para.SFAccessibleMale_1 || w.ToiltetType == para.SFAccessibleFemale_1)
-                                                                                                        && w.Obj_SF_Zone == SFZone);
+                                            = finalsum;
                                         // The bath requirement is non-zero only for category 4, so
                                         // other categories never flag here.
                                         if (noOfbathTub_Req > noOfbathTub_Pro)
