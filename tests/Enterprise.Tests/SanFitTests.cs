@@ -67,6 +67,8 @@ namespace Enterprise.Tests
                 Assert.Equal("Provided accessible WC is less than required", acc.Cells[4, 6].Text);   // 1/F: the staff toilet only
                 Assert.Equal(2.0, acc.Cells[3, 10].GetValue<double>());      // two urinals in the male WC
                 Assert.Equal(1.0, acc.Cells[3, 12].GetValue<double>());      // one of them accessible
+                Assert.Equal(0.0, acc.Cells[4, 12].GetValue<double>());      // a second male WC of the same name has none
+                Assert.Equal("Provided accessible urinal is less than required", acc.Cells[4, 13].Text);
 
                 // Separated: the office's overriding factor shown in the raw data and used for its 18
                 // persons, 9 of them female; the female WC has no basin.

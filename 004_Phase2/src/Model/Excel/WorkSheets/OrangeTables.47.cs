@@ -203,7 +203,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                     patternStr = "^.*(?i)" + parURN[0] + "-" + parURN[1] + ".*(?i)" + parURN[2] + ".*$";
 
                                     wksheet.Cells[itemsc + startRow + 1, c + startCol] = countAccUrinal = famInstanceobjs.Count(w => Regex.IsMatch(w.FamilyName, patternStr) && w.LevelName == itemInstance?.FirstOrDefault().LevelName &&
-                                     w.RoomName == itemInstance?.FirstOrDefault().RoomName && w.PermiseLocation == itemInstance?.FirstOrDefault().PermiseLocation && w.ToiltetType != para.SFDomestic);
+                                     w.RoomName == itemInstance?.FirstOrDefault().RoomName && w.Room_Id == itemInstance?.FirstOrDefault().Room_Id && w.PermiseLocation == itemInstance?.FirstOrDefault().PermiseLocation && w.ToiltetType != para.SFDomestic);
 
                                     // The provided-count cell itself is also marked red on a
                                     // shortfall.
