@@ -469,9 +469,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 wksheet.Cells[74, 7].HorizontalAlignment = XlHAlign.xlHAlignRight;
                 wksheet.Cells[74, 7] = ")";
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
     }
