@@ -18,7 +18,7 @@ namespace Phase2.Model.Excel.WorkSheets
          /// </summary>
          public static void ScCalcaOrangeTable(ExcelSheetData ExcelData, Worksheet wksheet, int startRow, int startCol, IEnumerable<AreaObject> areaObjs)
         {
-            // Any exception, including an Excel COM error, ends the writing and is discarded.
+            // Any exception, including an Excel COM error, ends the writing with a message.
             // Cells written before the failure stay in the sheet.
             try
             {
@@ -258,8 +258,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 wksheet.Cells[startRow + rowsCounter + 1, startCol + ExcelData.HeaderNames.IndexOf("Non Domestic Ad hoc items under lease") + 2] = CurtainWallArea + NonDomMiscArea + DomMiscArea + OwnerOfficeArea + CaretakerOfficeArea + CaretakerQuarterArea;
                 wksheet.Cells[startRow + rowsCounter + 1, startCol + ExcelData.HeaderNames.IndexOf("Non Domestic Ad hoc items under lease") + 2].HorizontalAlignment = XlHAlign.xlHAlignCenter;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
 
