@@ -554,7 +554,10 @@ namespace Phase2.Model.Excel.WorkSheets
                     }
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
 
             return index;
         }
