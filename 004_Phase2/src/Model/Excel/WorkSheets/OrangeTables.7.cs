@@ -386,7 +386,10 @@ namespace Phase2.Model.Excel.WorkSheets
 
                                 }
                                 // this is based on the concession validation rules for 2 tables
-                                sumAdditional = (sumAddtionalBonus5 + sumAddtionalBonus12+ combineACplatform);
+                                sumAdditional = (sumAddtionalBonus5 + sumAddtionalBonus12+ sumAdditionalAC);
+                                BalGFA = balcony - sumAddtionalBonus5;
+                                UPGFA = UP - sumAddtionalBonus12;
+                                ACGFA = combineACplatform - sumAdditionalAC;
 
                                 wksheet.Cells[rowNum + startRow + 1, j + startCol] = sumAdditional;
 
@@ -513,6 +516,7 @@ namespace Phase2.Model.Excel.WorkSheets
 
             catch (Exception E)
             {
+                System.Windows.Forms.MessageBox.Show(E.Message);
             }
         }
 
