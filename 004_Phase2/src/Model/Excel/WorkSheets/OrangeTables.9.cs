@@ -563,6 +563,7 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception f)
             {
+                MessageBox.Show(f.Message);
             }
 
         }
