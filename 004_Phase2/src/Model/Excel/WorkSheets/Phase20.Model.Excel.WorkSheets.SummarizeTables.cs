@@ -40,9 +40,9 @@ namespace Phase2.Model.Excel.WorkSheets
 					switch (HeaderNames[i])
 					{
 					case "Total Non-domestic (Office and Shopping Arcade) UFA:":
-						wksheet.Cells[startRow, num] = "Total Non-domestic (Office and Shopping Arcade) UFA:";
-						wksheet.Cells[startRow, num + 1] = siteinfo.NonDomesticUFSOfficeShopinSqM;
-						wksheet.Cells[startRow, num + 2] = siteinfo.NonDomesticUFSOfficeShopinSqM;
+						wksheet.Cells[i + startRow, num] = "Total Non-domestic (Office and Shopping Arcade) UFA:";
+						wksheet.Cells[i + startRow, num + 1] = siteinfo.NonDomesticUFSOfficeShopinSqM;
+						wksheet.Cells[i + startRow, num + 2] = siteinfo.NonDomesticUFSOfficeShopinSqM;
 						break;
 					case "Total Non-domestic (Industrial) UFA:":
 						wksheet.Cells[i + startRow, num] = "Total Non-domestic (Industrial) UFA:";
