@@ -92,7 +92,7 @@ namespace Phase2.Model.Excel.WorkSheets
 
                     if (StoreyHeights.ContainsKey(key))
                     {
-                        
+                        CurrentStoreyHeights = StoreyHeights[key];
                         StoreyHeights[key].Add(MiCFloorAreaOfStorey);
                     }
                     else
@@ -108,7 +108,8 @@ namespace Phase2.Model.Excel.WorkSheets
                     // earlier ones. Premises Location must come before Total Floor Area, both area
                     // columns before Percentage, Percentage before Eligible, and Eligible before
                     // Storey Height. These variables are never reset between groups, so a column
-                    // that is absent or finds no match leaves the previous row's value in use.
+                    // that is absent leaves the previous row's value in use; the total floor area
+                    // becomes zero when no match is found.
                     for (int col = 0; col < ExcelData.HeaderNames.Count; col++)
                             {
                                 switch (ExcelData.HeaderNames[col])
@@ -146,12 +147,15 @@ namespace Phase2.Model.Excel.WorkSheets
                                             totalFloorAreaOfTheStorey = totalFloorAreaOfTheStorey + TotalFloorAreaOfTheStorey;
 
                                         }
+                                        else
+                                        {
+                                            TotalFloorAreaOfTheStorey = 0.0;
+                                        }
                                         break;
                                     case ("Percentage of MiC Floor Area"):
                                         // Worked example: 120 / 200 * 100 = 60, rounded to 3
-                                        // decimals. A total of zero makes the double division give
-                                        // Infinity or NaN instead of throwing.
-                                        wksheet.Cells[i + startRow + 1, col + startCol] = PercentageOfMiCFloorArea = Math.Round((totalareaOfStorey / TotalFloorAreaOfTheStorey) * 100, 3);
+                                        // decimals. A total of zero gives a percentage of zero.
+                                        wksheet.Cells[i + startRow + 1, col + startCol] = PercentageOfMiCFloorArea = TotalFloorAreaOfTheStorey == 0 ? 0.0 : Math.Round((totalareaOfStorey / TotalFloorAreaOfTheStorey) * 100, 3);
                                         break;
                                     case ("Eligible for relaxation of BH restriction?"):
                                         // The threshold is inclusive, so exactly 50.000 gives "Y".
