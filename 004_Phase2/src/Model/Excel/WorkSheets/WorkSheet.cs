@@ -150,9 +150,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 wksheet.Cells.Font.Name = "Times New Roman";
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
 
