@@ -93,10 +93,9 @@ namespace Phase2.Model
                     workBook.SaveAs(sfd.FileName);
                     workBooks.Close();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
-
+                    MessageBox.Show(ex.Message, "Export failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             catch (Exception)
@@ -105,10 +104,16 @@ namespace Phase2.Model
             }
             finally
             {
+                if (workSheet != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(workSheet);
                 if (excelSheets != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelSheets);
                 if (workBook != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(workBook);
                 if (workBooks != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(workBooks);
-                if (excelApp != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
+                if (excelApp != null)
+                {
+                    excelApp.DisplayAlerts = false;
+                    excelApp.Quit();
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
+                }
             }
            
         }
