@@ -1059,7 +1059,7 @@ namespace Phase2.Model.Report
             myOtherBalUPs = new List<AreaObject>();
             myRooms = new List<AreaObject>();
             var mp = new Parameters.Parameters();
-            if (myBalUPs == null)
+            if (myBalUPs == null || !myBalUPs.Any())
             {
                 return myBalUPs;
             }
