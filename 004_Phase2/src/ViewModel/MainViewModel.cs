@@ -169,7 +169,7 @@ namespace Phase2.ViewModel
                 JObject schemaValues = new JObject();
                 sharedParameters = new List<Autodesk.Revit.DB.Parameter>();
                 //// Process the element
-                if (area.get_Parameter(BuiltInParameter.ROOM_AREA).AsDouble() == 0)
+                if (area.get_Parameter(BuiltInParameter.ROOM_AREA)?.AsDouble() == 0)
                 {
                     continue;
                 }
@@ -177,8 +177,8 @@ namespace Phase2.ViewModel
 
                 // likely have non-null parameters
                 areaObject.Level = area.Document.GetElement(area.LevelId) as Autodesk.Revit.DB.Level;
-                areaObject.Elevation = areaObject.Level.Elevation;
-                areaObject.LevelName = areaObject.Level.Name;
+                areaObject.Elevation = areaObject.Level?.Elevation ?? 0;
+                areaObject.LevelName = areaObject.Level?.Name ?? string.Empty;
                 // Check if elevation string is like decimal(double) and it has more than 6 decimals drop its last two decimals
                 Regex decNumberRx = new Regex(@"^\-?[0-9]+(?:\.[0-9]+)?$");
                 if (areaObject.Elevation.ToString().Contains(".") && decNumberRx.IsMatch(areaObject.Elevation.ToString()))
@@ -192,9 +192,9 @@ namespace Phase2.ViewModel
                         areaObject.Elevation = Double.Parse(level);
                     }
                 }
-                areaObject.LevelName = areaObject.Level.Name;
+                areaObject.LevelName = areaObject.Level?.Name ?? string.Empty;
                 areaObject.Name = area.get_Parameter(BuiltInParameter.ROOM_NAME)?.AsString();
-                areaObject.RoomArea = UnitConversion.SqFeettom(area.get_Parameter(BuiltInParameter.ROOM_AREA).AsDouble());
+                areaObject.RoomArea = UnitConversion.SqFeettom((area.get_Parameter(BuiltInParameter.ROOM_AREA) ?? area.get_Parameter(BuiltInParameter.HOST_AREA_COMPUTED)).AsDouble());
 
                 schemaValues.Add(new JProperty("Elevation", areaObject.Elevation));
                 schemaValues.Add(new JProperty("LevelName", areaObject.LevelName));
