@@ -264,10 +264,9 @@ namespace Phase2.Model.Excel.WorkSheets
                     switch (HeaderNames[i])
                     {
                         case "Site Area":
-                            // Site Area always goes on startRow, while the other labels go on
-                            // startRow plus their position in HeaderNames.
-                            wksheet.Cells[startRow, repeatingCol] = "Site Area";
-                            wksheet.Cells[startRow, repeatingCol + 2] = siteinfo.SiteAreainSqM;
+                            // Each label goes on startRow plus its position in HeaderNames.
+                            wksheet.Cells[i + startRow, repeatingCol] = "Site Area";
+                            wksheet.Cells[i + startRow, repeatingCol + 2] = siteinfo.SiteAreainSqM;
                             break;
                         case "Roof Level over highest UFS (mPD)":
                             wksheet.Cells[i + startRow, repeatingCol] = "Roof Level over highest UFS (mPD)";
