@@ -36,9 +36,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 for (int i = 0; i < ExcelData.HeaderNames.Count; i++)
                 {
                     wksheet.Cells[startRow, i + startCol] = ExcelData.HeaderNames[i];
-                    wksheet.Cells[startRow, i + 2].Interior.Color = ColorTranslator.ToOle(Color.DarkOrange);
+                    wksheet.Cells[startRow, i + startCol].Interior.Color = ColorTranslator.ToOle(Color.DarkOrange);
                     if (ExcelData.HeaderNames.ElementAt(i) == "Multiplex ID")
-                        wksheet.Cells[startRow, i + 2].Interior.Color = ColorTranslator.ToOle(Color.LightGray);
+                        wksheet.Cells[startRow, i + startCol].Interior.Color = ColorTranslator.ToOle(Color.LightGray);
                     else
                         wksheet.Cells[startRow, i + startCol].Interior.Color = ColorTranslator.ToOle(Color.DarkOrange);
                     // Width follows the header text, e.g. "UFA (m²)" has 8 characters, giving a
@@ -259,18 +259,18 @@ namespace Phase2.Model.Excel.WorkSheets
                 }
 
 
-                // Totals go in column IndexOf + 2, which lines up with the header only when
-                // startCol is 2. The storey and flat totals share the first totals row. The
-                // residential storey total sits on the row below.
-                wksheet.Cells[(Count + startRow + 1), ExcelData.HeaderNames.IndexOf("Level") + 2] = "Total no. of storey:";
-                wksheet.Cells[(Count + startRow + 2), ExcelData.HeaderNames.IndexOf("Level") + 2] = "Total no. of residential storey:";
-                wksheet.Cells[(Count + startRow + 1), ExcelData.HeaderNames.IndexOf("No. of Flat/Room") + 2] = "Total no. of flat/room:";
-                wksheet.Cells[(Count + startRow + 1), ExcelData.HeaderNames.IndexOf("No. of Storey (Quantity)") + 2] = no;
-                wksheet.Cells[(Count + startRow + 1), ExcelData.HeaderNames.IndexOf("No. of Storey (Quantity)") + 2].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                wksheet.Cells[(Count + startRow + 2), ExcelData.HeaderNames.IndexOf("No. of Storey (Quantity)") + 2] = sumStoreys;
-                wksheet.Cells[(Count + startRow + 2), ExcelData.HeaderNames.IndexOf("No. of Storey (Quantity)") + 2].HorizontalAlignment = XlHAlign.xlHAlignCenter;
-                wksheet.Cells[(Count + startRow + 1), ExcelData.HeaderNames.IndexOf("Sub-total no. of flat/room") + 2] = sumFlats;
-                wksheet.Cells[(Count + startRow + 1), ExcelData.HeaderNames.IndexOf("Sub-total no. of flat/room") + 2].HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                // Totals go in column IndexOf + startCol, under their headers. The storey and flat
+                // totals share the first totals row. The residential storey total sits on the row
+                // below.
+                wksheet.Cells[(Count + startRow + 1), ExcelData.HeaderNames.IndexOf("Level") + startCol] = "Total no. of storey:";
+                wksheet.Cells[(Count + startRow + 2), ExcelData.HeaderNames.IndexOf("Level") + startCol] = "Total no. of residential storey:";
+                wksheet.Cells[(Count + startRow + 1), ExcelData.HeaderNames.IndexOf("No. of Flat/Room") + startCol] = "Total no. of flat/room:";
+                wksheet.Cells[(Count + startRow + 1), ExcelData.HeaderNames.IndexOf("No. of Storey (Quantity)") + startCol] = no;
+                wksheet.Cells[(Count + startRow + 1), ExcelData.HeaderNames.IndexOf("No. of Storey (Quantity)") + startCol].HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                wksheet.Cells[(Count + startRow + 2), ExcelData.HeaderNames.IndexOf("No. of Storey (Quantity)") + startCol] = sumStoreys;
+                wksheet.Cells[(Count + startRow + 2), ExcelData.HeaderNames.IndexOf("No. of Storey (Quantity)") + startCol].HorizontalAlignment = XlHAlign.xlHAlignCenter;
+                wksheet.Cells[(Count + startRow + 1), ExcelData.HeaderNames.IndexOf("Sub-total no. of flat/room") + startCol] = sumFlats;
+                wksheet.Cells[(Count + startRow + 1), ExcelData.HeaderNames.IndexOf("Sub-total no. of flat/room") + startCol].HorizontalAlignment = XlHAlign.xlHAlignCenter;
             }
             catch (Exception)
             {

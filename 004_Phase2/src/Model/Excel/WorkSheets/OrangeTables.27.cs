@@ -38,10 +38,10 @@ namespace Phase2.Model.Excel.WorkSheets
                 for (int i = 0; i < ExcelData.HeaderNames.Count; i++)
                 {
                     wksheet.Cells[startRow, i + startCol] = ExcelData.HeaderNames[i];
-                    wksheet.Cells[startRow, i + 2].Interior.Color = ColorTranslator.ToOle(Color.DarkOrange);
+                    wksheet.Cells[startRow, i + startCol].Interior.Color = ColorTranslator.ToOle(Color.DarkOrange);
                     if (ExcelData.HeaderNames.ElementAt(i) == "Multiplex ID")
                     {
-                        wksheet.Cells[startRow, i + 2].Interior.Color = ColorTranslator.ToOle(Color.LightGray);
+                        wksheet.Cells[startRow, i + startCol].Interior.Color = ColorTranslator.ToOle(Color.LightGray);
                     }
                     else
                     {
