@@ -278,10 +278,9 @@ namespace Phase2.Model.Excel.WorkSheets
                                     {
 
 
-                                        // Only "05 Balcony" starts as "Balcony". Every other
-                                        // definition, including the covered area underneath a
-                                        // balcony, starts as "UP".
-                                        if (NewArea.GFA_Concession_Definition == BalConcession)
+                                        // "05 Balcony" and the covered area underneath a balcony
+                                        // start as "Balcony"; every other definition starts as "UP".
+                                        if (NewArea.GFA_Concession_Definition == BalConcession || NewArea.GFA_Concession_Definition == UnderBalConcession)
                                         {
                                             t = "Balcony";
                                         }
