@@ -656,7 +656,7 @@ namespace Phase2.Model.Excel.WorkSheets
 
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
 
 

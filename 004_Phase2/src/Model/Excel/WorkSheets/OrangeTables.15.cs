@@ -79,6 +79,7 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
         /// <summary>
@@ -273,6 +274,7 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception e)
             {
+                System.Windows.Forms.MessageBox.Show(e.Message);
             }
         }
 

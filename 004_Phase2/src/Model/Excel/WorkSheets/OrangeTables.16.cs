@@ -93,6 +93,7 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
         /// <summary>
@@ -229,6 +230,7 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
     }
 }

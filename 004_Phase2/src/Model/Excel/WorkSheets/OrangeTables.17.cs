@@ -152,9 +152,9 @@ namespace Phase2.Model.Excel.WorkSheets
                     rowindex++;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
             finally
             {
@@ -337,9 +337,9 @@ namespace Phase2.Model.Excel.WorkSheets
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
 

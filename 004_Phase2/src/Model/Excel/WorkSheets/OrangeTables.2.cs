@@ -275,7 +275,7 @@ namespace Phase2.Model.Excel.WorkSheets
                 }
                     
             }
-            catch (Exception) { }
+            catch (Exception ex) { MessageBox.Show(ex.Message); }
         }
     }
 }

@@ -272,9 +272,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 wksheet.Cells[(Count + startRow + 1), ExcelData.HeaderNames.IndexOf("Sub-total no. of flat/room") + startCol] = sumFlats;
                 wksheet.Cells[(Count + startRow + 1), ExcelData.HeaderNames.IndexOf("Sub-total no. of flat/room") + startCol].HorizontalAlignment = XlHAlign.xlHAlignCenter;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
 
             // On an exception this still returns the rows written up to that point.

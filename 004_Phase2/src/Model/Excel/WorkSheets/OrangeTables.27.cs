@@ -191,8 +191,9 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
-            // Any exception stops writing without reporting, and the count of rows written so far
+            // Any exception stops writing with a message, and the count of rows written so far
             // is returned.
             return counter;
         }

@@ -130,6 +130,7 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception e)
             {
+                System.Windows.Forms.MessageBox.Show(e.Message);
             }
         }
     }

@@ -127,7 +127,7 @@ namespace Phase2.Model.Excel.WorkSheets
                 }
                 // counter is 3 here, so the subtotal row is startRow + 4. IndexOf gives -1 for a
                 // missing header, which points one column left of startCol. With startCol 1 that
-                // becomes column 0, which throws, and the exception is swallowed.
+                // becomes column 0, which throws, and the exception is shown in a message.
                 wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("Quantity") + startCol] = "Sub-Total:";
                 wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("Quantity") + startCol] = "Sub-Total:";
                 wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("Min. Area of TBE Room Required") + startCol] = totalMinArea;
@@ -141,10 +141,11 @@ namespace Phase2.Model.Excel.WorkSheets
 
                 wksheet.Range[wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("Quantity") + startCol], wksheet.Cells[counter + startRow + 1, ExcelData.HeaderNames.IndexOf("Max. Area of TBE Room Required") + startCol]].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
-            // Any exception is swallowed, so the list is empty if the failure came before the
+            // After an exception's message the list is empty if the failure came before the
             // totals were added. Callers must check Count before indexing.
             return returnValues;
         }

@@ -105,8 +105,9 @@ namespace Phase2.Model.Excel.WorkSheets
                     wksheet.Cells[indexCount + startRow + 1, j + startCol].HorizontalAlignment = Excel.XlHAlign.xlHAlignCenter;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
             return areaMinRequired;
         }

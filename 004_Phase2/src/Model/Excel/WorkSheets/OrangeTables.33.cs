@@ -16,7 +16,7 @@ namespace Phase2.Model.Excel.WorkSheets
  public static void TBE_new(ExcelSheetData ExcelData, Worksheet wksheet, int startRow, int startCol, System.Data.DataTable dt,string titleName)
         {
 
-            // Any exception ends the write silently, so the sheet may be left partly filled.
+            // Any exception ends the write with a message, so the sheet may be left partly filled.
             try
             {
                 // The title sits one row above startRow, so startRow must be at least 2 because
@@ -118,9 +118,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
     }

@@ -104,6 +104,7 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception Exp)
             {
+                System.Windows.Forms.MessageBox.Show(Exp.Message);
             }
             // Value is never changed, so the result is always 0.
             return Value;

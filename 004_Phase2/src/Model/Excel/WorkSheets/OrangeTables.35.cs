@@ -149,6 +149,7 @@ namespace Phase2.Model.Excel.WorkSheets
 			}
 			catch (Exception ex)
 			{
+				System.Windows.Forms.MessageBox.Show(ex.Message);
 			}
 		}
 		/// <summary>
@@ -216,7 +217,7 @@ namespace Phase2.Model.Excel.WorkSheets
 			}
 			catch (Exception ex)
 			{
-
+				System.Windows.Forms.MessageBox.Show(ex.Message);
 			}
 		}
 	}

@@ -230,8 +230,9 @@ namespace Phase2.Model.Excel.WorkSheets
                     rowIndex++;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
     }

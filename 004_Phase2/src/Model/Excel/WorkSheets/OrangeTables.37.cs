@@ -226,7 +226,8 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception ex)
             {
-                // Any failure ends the table silently. Rows already written stay on the sheet.
+                // Any failure ends the table with a message. Rows already written stay on the sheet.
+                System.Windows.Forms.MessageBox.Show(ex.Message);
                 return;
             }
         }

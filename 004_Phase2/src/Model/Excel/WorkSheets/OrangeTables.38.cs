@@ -144,8 +144,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 CheckListMSgs.Add(warCheckListMsg);
                 CheckListMSgs.Add(WarCheckListMsg2);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
         #endregion

@@ -133,8 +133,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 // Runs last so widths reflect all final contents, including the totals.
                 wksheet.Cells.Columns.AutoFit();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
     }

@@ -1158,6 +1158,7 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception e)
             {
+                System.Windows.Forms.MessageBox.Show(e.Message);
             }
         }
     }

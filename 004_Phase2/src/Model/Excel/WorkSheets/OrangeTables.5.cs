@@ -115,6 +115,7 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception e)
             {
+                System.Windows.Forms.MessageBox.Show(e.Message);
             }
         }
     }

@@ -122,9 +122,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 wksheet.Cells[startRow + j + 1, startCol + ExcelData.HeaderNames.IndexOf("Ad hoc items under lease") + 2] = subTotleRoomAreas + subTotleRoomAreasMisc;
                 wksheet.Cells[startRow + j + 1, startCol + ExcelData.HeaderNames.IndexOf("Ad hoc items under lease") + 2].HorizontalAlignment = XlHAlign.xlHAlignCenter;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
     }

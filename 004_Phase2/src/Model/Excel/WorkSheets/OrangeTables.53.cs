@@ -20,7 +20,8 @@ namespace Phase2.Model.Excel.WorkSheets
         public static void GFAaOrangeTable(ExcelSheetData ExcelData, Worksheet wksheet, int startRow, int startCol,
             IEnumerable<AreaObject> DomesticGFAandExemptedAreas, IEnumerable<AreaObject> NonDomesticGFAandExemptedAreas, IEnumerable<AreaObject> SelteVelDomesticExemptAreas, IEnumerable<AreaObject> SelteVelNonDomesticExemptAreas, IEnumerable<AreaObject> AllAreaObjects)
         {
-            // Any exception from here on is swallowed, including Excel rejecting a cell address.
+            // Any exception from here on is shown in a message, including Excel rejecting a cell
+            // address.
             // The sheet keeps whatever was written before the failure.
             try
             {
@@ -638,8 +639,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 #endregion
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
     }

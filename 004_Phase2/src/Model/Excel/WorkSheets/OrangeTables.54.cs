@@ -83,8 +83,9 @@ namespace Phase2.Model.Excel.WorkSheets
                     number++;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
                 return;
             }
         }
@@ -124,8 +125,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 // widths other tables set earlier.
                 wksheet.Cells.Columns.AutoFit();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
                 return;
             }
         }
@@ -158,8 +160,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 }
                 wksheet.Cells.Columns.AutoFit();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
                 return;
             }
         }

@@ -14,7 +14,7 @@ namespace Phase2.Model.Excel.WorkSheets
 	{
 		/// <summary>
 		/// startRow and startCol must both be at least 2, because headings go one row above and one
-		/// column left of the table. Any Excel error, including an out-of-range cell, is swallowed,
+		/// column left of the table. Any Excel error, including an out-of-range cell, is shown in a message,
 		/// which can leave a partly written table.
 		/// </summary>
 		public static void GFARawDataInternalTable2(ExcelSheetData ExcelData, Worksheet wksheet, int startRow, int startCol, List<string> HeaderNames, SiteInfo siteinfo)
@@ -89,8 +89,9 @@ namespace Phase2.Model.Excel.WorkSheets
 				// number of headers.
 				wksheet.Range[wksheet.Cells[startRow - 1, num + 1], wksheet.Cells[startRow + 8, num + 2]].BorderAround(Type.Missing, XlBorderWeight.xlThin, XlColorIndex.xlColorIndexAutomatic, ColorTranslator.ToOle(Color.Black));
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				System.Windows.Forms.MessageBox.Show(ex.Message);
 			}
 		}
 	}

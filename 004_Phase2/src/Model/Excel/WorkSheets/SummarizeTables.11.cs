@@ -49,7 +49,7 @@ namespace Phase2.Model.Excel.WorkSheets
                         case "Total GFA of Void in Duplex \r\nFlat (Item 26) Exempted (m²)":
                             // Duplex takes the first area and house the last, so a one-item list
                             // puts the same value in both. An empty list throws, and the catch
-                            // then ends the method silently, leaving later cells unwritten.
+                            // then ends the method with a message, leaving later cells unwritten.
                             wksheet.Cells[j + startRow + 1, c + startCol] = Areas.First(); break;
                         case "Total GFA of Void in \r\nHouse (Item 26) Exempted (m²)":
                             wksheet.Cells[j + startRow + 1, c + startCol] = Areas.Last(); break;
@@ -63,7 +63,7 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception ex)
             {
-
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
         #endregion

@@ -129,9 +129,9 @@ namespace Phase2.Model.Excel.WorkSheets
                     }
                 }
             }
-            }catch(Exception)
+            }catch(Exception ex)
             {
-
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
 

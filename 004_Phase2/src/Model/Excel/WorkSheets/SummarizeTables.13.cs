@@ -109,9 +109,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
     }

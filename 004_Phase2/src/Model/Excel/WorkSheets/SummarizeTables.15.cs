@@ -94,7 +94,7 @@ namespace Phase2.Model.Excel.WorkSheets
                     counter++;
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex) { System.Windows.Forms.MessageBox.Show(ex.Message); }
         }
     }
 }

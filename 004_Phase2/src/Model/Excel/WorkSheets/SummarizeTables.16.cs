@@ -134,8 +134,9 @@ namespace Phase2.Model.Excel.WorkSheets
                     i++;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
     }

@@ -108,7 +108,7 @@ namespace Phase2.Model.Excel.WorkSheets
                     metDat++;
                 }
             }
-            catch (Exception) { }
+            catch (Exception ex) { System.Windows.Forms.MessageBox.Show(ex.Message); }
         }
     }
 }

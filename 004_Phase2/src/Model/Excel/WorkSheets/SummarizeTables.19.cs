@@ -12,7 +12,7 @@ namespace Phase2.Model.Excel.WorkSheets
     {
         public static void FlexibleSCandSetbackSummaryTableV2(ExcelSheetData ExcelData, ExcelInterop.Worksheet wksheet, int startRow, int startCol, double StreetLevel)
         {
-            // Any failure stops the fill silently, keeping cells already written.
+            // Any failure stops the fill with a message, keeping cells already written.
             try
             {
                 //Column Names
@@ -52,8 +52,9 @@ namespace Phase2.Model.Excel.WorkSheets
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
     }

@@ -23,7 +23,7 @@ namespace Phase2.Model.Excel.WorkSheets
         /// <param name="comfortCheckProperties">Comfort Check</param>
         public static void NonComformityChecklist(ExcelSheetData ExcelData, Excel.Worksheet wksheet, int startRow, int startCol, string titleName, ComfortableCheck comfortCheckProperties)
         {
-            // Any exception stops the table where it is and is swallowed, so rows already written
+            // Any exception stops the table where it is and is shown in a message; rows already written
             // stay in the sheet.
             try
             {
@@ -108,8 +108,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 // Runs after all rows are written so column widths fit every value.
                 wksheet.Cells.Columns.AutoFit();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
 

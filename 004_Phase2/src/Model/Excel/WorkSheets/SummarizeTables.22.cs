@@ -252,7 +252,7 @@ namespace Phase2.Model.Excel.WorkSheets
 
         /// <summary>
         /// Writes each label in startCol and its value two columns to the right. Exceptions are
-        /// swallowed, so a failure leaves whatever cells were already written.
+        /// shown in a message, and a failure leaves whatever cells were already written.
         /// </summary>
         public static void GFARawDataInternalTable1(ExcelSheetData ExcelData, Microsoft.Office.Interop.Excel.Worksheet wksheet, int startRow, int startCol, List<string> HeaderNames, Phase2.Model.Calculation.SiteInfo siteinfo)
         {
@@ -307,7 +307,7 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception e)
             {
-
+                System.Windows.Forms.MessageBox.Show(e.Message);
             }
         }
     }

@@ -18,7 +18,7 @@ namespace Phase2.Model.Excel.WorkSheets
         /// </summary>
         public static void SummaryGraytable(ExcelSheetData ExcelData, Microsoft.Office.Interop.Excel.Worksheet wksheet, List<string> rowNames, int startRow, int startCol, List<double> summaryVal, string titleName=null)
         {
-            // Any exception ends drawing silently, and cells written before it stay on the sheet.
+            // Any exception ends drawing with a message, and cells written before it stay on the sheet.
             try
             {
                 // The title goes one row above the header, so startRow must be 2 or more when a
@@ -65,8 +65,9 @@ namespace Phase2.Model.Excel.WorkSheets
                     valueIndex++;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
     }

@@ -232,7 +232,7 @@ namespace Phase2.Model.Excel.WorkSheets
 
         }
         /// <summary>
-        /// Writes a single data row with no title row, and any exception is swallowed without a
+        /// Writes a single data row with no title row, and any exception ends it with a
         /// message. Header strings must match exactly, including the "\r\n" line break.
         /// </summary>
         public static void Item23SummaryGrayTable(ExcelSheetData ExcelData, Worksheet wksheet, int startRow, int startCol, List<string> HeaderNames, double DACAHUArea, double NDACAHUArea)
@@ -284,8 +284,9 @@ namespace Phase2.Model.Excel.WorkSheets
 
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
 

@@ -15,7 +15,7 @@ namespace Phase2.Model.Excel.WorkSheets
         public static void Item35_37SummaryGrayTable(ExcelSheetData ExcelData,Worksheet wksheet,int startRow,int startCol, List<string> HeaderNames, IEnumerable<AreaObject> areaObjects,Bonus bonus,double BonusPR,double BonusSC)
         {
 
-            // Any exception ends the table silently and keeps the cells written so far.
+            // Any exception ends the table with a message and keeps the cells written so far.
             try
             {
 
@@ -59,10 +59,9 @@ namespace Phase2.Model.Excel.WorkSheets
 
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
-                
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
 
         }
@@ -143,10 +142,9 @@ namespace Phase2.Model.Excel.WorkSheets
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
-                
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
 
         

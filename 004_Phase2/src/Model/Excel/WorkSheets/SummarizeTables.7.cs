@@ -234,7 +234,7 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             catch (Exception ex)
             {
-
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
             return StoreyHeights;
         }

@@ -153,9 +153,9 @@ namespace Phase2.Model.Excel.WorkSheets
                     index++;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
     }
