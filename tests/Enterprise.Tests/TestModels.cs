@@ -37,8 +37,8 @@ namespace Enterprise.Tests
         /// name in a fresh folder, its "create the file?" box (title "Save") with OK, and "Do You Want
         /// to open the File" with No; any other box is closed and its title and text returned, so a
         /// failure shows instead of hanging. The file name is typed with the folder in front, as
-        /// Mono's dialog opens in the folder it last saved to (kept in ~/.mono/mwf_config). Each box
-        /// is answered once, through BeginInvoke: a click made inside the Tick would open the next
+        /// Mono's dialog opens in the folder it last saved to (kept in ~/.mono/mwf_config). A box
+        /// is answered through BeginInvoke: a click made inside the Tick would open the next
         /// box inside it, and Mono's timer does not tick again until the Tick returns.
         /// </summary>
         public static (Result result, string message, string path, List<string> boxes) RunAnsweringDialogs<TCommand>(Document doc, string fileName) where TCommand : IExternalCommand
@@ -47,13 +47,16 @@ namespace Enterprise.Tests
             Directory.CreateDirectory(folder);
             var path = Path.Combine(folder, fileName + ".xlsx");
             var boxes = new List<string>();
-            var answered = new HashSet<Form>();
+            var answered = new Dictionary<Form, DateTime>();
+            var listed = new HashSet<Form>();
             var previous = Environment.CurrentDirectory;
             Environment.CurrentDirectory = folder;
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && !answered.Contains(f)).ToList())
+                // A box under another one is disabled until the top one closes. A box still open
+                // and enabled a second after its click lost that click, and is answered again.
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Enabled && !(answered.TryGetValue(f, out var at) && DateTime.Now - at < TimeSpan.FromSeconds(1))).ToList())
                 {
                     var buttons = Controls(form).OfType<Button>().ToList();
                     Func<string, Button> button = text => buttons.First(b => b.Text.Replace("&", "") == text);
@@ -69,12 +72,12 @@ namespace Enterprise.Tests
                     else if (form.Text == "Open") click = button("No");
                     else
                     {
-                        boxes.Add(form.Text + ": " + string.Join(" ", Controls(form).Select(c => c.Text)));
+                        if (listed.Add(form)) boxes.Add(form.Text + ": " + string.Join(" ", Controls(form).Select(c => c.Text)));
                         click = form.AcceptButton as Button ?? buttons.First();
                     }
                     // A button that cannot take the click yet (the box is still being shown) ignores
                     // it, so the box is answered again on the next tick.
-                    answered.Add(form);
+                    answered[form] = DateTime.Now;
                     form.BeginInvoke(new Action(() => { if (click.CanSelect) click.PerformClick(); else answered.Remove(form); }));
                 }
             };
