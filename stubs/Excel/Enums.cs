@@ -44,7 +44,7 @@ namespace Microsoft.Office.Interop.Excel
         xlNoChange = 1,
     }
 
-    /// <summary>Only an alias target in the add-ins (OrangeTables.5.cs); no value is used.</summary>
+    /// <summary>Only an alias target in the add-ins (OrangeTables.Item4datOrangeTableT3.cs); no value is used.</summary>
     public enum XlRgbColor
     {
         rgbBlack = 0,

@@ -1,7 +1,7 @@
 namespace Phase2.Model
 {
     /// <summary>
-    /// GFA exemption of lift shafts per building kind, read by the lift shaft table (OrangeTables.18).
+    /// GFA exemption of lift shafts per building kind, read by the lift shaft table (OrangeTables.Item18officedatOrangeTable).
     /// Its callers fill one pair of arguments: domestic first and fourth, hotel second and fifth,
     /// office third and sixth (total GFA served, lift shaft GFA, m²).
     /// The rule: a minimum share of the total GFA stays

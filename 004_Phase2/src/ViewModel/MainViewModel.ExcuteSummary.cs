@@ -17,9 +17,10 @@ namespace Phase2.ViewModel
     /// ExcuteSummary, the workbook job of the export commands: mode 2 is the Lands Department
     /// (SelteVel) area checking report of NorriBexExportCommand ("Area Checking"), mode 1 the BD
     /// workbook of BDExportCommand. As SanFitCommand.SanfitCreator does, it asks for the file,
-    /// builds the area objects, writes the tables (mode 2: OrangeTables.48-53, the summary's rows
-    /// from the CheckingReportRowData builders), saves, and offers to open the file. The steps
-    /// both modes share sit in the methods below ExcuteSummary.
+    /// builds the area objects, writes the tables (mode 2: SelteVelCheckingTable and
+    /// NOFAaOrangeTable to GFAaOrangeTable, the summary's rows from the CheckingReportRowData
+    /// builders), saves, and offers to open the file. The steps both modes share sit in the
+    /// methods below ExcuteSummary.
     /// </summary>
     public partial class MainViewModel
     {
@@ -107,7 +108,7 @@ namespace Phase2.ViewModel
             // ActualSCPR: its producer, OverallPRSCCal, writes the BD "Overall PR & SC Cal." sheet
             // and needs the BD tables first, so the figures are computed here the way it does:
             // GFA = accountable GFA x storeys of the BD GFA areas (no lift-shaft apportionment in
-            // this report). SC (the SC tables of OrangeTables.24 are BD only): the areas
+            // this report). SC (the SC tables of ItemScCalculationOrangeTable1 are BD only): the areas
             // for site coverage calculations less those deducted from it, drawn once.
             var actual = new ActualSCPR
             {
@@ -137,7 +138,7 @@ namespace Phase2.ViewModel
             #endregion
 
             #region Summary Report
-            // The table reads values at offsets 1, 2, 5 and 6 (OrangeTables.48); offset 4, which
+            // The table reads values at offsets 1, 2, 5 and 6 (SelteVelCheckingTable); offset 4, which
             // it has no case for, is "Remarks", and each "Non-domestic ..." header follows its
             // domestic partner.
             data.HeaderNames = new List<string> { "Description", "Area required/permitted \r\nunder lease", "Non-domestic area required/permitted \r\nunder lease",
@@ -248,7 +249,7 @@ namespace Phase2.ViewModel
             foreach (var item in AreaObjs.Where(w => w.GFA_Concession_Definition == Para.Concession14CounterNonDomValue)) { item.GFA_Definition = Para.NonDomExemptAreavalue; }
 
             // Accountable and exempted GFA are otherwise set only by the BD concession tables
-            // (e.g. OrangeTables.8, .14, .20), which may refine them: as a start an area in a BD
+            // (e.g. Item5_12Areat1Backup, Item14dataOrangeTableT1, Item26dataOrangeTable1), which may refine them: as a start an area in a BD
             // GFA list is wholly accountable and one in a BD exempt list wholly exempted.
             var gfaValues = Para.DomGFAvalues.Concat(Para.NonDomGFAvalues).ToList();
             var exemptValues = Para.DomExemptAreavalues.Concat(Para.NonDomExemptAreavalues).ToList();

@@ -28,7 +28,7 @@ namespace DorriVel.Model.Report
 
         /// <summary>
         /// Shared parameter name → the property that holds its value. Smart Input and Smart Check
-        /// read these properties, and the export of MainViewModel.2 reads the same values under
+        /// read these properties, and the export of MainViewModel.CheckRules reads the same values under
         /// these parameter names.
         /// </summary>
         private static readonly Dictionary<string, string> PropertyOfParameter = new Dictionary<string, string>

@@ -3,7 +3,7 @@ using System;
 namespace Phase2.Model.Calculation
 {
     /// <summary>
-    /// Head count of bench seating, read by the sanitary fitment calculation (OrangeTables.45) for
+    /// Head count of bench seating, read by the sanitary fitment calculation (OrangeTables.SFOrangeTableT1) for
     /// uses with bench seating (Parameters.benchClassifcations).
     /// </summary>
     public static class BenchCalculation

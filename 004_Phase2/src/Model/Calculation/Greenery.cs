@@ -1,7 +1,7 @@
 namespace Phase2.Model.Calculation
 {
     /// <summary>
-    /// Greenery rules read by AreaObject.GreeneryPercent and the greenery tables (OrangeTables.35).
+    /// Greenery rules read by AreaObject.GreeneryPercent and the greenery tables (OrangeTables.SCofGreenery).
     /// The factors, by the lists in Parameters: those in Greenery50Values count half, the other
     /// greenery definitions (GreeneryValues) in full, anything else not.
     /// </summary>
