@@ -80,20 +80,20 @@ namespace Phase2.Model.Excel.WorkSheets
             wksheet.Cells[row, 2] = ("BUILDING HEIGHT (m)");
             // The height is rounded to 3 places and written back, so the rounded value is the one
             // passed to PermittedSCPR below.
-            wksheet.Cells[row, 4] = ((Object)(BldgHeightinM = Math.Round(BldgHeightinM, 3)));
-            wksheet.Cells[row, 5] = (Object)("(");
+            wksheet.Cells[row, 4] = (BldgHeightinM = Math.Round(BldgHeightinM, 3));
+            wksheet.Cells[row, 5] = "(";
             // This shows the absolute level the height was measured from: height + street level.
             // For example, a height of 45.123 with street level 5.2 displays as (50.323 − 5.2).
-            wksheet.Cells[row, 6] = ((Object)(BldgHeightinM + StreelLevelinM));
-            wksheet.Cells[row, 7] = (Object)("-");
-            wksheet.Cells[row, 8] = ((Object)(StreelLevelinM));
-            wksheet.Cells[row, 9] = (Object)(")");
+            wksheet.Cells[row, 6] = BldgHeightinM + StreelLevelinM;
+            wksheet.Cells[row, 7] = "-";
+            wksheet.Cells[row, 8] = StreelLevelinM;
+            wksheet.Cells[row, 9] = ")";
 
             wksheet.Cells[row, 5].HorizontalAlignment = XlHAlign.xlHAlignRight;
             wksheet.Cells[row, 9].HorizontalAlignment = XlHAlign.xlHAlignLeft;
             row++;
             wksheet.Cells[row, 2] = ("MEAN LEVEL Of LOWEST STREET (mPD):");
-            wksheet.Cells[row, 4] = ((Object)(StreelLevelinM));
+            wksheet.Cells[row, 4] = StreelLevelinM;
 
             row++;
             wksheet.Cells[row, 2] = ("SITE AREA (m²)");
@@ -116,7 +116,7 @@ namespace Phase2.Model.Excel.WorkSheets
             }
             else
                 SiteAreaDisplay = Math.Round(SiteArea, 1);
-            wksheet.Cells[row, 4] = ((Object)(SiteAreaDisplay));
+            wksheet.Cells[row, 4] = SiteAreaDisplay;
 
             row++;
             #endregion
@@ -143,22 +143,22 @@ namespace Phase2.Model.Excel.WorkSheets
                 {
                     // The asterisk ties existing figures to the remark printed under the block.
                     // Values with the asterisk are written as text, not numbers.
-                    wksheet.Cells[row, 4] = (Object)(Existing_Domestic_GFA.ToString() + "*");
+                    wksheet.Cells[row, 4] = Existing_Domestic_GFA.ToString() + "*";
                 }
                 else
                 {                   
-                    wksheet.Cells[row, 4] = (Object)("0*");
+                    wksheet.Cells[row, 4] = "0*";
                 }
 
                 row++;
                 wksheet.Cells[row, 2] = ("EXISTING NON-DOMESTIC GFA (m²):");
                 if (Existing_Non_Domestic_GFA > 0)
                 {
-                    wksheet.Cells[row, 4] = (Object)(Existing_Non_Domestic_GFA.ToString() + "*");
+                    wksheet.Cells[row, 4] = Existing_Non_Domestic_GFA.ToString() + "*";
                 }
                 else
                 {
-                    wksheet.Cells[row, 4] = (Object)("0*");
+                    wksheet.Cells[row, 4] = "0*";
                 }
 
 
@@ -166,44 +166,44 @@ namespace Phase2.Model.Excel.WorkSheets
                 wksheet.Cells[row, 2] = ("EXISTING DOMESTIC SC OVER 15m (%):");
                 if (Existing_Domestic_SC_Over_15m > 0)
                 {
-                    wksheet.Cells[row, 4] = (Object)(Existing_Domestic_SC_Over_15m.ToString() + "*");
+                    wksheet.Cells[row, 4] = Existing_Domestic_SC_Over_15m.ToString() + "*";
                 }
                 else
                 {                                                           
-                    wksheet.Cells[row, 4] = (Object)("0*");
+                    wksheet.Cells[row, 4] = "0*";
                 }
 
                 row++;
                 wksheet.Cells[row, 2] = ("EXISTING DOMESTIC SC NOT EXCEEDING 15m (%):");
                 if (Existing_Domestic_SC_Not_Exceeding_15m > 0)
                 {
-                    wksheet.Cells[row, 4] = (Object)(Existing_Domestic_SC_Not_Exceeding_15m.ToString() + "*");
+                    wksheet.Cells[row, 4] = Existing_Domestic_SC_Not_Exceeding_15m.ToString() + "*";
                 }
                 else
                 {
-                    wksheet.Cells[row, 4] = (Object)("0*");
+                    wksheet.Cells[row, 4] = "0*";
                 }
 
                 row++;
                 wksheet.Cells[row, 2] = ("EXISTING NON-DOMESTIC SC OVER 15m (%):");
                 if (Existing_Non_Domestic_SC_Over_15m > 0)
                 {
-                    wksheet.Cells[row, 4] = (Object)(Existing_Non_Domestic_SC_Over_15m.ToString() + "*");
+                    wksheet.Cells[row, 4] = Existing_Non_Domestic_SC_Over_15m.ToString() + "*";
                 }
                 else
                 {
-                    wksheet.Cells[row, 4] = (Object)("0*");
+                    wksheet.Cells[row, 4] = "0*";
                 }
 
                 row++;
                 wksheet.Cells[row, 2] = ("EXISTING NON-DOMESTIC SC NOT EXCEEDING 15m (%):");
                 if (Existing_Non_Domestic_SC_Not_Exceeding_15m > 0)
                 {
-                    wksheet.Cells[row, 4] = (Object)(Existing_Non_Domestic_SC_Not_Exceeding_15m.ToString() + "*");
+                    wksheet.Cells[row, 4] = Existing_Non_Domestic_SC_Not_Exceeding_15m.ToString() + "*";
                 }
                 else
                 {
-                    wksheet.Cells[row, 4] = (Object)("0*");
+                    wksheet.Cells[row, 4] = "0*";
                 }
 
 
@@ -233,30 +233,30 @@ namespace Phase2.Model.Excel.WorkSheets
 
             row++;
             wksheet.Cells[row, 2] = ("PERMISSIBLE DOMESTIC PR");
-            wksheet.Cells[row, 4] = ((Object)(PermittedPtOne.PR_D));
+            wksheet.Cells[row, 4] = PermittedPtOne.PR_D;
 
             row++;
             wksheet.Cells[row, 2] = ("PERMISSIBLE NON-DOMESTIC PR:");
-            wksheet.Cells[row, 4] = ((Object)(PermittedPtOne.PR_ND));
+            wksheet.Cells[row, 4] = PermittedPtOne.PR_ND;
 
             row++;
             wksheet.Cells[row, 2] = ("PERMISSIBLE DOMESTIC SC OVER 15m (%):");
-            wksheet.Cells[row, 4] = ((Object)(PermittedPtOne.SC_D));
+            wksheet.Cells[row, 4] = PermittedPtOne.SC_D;
 
             row++;
             wksheet.Cells[row, 2] = ("PERMISSIBLE DOMESTIC SC NOT EXCEEDING 15m (%):");
             // This row shows the SC_D value for a building height not exceeding 15m.
-            wksheet.Cells[row, 4] = ((Object)(PermittedPtTwo.SC_D));
+            wksheet.Cells[row, 4] = PermittedPtTwo.SC_D;
 
             row++;
             wksheet.Cells[row, 2] = ("PERMISSIBLE NON-DOMESTIC SC OVER 15m (%):");
-            wksheet.Cells[row, 4] = ((Object)(PermittedPtOne.SC_ND));
+            wksheet.Cells[row, 4] = PermittedPtOne.SC_ND;
 
             row++;
             wksheet.Cells[row, 2] = ("PERMISSIBLE NON-DOMESTIC SC NOT EXCEEDING 15m (%):");
             // Non-domestic cover not exceeding 15m is fixed at 100%, the same figure the check
             // further down uses.
-            wksheet.Cells[row, 4] = (Object)("100");
+            wksheet.Cells[row, 4] = "100";
 
             row++;
             // If either bonus figure is positive, both bonus rows are shown, including one that is
@@ -265,11 +265,11 @@ namespace Phase2.Model.Excel.WorkSheets
             {
                 row++;
                 wksheet.Cells[row, 2] = ("BONUS PR UNDER THIS SUBMISSION");
-                wksheet.Cells[row, 4] = ((Object)(bonus.BonusPlotRatio));
+                wksheet.Cells[row, 4] = bonus.BonusPlotRatio;
 
                 row++;
                 wksheet.Cells[row, 2] = ("BONUS SC (%) UNDER THIS SUBMISSION");
-                wksheet.Cells[row, 4] = ((Object)(bonus.BonusSiteCoverinPercentage));
+                wksheet.Cells[row, 4] = bonus.BonusSiteCoverinPercentage;
                 // The claim text is written beside the bonus SC. Later it decides which SC limit
                 // the bonus belongs to.
                 wksheet.Cells[row, 6] = ("(" + BonusSCClaimValue + ")");
@@ -292,7 +292,7 @@ namespace Phase2.Model.Excel.WorkSheets
             {
                 row++;
                 wksheet.Cells[row, 2] = ("PROPOSED DOMESTIC GFA (m²):");
-                wksheet.Cells[row, 4] = ((Object)(PRDValue));
+                wksheet.Cells[row, 4] = PRDValue;
             }
             double PRNDValue = NonDomesticGFAAObjs.Sum(n => n.AccountableGFA * n.NoofStory) - NonDomLSAreas.Sum(n => n.ExemptedGFAarea);
             ActualGFASC.GFA_ND = PRNDValue;
@@ -300,7 +300,7 @@ namespace Phase2.Model.Excel.WorkSheets
             {
                 row++;
                 wksheet.Cells[row, 2] = ("PROPOSED NON-DOMESTIC GFA (m²):");
-                wksheet.Cells[row, 4] = ((Object)(PRNDValue));
+                wksheet.Cells[row, 4] = PRNDValue;
             }
             // A spacer row is added before the totals only when existing GFA is present.
             if (Existing_Domestic_GFA > 0 || Existing_Non_Domestic_GFA > 0)
@@ -313,10 +313,10 @@ namespace Phase2.Model.Excel.WorkSheets
                 // The existing figure is written as text with its asterisk, while the sum in
                 // column 8 is numeric.
                 wksheet.Cells[row, 4] = Existing_Domestic_GFA.ToString() + "*";
-                wksheet.Cells[row, 5] = (Object)("+");
-                wksheet.Cells[row, 6] = ((Object)(PRDValue));
-                wksheet.Cells[row, 7] = (Object)("=");
-                wksheet.Cells[row, 8] = ((Object)(Existing_Domestic_GFA + PRDValue));
+                wksheet.Cells[row, 5] = "+";
+                wksheet.Cells[row, 6] = PRDValue;
+                wksheet.Cells[row, 7] = "=";
+                wksheet.Cells[row, 8] = Existing_Domestic_GFA + PRDValue;
             }
 
             if ((Existing_Non_Domestic_GFA + PRNDValue) > 0)
@@ -324,10 +324,10 @@ namespace Phase2.Model.Excel.WorkSheets
                 row++;
                 wksheet.Cells[row, 2] = ("TOTAL NON-DOMESTIC GFA (m²):");
                 wksheet.Cells[row, 4] = Existing_Non_Domestic_GFA.ToString() + "*";
-                wksheet.Cells[row, 5] = (Object)("+");
-                wksheet.Cells[row, 6] = ((Object)(PRNDValue));
-                wksheet.Cells[row, 7] = (Object)("=");
-                wksheet.Cells[row, 8] = ((Object)(Existing_Non_Domestic_GFA + PRNDValue));
+                wksheet.Cells[row, 5] = "+";
+                wksheet.Cells[row, 6] = PRNDValue;
+                wksheet.Cells[row, 7] = "=";
+                wksheet.Cells[row, 8] = Existing_Non_Domestic_GFA + PRNDValue;
             }
 
 
@@ -346,15 +346,15 @@ namespace Phase2.Model.Excel.WorkSheets
             {
                 row++;
                 wksheet.Cells[row, 2] = ("TOTAL NON-DOMESTIC PR:");
-                wksheet.Cells[row, 4] = ((Object)(Existing_Non_Domestic_GFA + PRNDValue));
-                wksheet.Cells[row, 5] = (Object)("/");
-                wksheet.Cells[row, 6] = ((Object)(SiteArea));
-                wksheet.Cells[row, 7] = (Object)("=");
+                wksheet.Cells[row, 4] = Existing_Non_Domestic_GFA + PRNDValue;
+                wksheet.Cells[row, 5] = "/";
+                wksheet.Cells[row, 6] = SiteArea;
+                wksheet.Cells[row, 7] = "=";
                 if (SiteArea == 0)
-                    wksheet.Cells[row, 8] = ((Object)(0));
+                    wksheet.Cells[row, 8] = 0;
                 else
-                    wksheet.Cells[row, 8] = ((Object)(permittedPrndValue = Math.Round(((Existing_Non_Domestic_GFA + PRNDValue)) / SiteArea, 3)));
-                wksheet.Cells[row, 9] = (Object)("(");
+                    wksheet.Cells[row, 8] = (permittedPrndValue = Math.Round(((Existing_Non_Domestic_GFA + PRNDValue)) / SiteArea, 3));
+                wksheet.Cells[row, 9] = "(";
                 // The bonus PR is added to the non-domestic limit only when the scheme has no
                 // domestic GFA at all. With a bonus, the formula runs to column 15 and OK/Not OK
                 // goes in column 18. Without one, OK/Not OK goes in column 14.
@@ -362,26 +362,26 @@ namespace Phase2.Model.Excel.WorkSheets
                 {
                     if (permittedPrndValue > (PermittedPtOne.PR_ND + bonus.BonusPlotRatio))
                     {
-                        wksheet.Cells[row, 10] = (Object)(">");
+                        wksheet.Cells[row, 10] = ">";
                         wksheet.Cells[row, 10].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
-                        wksheet.Cells[row, 18] = (Object)("Not OK");
+                        wksheet.Cells[row, 18] = "Not OK";
                         wksheet.Cells[row, 18].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
                         permittedPrND = "Proposed non-domestic PR exceeds the permissible";
                     }
                     else
                     {
-                        wksheet.Cells[row, 10] = (Object)("≤");
-                        wksheet.Cells[row, 18] = ((Object)("OK"));
+                        wksheet.Cells[row, 10] = "≤";
+                        wksheet.Cells[row, 18] = "OK";
                     }
 
-                    wksheet.Cells[row, 11] = ((Object)(PermittedPtOne.PR_ND));
-                    wksheet.Cells[row, 16] = (Object)(")");
-                    wksheet.Cells[row, 17] = (Object)("(");
-                    wksheet.Cells[row, 19] = (Object)(")");
-                    wksheet.Cells[row, 12] = (Object)("+");
-                    wksheet.Cells[row, 13] = ((Object)(bonus.BonusPlotRatio));
-                    wksheet.Cells[row, 14] = (Object)("=");
-                    wksheet.Cells[row, 15] = ((Object)(PermittedPtOne.PR_ND + bonus.BonusPlotRatio));
+                    wksheet.Cells[row, 11] = PermittedPtOne.PR_ND;
+                    wksheet.Cells[row, 16] = ")";
+                    wksheet.Cells[row, 17] = "(";
+                    wksheet.Cells[row, 19] = ")";
+                    wksheet.Cells[row, 12] = "+";
+                    wksheet.Cells[row, 13] = bonus.BonusPlotRatio;
+                    wksheet.Cells[row, 14] = "=";
+                    wksheet.Cells[row, 15] = PermittedPtOne.PR_ND + bonus.BonusPlotRatio;
 
                     wksheet.Cells[row, 9].HorizontalAlignment = XlHAlign.xlHAlignRight;
                     wksheet.Cells[row, 16].HorizontalAlignment = XlHAlign.xlHAlignLeft;
@@ -392,22 +392,22 @@ namespace Phase2.Model.Excel.WorkSheets
                 {
                     if (permittedPrndValue > PermittedPtOne.PR_ND)
                     {
-                        wksheet.Cells[row, 10] = (Object)(">");
+                        wksheet.Cells[row, 10] = ">";
                         wksheet.Cells[row, 10].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
-                        wksheet.Cells[row, 14] = (Object)("Not OK");
+                        wksheet.Cells[row, 14] = "Not OK";
                         wksheet.Cells[row, 14].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
                         permittedPrND = "Proposed non-domestic PR exceeds the permissible";
                     }
                     else
                     {
-                        wksheet.Cells[row, 10] = (Object)("≤");
-                        wksheet.Cells[row, 14] = ((Object)("OK"));
+                        wksheet.Cells[row, 10] = "≤";
+                        wksheet.Cells[row, 14] = "OK";
                     }
 
-                    wksheet.Cells[row, 11] = ((Object)(PermittedPtOne.PR_ND));
-                    wksheet.Cells[row, 12] = (Object)(")");
-                    wksheet.Cells[row, 13] = (Object)("(");
-                    wksheet.Cells[row, 15] = (Object)(")");
+                    wksheet.Cells[row, 11] = PermittedPtOne.PR_ND;
+                    wksheet.Cells[row, 12] = ")";
+                    wksheet.Cells[row, 13] = "(";
+                    wksheet.Cells[row, 15] = ")";
                     wksheet.Cells[row, 9].HorizontalAlignment = XlHAlign.xlHAlignRight;
                     wksheet.Cells[row, 12].HorizontalAlignment = XlHAlign.xlHAlignLeft;
                     wksheet.Cells[row, 13].HorizontalAlignment = XlHAlign.xlHAlignRight;
@@ -424,21 +424,21 @@ namespace Phase2.Model.Excel.WorkSheets
             {
                 row++;
                 wksheet.Cells[row, 2] = ("REMAINING DOMESTIC PR AFTER RESIDUAL:");
-                wksheet.Cells[row, 3] = (Object)("(");
-                wksheet.Cells[row, 4] = ((Object)(PermittedPtOne.PR_ND));
-                wksheet.Cells[row, 5] = (Object)("-");
-                wksheet.Cells[row, 6] = ((Object)(permittedPrndValue));
-                wksheet.Cells[row, 7] = (Object)(")");
+                wksheet.Cells[row, 3] = "(";
+                wksheet.Cells[row, 4] = PermittedPtOne.PR_ND;
+                wksheet.Cells[row, 5] = "-";
+                wksheet.Cells[row, 6] = permittedPrndValue;
+                wksheet.Cells[row, 7] = ")";
                 wksheet.Cells[row, 7].HorizontalAlignment = XlHAlign.xlHAlignLeft;
-                wksheet.Cells[row, 8] = (Object)("x");
-                wksheet.Cells[row, 9] = ((Object)(PermittedPtOne.PR_D));
-                wksheet.Cells[row, 10] = (Object)("/");
-                wksheet.Cells[row, 11] = ((Object)(PermittedPtOne.PR_ND));
-                wksheet.Cells[row, 12] = (Object)("=");
+                wksheet.Cells[row, 8] = "x";
+                wksheet.Cells[row, 9] = PermittedPtOne.PR_D;
+                wksheet.Cells[row, 10] = "/";
+                wksheet.Cells[row, 11] = PermittedPtOne.PR_ND;
+                wksheet.Cells[row, 12] = "=";
                 if (SiteArea == 0)
-                    wksheet.Cells[row, 13] = ((Object)(permittedPrDValue = 0));
+                    wksheet.Cells[row, 13] = (permittedPrDValue = 0);
                 else
-                    wksheet.Cells[row, 13] = ((Object)(permittedPrDValue = Math.Round(((PermittedPtOne.PR_ND - permittedPrndValue) * PermittedPtOne.PR_D / PermittedPtOne.PR_ND), 3)));
+                    wksheet.Cells[row, 13] = (permittedPrDValue = Math.Round(((PermittedPtOne.PR_ND - permittedPrndValue) * PermittedPtOne.PR_D / PermittedPtOne.PR_ND), 3));
             }
 
 
@@ -450,15 +450,15 @@ namespace Phase2.Model.Excel.WorkSheets
                 row++;
                 wksheet.Cells[row, 2] = ("TOTAL DOMESTIC PR:");
                 double originalResidual = 0;
-                wksheet.Cells[row, 4] = ((Object)(Existing_Domestic_GFA + PRDValue));
-                wksheet.Cells[row, 5] = (Object)("/");
-                wksheet.Cells[row, 6] = ((Object)(SiteArea));
-                wksheet.Cells[row, 7] = (Object)("=");
+                wksheet.Cells[row, 4] = Existing_Domestic_GFA + PRDValue;
+                wksheet.Cells[row, 5] = "/";
+                wksheet.Cells[row, 6] = SiteArea;
+                wksheet.Cells[row, 7] = "=";
                 if (SiteArea == 0)
-                    wksheet.Cells[row, 8] = ((Object)(0));
+                    wksheet.Cells[row, 8] = 0;
                 else
-                    wksheet.Cells[row, 8] = ((Object)(originalResidual = Math.Round((Existing_Domestic_GFA + PRDValue) / SiteArea, 3)));
-                wksheet.Cells[row, 9] = (Object)("(");
+                    wksheet.Cells[row, 8] = (originalResidual = Math.Round((Existing_Domestic_GFA + PRDValue) / SiteArea, 3));
+                wksheet.Cells[row, 9] = "(";
                 // If no residual was worked out above, the full permissible domestic PR becomes
                 // the domestic limit. A residual at 0 or below leaves no domestic allowance.
                 bool residualApplies = (Existing_Non_Domestic_GFA + PRNDValue) > 0 && SiteArea != 0;
@@ -473,31 +473,31 @@ namespace Phase2.Model.Excel.WorkSheets
                 {
                     if (originalResidual > (permittedPrDValue + bonus.BonusPlotRatio))
                     {
-                        wksheet.Cells[row, 10] = (Object)(">");
+                        wksheet.Cells[row, 10] = ">";
                         wksheet.Cells[row, 10].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
-                        wksheet.Cells[row, 18] = (Object)("Not OK");
+                        wksheet.Cells[row, 18] = "Not OK";
                         wksheet.Cells[row, 18].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
                         permittedPrD = "Proposed domestic PR exceeds the permissible";
                     }
                     else
                     {
-                        wksheet.Cells[row, 10] = (Object)("≤");
-                        wksheet.Cells[row, 18] = ((Object)("OK"));
+                        wksheet.Cells[row, 10] = "≤";
+                        wksheet.Cells[row, 18] = "OK";
                     }
 
-                    wksheet.Cells[row, 11] = ((Object)(permittedPrDValue));
-                    wksheet.Cells[row, 16] = (Object)(")");
-                    wksheet.Cells[row, 17] = (Object)("(");
-                    wksheet.Cells[row, 19] = (Object)(")");
+                    wksheet.Cells[row, 11] = permittedPrDValue;
+                    wksheet.Cells[row, 16] = ")";
+                    wksheet.Cells[row, 17] = "(";
+                    wksheet.Cells[row, 19] = ")";
                     wksheet.Cells[row, 9].HorizontalAlignment = XlHAlign.xlHAlignRight;
                     wksheet.Cells[row, 16].HorizontalAlignment = XlHAlign.xlHAlignLeft;
                     wksheet.Cells[row, 17].HorizontalAlignment = XlHAlign.xlHAlignRight;
                     wksheet.Cells[row, 19].HorizontalAlignment = XlHAlign.xlHAlignLeft;
 
-                    wksheet.Cells[row, 12] = (Object)("+");
-                    wksheet.Cells[row, 13] = ((Object)(bonus.BonusPlotRatio));
-                    wksheet.Cells[row, 14] = (Object)("=");
-                    wksheet.Cells[row, 15] = ((Object)(permittedPrDValue + bonus.BonusPlotRatio));
+                    wksheet.Cells[row, 12] = "+";
+                    wksheet.Cells[row, 13] = bonus.BonusPlotRatio;
+                    wksheet.Cells[row, 14] = "=";
+                    wksheet.Cells[row, 15] = permittedPrDValue + bonus.BonusPlotRatio;
                 }
                 else
                 {
@@ -507,22 +507,22 @@ namespace Phase2.Model.Excel.WorkSheets
                     }
                     if (originalResidual > permittedPrDValue)
                     {
-                        wksheet.Cells[row, 10] = (Object)(">");
+                        wksheet.Cells[row, 10] = ">";
                         wksheet.Cells[row, 10].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
-                        wksheet.Cells[row, 14] = (Object)("Not OK");
+                        wksheet.Cells[row, 14] = "Not OK";
                         wksheet.Cells[row, 14].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
                         permittedPrD = "Proposed domestic PR exceeds the permissible";
                     }
                     else
                     {
-                        wksheet.Cells[row, 10] = (Object)("≤");
-                        wksheet.Cells[row, 14] = ((Object)("OK"));
+                        wksheet.Cells[row, 10] = "≤";
+                        wksheet.Cells[row, 14] = "OK";
                     }
 
-                    wksheet.Cells[row, 11] = ((Object)(permittedPrDValue));
-                    wksheet.Cells[row, 12] = (Object)(")");
-                    wksheet.Cells[row, 13] = (Object)("(");
-                    wksheet.Cells[row, 15] = (Object)(")");
+                    wksheet.Cells[row, 11] = permittedPrDValue;
+                    wksheet.Cells[row, 12] = ")";
+                    wksheet.Cells[row, 13] = "(";
+                    wksheet.Cells[row, 15] = ")";
                     wksheet.Cells[row, 9].HorizontalAlignment = XlHAlign.xlHAlignRight;
                     wksheet.Cells[row, 12].HorizontalAlignment = XlHAlign.xlHAlignLeft;
                     wksheet.Cells[row, 13].HorizontalAlignment = XlHAlign.xlHAlignRight;
@@ -564,7 +564,7 @@ namespace Phase2.Model.Excel.WorkSheets
                 {
                     row++;
                     wksheet.Cells[row, 2] = ("PROPOSED DOMESTIC SC OVER 15m (%):");
-                    wksheet.Cells[row, 4] = ((Object)(scDDisplayValue));
+                    wksheet.Cells[row, 4] = scDDisplayValue;
                 }
 
                 double scDNot15DisplayValue = Math.Round(groupedDomSCbelow15mareaObjects?.FirstOrDefault()?.FirstOrDefault()?.FinalSC ?? 0, 3);
@@ -576,7 +576,7 @@ namespace Phase2.Model.Excel.WorkSheets
                 {
                     row++;
                     wksheet.Cells[row, 2] = ("PROPOSED DOMESTIC SC NOT EXCEEDING 15m (%)");
-                    wksheet.Cells[row, 4] = ((Object)(scDNot15DisplayValue));
+                    wksheet.Cells[row, 4] = scDNot15DisplayValue;
                 }
 
                 double scNDDisplayValue = Math.Round(groupedNonDomSCabove15mareaObjects?.FirstOrDefault()?.FirstOrDefault()?.FinalSC ?? 0, 3);
@@ -590,7 +590,7 @@ namespace Phase2.Model.Excel.WorkSheets
                 {
                     row++;
                     wksheet.Cells[row, 2] = ("PROPOSED NON-DOMESTIC SC OVER 15m (%):");
-                    wksheet.Cells[row, 4] = ((Object)(scNDDisplayValue));
+                    wksheet.Cells[row, 4] = scNDDisplayValue;
                 }
                 double scNDNot15DisplayValue = Math.Round(groupedNonDomSCbelow15mareaObjects?.FirstOrDefault()?.FirstOrDefault()?.FinalSC ?? 0, 3);
 
@@ -600,7 +600,7 @@ namespace Phase2.Model.Excel.WorkSheets
                 {
                     row++;
                     wksheet.Cells[row, 2] = ("PROPOSED NON-DOMESTIC SC NOT EXCEEDING 15m (%):");
-                    wksheet.Cells[row, 4] = ((Object)(scNDNot15DisplayValue));
+                    wksheet.Cells[row, 4] = scNDNot15DisplayValue;
                 }
 
                 // A spacer row is added only when some existing SC figure is present.
@@ -614,13 +614,13 @@ namespace Phase2.Model.Excel.WorkSheets
                     row++;
                     wksheet.Cells[row, 2] = ("TOTAL DOMESTIC SC OVER 15m (%):");
                     wksheet.Cells[row, 4] = Existing_Domestic_SC_Over_15m.ToString() + "*";
-                    wksheet.Cells[row, 5] = (Object)("+");
-                    wksheet.Cells[row, 6] = ((Object)(scDDisplayValue));
-                    wksheet.Cells[row, 7] = (Object)("=");
+                    wksheet.Cells[row, 5] = "+";
+                    wksheet.Cells[row, 6] = scDDisplayValue;
+                    wksheet.Cells[row, 7] = "=";
                     // From here on scDDisplayValue holds existing plus proposed, not proposed
                     // alone. The checks further down compare this total, while ActualGFASC keeps
                     // the proposed-only percentage stored earlier.
-                    wksheet.Cells[row, 8] = ((Object)(scDDisplayValue = Math.Round((Existing_Domestic_SC_Over_15m + scDDisplayValue), 3)));
+                    wksheet.Cells[row, 8] = (scDDisplayValue = Math.Round((Existing_Domestic_SC_Over_15m + scDDisplayValue), 3));
                 }
 
                 if (Existing_Domestic_SC_Not_Exceeding_15m > 0 || scDNot15DisplayValue > 0)
@@ -628,12 +628,12 @@ namespace Phase2.Model.Excel.WorkSheets
                     row++;
                     wksheet.Cells[row, 2] = ("TOTAL DOMESTIC SC NOT EXCEEDING 15m (%):");
                     wksheet.Cells[row, 4] = Existing_Domestic_SC_Not_Exceeding_15m.ToString() + "*";
-                    wksheet.Cells[row, 5] = (Object)("+");
-                    wksheet.Cells[row, 6] = ((Object)(scDNot15DisplayValue));
-                    wksheet.Cells[row, 7] = (Object)("=");
+                    wksheet.Cells[row, 5] = "+";
+                    wksheet.Cells[row, 6] = scDNot15DisplayValue;
+                    wksheet.Cells[row, 7] = "=";
                     // scDNot15DisplayValue now holds the existing plus proposed total, and that
                     // total is what the residual and limit checks below use.
-                    wksheet.Cells[row, 8] = ((Object)(scDNot15DisplayValue = Math.Round((Existing_Domestic_SC_Not_Exceeding_15m + scDNot15DisplayValue), 3)));
+                    wksheet.Cells[row, 8] = (scDNot15DisplayValue = Math.Round((Existing_Domestic_SC_Not_Exceeding_15m + scDNot15DisplayValue), 3));
                 }
 
                 if (Existing_Non_Domestic_SC_Over_15m > 0 || scNDDisplayValue > 0)
@@ -641,12 +641,12 @@ namespace Phase2.Model.Excel.WorkSheets
                     row++;
                     wksheet.Cells[row, 2] = ("TOTAL NON-DOMESTIC SC OVER 15m (%):");
                     wksheet.Cells[row, 4] = Existing_Non_Domestic_SC_Over_15m.ToString() + "*";
-                    wksheet.Cells[row, 5] = (Object)("+");
-                    wksheet.Cells[row, 6] = ((Object)(scNDDisplayValue));
-                    wksheet.Cells[row, 7] = (Object)("=");
+                    wksheet.Cells[row, 5] = "+";
+                    wksheet.Cells[row, 6] = scNDDisplayValue;
+                    wksheet.Cells[row, 7] = "=";
                     // scNDDisplayValue now holds the total. The domestic over-15m residual
                     // subtracts this total from SC_ND.
-                    wksheet.Cells[row, 8] = ((Object)(scNDDisplayValue = Math.Round(Existing_Non_Domestic_SC_Over_15m + scNDDisplayValue, 3)));
+                    wksheet.Cells[row, 8] = (scNDDisplayValue = Math.Round(Existing_Non_Domestic_SC_Over_15m + scNDDisplayValue, 3));
                 }
 
                 if (Existing_Non_Domestic_SC_Not_Exceeding_15m > 0 || scNDNot15DisplayValue > 0)
@@ -654,12 +654,12 @@ namespace Phase2.Model.Excel.WorkSheets
                     row++;
                     wksheet.Cells[row, 2] = ("TOTAL NON-DOMESTIC SC NOT EXCEEDING 15m (%):");
                     wksheet.Cells[row, 4] = Existing_Non_Domestic_SC_Not_Exceeding_15m.ToString() + "*";
-                    wksheet.Cells[row, 5] = (Object)("+");
-                    wksheet.Cells[row, 6] = ((Object)(scNDNot15DisplayValue));
-                    wksheet.Cells[row, 7] = (Object)("=");
+                    wksheet.Cells[row, 5] = "+";
+                    wksheet.Cells[row, 6] = scNDNot15DisplayValue;
+                    wksheet.Cells[row, 7] = "=";
                     // scNDNot15DisplayValue now holds the total. The 100% check and the domestic
                     // not-exceeding-15m residual both use it.
-                    wksheet.Cells[row, 8] = ((Object)(scNDNot15DisplayValue = Math.Round(Existing_Non_Domestic_SC_Not_Exceeding_15m + scNDNot15DisplayValue, 3)));
+                    wksheet.Cells[row, 8] = (scNDNot15DisplayValue = Math.Round(Existing_Non_Domestic_SC_Not_Exceeding_15m + scNDNot15DisplayValue, 3));
                 }
                 if (scNDNot15DisplayValue > 0 || (Existing_Domestic_SC_Not_Exceeding_15m + scDNot15DisplayValue) > 0 && scNDNot15DisplayValue > 0)
                 { row++; }
@@ -670,24 +670,24 @@ namespace Phase2.Model.Excel.WorkSheets
                 {
                     row++;
                     wksheet.Cells[row, 2] = ("TOTAL NON-DOMESTIC SC NOT EXCEEDING 15m (%):");
-                    wksheet.Cells[row, 4] = (Object)(scNDNot15DisplayValue);
+                    wksheet.Cells[row, 4] = scNDNot15DisplayValue;
                     if (scNDNot15DisplayValue <= 100)
                     {
-                        wksheet.Cells[row, 5] = ((Object)("≤"));
-                        wksheet.Cells[row, 8] = ((Object)("OK"));
+                        wksheet.Cells[row, 5] = "≤";
+                        wksheet.Cells[row, 8] = "OK";
                     }
                     else
                     {
-                        wksheet.Cells[row, 5] = (Object)(">");
+                        wksheet.Cells[row, 5] = ">";
                         wksheet.Cells[row, 5].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
-                        wksheet.Cells[row, 8] = (Object)("Not OK");
+                        wksheet.Cells[row, 8] = "Not OK";
                         wksheet.Cells[row, 8].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
                     }
 
-                    wksheet.Cells[row, 6] = (Object)("100");
-                    wksheet.Cells[row, 7] = (Object)("(");
+                    wksheet.Cells[row, 6] = "100";
+                    wksheet.Cells[row, 7] = "(";
                     wksheet.Cells[row, 7].HorizontalAlignment = XlHAlign.xlHAlignRight;
-                    wksheet.Cells[row, 9] = (Object)(")");
+                    wksheet.Cells[row, 9] = ")";
                     wksheet.Cells[row, 9].HorizontalAlignment = XlHAlign.xlHAlignLeft;
 
                 }
@@ -700,21 +700,21 @@ namespace Phase2.Model.Excel.WorkSheets
                 {
                     row++;
                     wksheet.Cells[row, 2] = ("REMAINING DOMESTIC SC NOT EXCEEDING 15m AFTER RESIDUAL (%)");
-                    wksheet.Cells[row, 3] = (Object)("(");
-                    wksheet.Cells[row, 4] = ((Object)(100));
-                    wksheet.Cells[row, 5] = (Object)("-");
-                    wksheet.Cells[row, 6] = ((Object)(scNDNot15DisplayValue));
-                    wksheet.Cells[row, 7] = (Object)(")");
+                    wksheet.Cells[row, 3] = "(";
+                    wksheet.Cells[row, 4] = 100;
+                    wksheet.Cells[row, 5] = "-";
+                    wksheet.Cells[row, 6] = scNDNot15DisplayValue;
+                    wksheet.Cells[row, 7] = ")";
                     wksheet.Cells[row, 7].HorizontalAlignment = XlHAlign.xlHAlignLeft;
-                    wksheet.Cells[row, 8] = (Object)("x");
-                    wksheet.Cells[row, 9] = ((Object)(PermittedPtTwo.SC_D));
-                    wksheet.Cells[row, 10] = (Object)("/");
-                    wksheet.Cells[row, 11] = ((Object)(100));
-                    wksheet.Cells[row, 12] = (Object)("=");
-                    wksheet.Cells[row, 13] = ((Object)(finalSCForRemainingND = Math.Round(((100 - scNDNot15DisplayValue) * PermittedPtTwo.SC_D / 100), 3)));
+                    wksheet.Cells[row, 8] = "x";
+                    wksheet.Cells[row, 9] = PermittedPtTwo.SC_D;
+                    wksheet.Cells[row, 10] = "/";
+                    wksheet.Cells[row, 11] = 100;
+                    wksheet.Cells[row, 12] = "=";
+                    wksheet.Cells[row, 13] = (finalSCForRemainingND = Math.Round(((100 - scNDNot15DisplayValue) * PermittedPtTwo.SC_D / 100), 3));
                     row++;
                     wksheet.Cells[row, 2] = ("TOTAL DOMESTIC SC NOT EXCEEDING 15m (%)");
-                    wksheet.Cells[row, 4] = (Object)(scDNot15DisplayValue);
+                    wksheet.Cells[row, 4] = scDNot15DisplayValue;
 
                     double scNDNot15DisplayValue1 = 0;
 
@@ -734,31 +734,31 @@ namespace Phase2.Model.Excel.WorkSheets
                     // domestic SC not exceeding 15m.
                     if (scDNot15DisplayValue > scNDNot15DisplayValue1 + ((bonus.BonusSiteCoverinPercentage > 0 && BonusSCClaimValue == Para.BUDGBPSCBonusSiteCoverageParaValueBonusDomesticSCNOTEXCEEDING15m) ? bonus.BonusSiteCoverinPercentage : 0))
                     {
-                        wksheet.Cells[row, 5] = (Object)(">");
+                        wksheet.Cells[row, 5] = ">";
                         wksheet.Cells[row, 5].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
-                        wksheet.Cells[row, 15] = ((Object)("Not OK"));
+                        wksheet.Cells[row, 15] = "Not OK";
                         wksheet.Cells[row, 15].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
                         permittedSCDNot15M = "Proposed domestic SC not exceeding 15m exceeds the permissible";
                     }
                     else
                     {
-                        wksheet.Cells[row, 5] = (Object)("≤");
-                        wksheet.Cells[row, 15] = ((Object)("OK"));
+                        wksheet.Cells[row, 5] = "≤";
+                        wksheet.Cells[row, 15] = "OK";
                     }
 
-                    wksheet.Cells[row, 6] = ((Object)(scNDNot15DisplayValue1));
-                    wksheet.Cells[row, 14] = (Object)("(");
+                    wksheet.Cells[row, 6] = scNDNot15DisplayValue1;
+                    wksheet.Cells[row, 14] = "(";
                     wksheet.Cells[row, 14].HorizontalAlignment = XlHAlign.xlHAlignRight;
-                    wksheet.Cells[row, 16] = (Object)(")");
+                    wksheet.Cells[row, 16] = ")";
                     wksheet.Cells[row, 16].HorizontalAlignment = XlHAlign.xlHAlignLeft;
                     // The bonus is shown here only when the claim names domestic SC not exceeding
                     // 15m.
                     if (bonus.BonusSiteCoverinPercentage > 0 && BonusSCClaimValue == Para.BUDGBPSCBonusSiteCoverageParaValueBonusDomesticSCNOTEXCEEDING15m)
                     {
-                        wksheet.Cells[row, 10] = (Object)("+");
-                        wksheet.Cells[row, 11] = ((Object)(bonus.BonusSiteCoverinPercentage));
-                        wksheet.Cells[row, 12] = (Object)("=");
-                        wksheet.Cells[row, 13] = ((Object)(scNDNot15DisplayValue1 + bonus.BonusSiteCoverinPercentage));
+                        wksheet.Cells[row, 10] = "+";
+                        wksheet.Cells[row, 11] = bonus.BonusSiteCoverinPercentage;
+                        wksheet.Cells[row, 12] = "=";
+                        wksheet.Cells[row, 13] = scNDNot15DisplayValue1 + bonus.BonusSiteCoverinPercentage;
                     }
                 }
 
@@ -776,35 +776,35 @@ namespace Phase2.Model.Excel.WorkSheets
                 {
                     row++;
                     wksheet.Cells[row, 2] = ("TOTAL NON-DOMESTIC SC OVER 15m");
-                    wksheet.Cells[row, 4] = (Object)(scNDDisplayValue);
+                    wksheet.Cells[row, 4] = scNDDisplayValue;
 
                     if (scNDDisplayValue > scNDDisplayValue1)
                     {
-                        wksheet.Cells[row, 5] = (Object)(">");
+                        wksheet.Cells[row, 5] = ">";
                         wksheet.Cells[row, 5].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
-                        wksheet.Cells[row, 15] = ((Object)("Not OK"));
+                        wksheet.Cells[row, 15] = "Not OK";
                         wksheet.Cells[row, 15].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
                         permittedSCNDOver15M = "Proposed non-domestic SC over 15m exceeds the permissible";
                     }
                     else
                     {
-                        wksheet.Cells[row, 5] = (Object)("≤");
-                        wksheet.Cells[row, 15] = ((Object)("OK"));
+                        wksheet.Cells[row, 5] = "≤";
+                        wksheet.Cells[row, 15] = "OK";
                     }
 
 
-                    wksheet.Cells[row, 6] = ((Object)(PermittedPtOne.SC_ND));
-                    wksheet.Cells[row, 14] = (Object)("(");
+                    wksheet.Cells[row, 6] = PermittedPtOne.SC_ND;
+                    wksheet.Cells[row, 14] = "(";
                     wksheet.Cells[row, 14].HorizontalAlignment = XlHAlign.xlHAlignRight;
-                    wksheet.Cells[row, 16] = (Object)(")");
+                    wksheet.Cells[row, 16] = ")";
                     wksheet.Cells[row, 16].HorizontalAlignment = XlHAlign.xlHAlignLeft;
 
                     if (bonus.BonusSiteCoverinPercentage > 0 && BonusSCClaimValue == Para.BUDGBPSCBonusSiteCoverageParaValueBonusNonDomesticSC)
                     {
-                        wksheet.Cells[row, 10] = (Object)("+");
-                        wksheet.Cells[row, 11] = ((Object)(bonus.BonusSiteCoverinPercentage));
-                        wksheet.Cells[row, 12] = (Object)("=");
-                        wksheet.Cells[row, 13] = ((Object)(PermittedPtOne.SC_ND + bonus.BonusSiteCoverinPercentage));
+                        wksheet.Cells[row, 10] = "+";
+                        wksheet.Cells[row, 11] = bonus.BonusSiteCoverinPercentage;
+                        wksheet.Cells[row, 12] = "=";
+                        wksheet.Cells[row, 13] = PermittedPtOne.SC_ND + bonus.BonusSiteCoverinPercentage;
                     }
                 }
                 row++;
@@ -819,21 +819,21 @@ namespace Phase2.Model.Excel.WorkSheets
                 if ((Existing_Domestic_SC_Over_15m + scDDisplayValue) > 0 && scNDDisplayValue > 0)
                 {
                     wksheet.Cells[row, 2] = ("REMAINING DOMESTIC SC OVER 15m AFTER RESIDUAL (%)");
-                    wksheet.Cells[row, 3] = (Object)("(");
-                    wksheet.Cells[row, 4] = ((Object)(PermittedPtOne.SC_ND));
-                    wksheet.Cells[row, 5] = (Object)("-");
-                    wksheet.Cells[row, 6] = ((Object)(scNDDisplayValue));
-                    wksheet.Cells[row, 7] = (Object)(")");
+                    wksheet.Cells[row, 3] = "(";
+                    wksheet.Cells[row, 4] = PermittedPtOne.SC_ND;
+                    wksheet.Cells[row, 5] = "-";
+                    wksheet.Cells[row, 6] = scNDDisplayValue;
+                    wksheet.Cells[row, 7] = ")";
                     wksheet.Cells[row, 7].HorizontalAlignment = XlHAlign.xlHAlignLeft;
-                    wksheet.Cells[row, 8] = (Object)("x");
-                    wksheet.Cells[row, 9] = ((Object)(PermittedPtOne.SC_D));
-                    wksheet.Cells[row, 10] = (Object)("/");
-                    wksheet.Cells[row, 11] = ((Object)(PermittedPtOne.SC_ND));
-                    wksheet.Cells[row, 12] = (Object)("=");
+                    wksheet.Cells[row, 8] = "x";
+                    wksheet.Cells[row, 9] = PermittedPtOne.SC_D;
+                    wksheet.Cells[row, 10] = "/";
+                    wksheet.Cells[row, 11] = PermittedPtOne.SC_ND;
+                    wksheet.Cells[row, 12] = "=";
                     if (PermittedPtOne.SC_ND == 0)
-                        wksheet.Cells[row, 13] = ((Object)(0));
+                        wksheet.Cells[row, 13] = 0;
                     else
-                        wksheet.Cells[row, 13] = ((Object)(permittedSCDValue = Math.Round(((PermittedPtOne.SC_ND - scNDDisplayValue) * PermittedPtOne.SC_D / PermittedPtOne.SC_ND), 3)));
+                        wksheet.Cells[row, 13] = (permittedSCDValue = Math.Round(((PermittedPtOne.SC_ND - scNDDisplayValue) * PermittedPtOne.SC_D / PermittedPtOne.SC_ND), 3));
                 }
 
                 if ((Existing_Domestic_SC_Over_15m + scDDisplayValue) > 0)
@@ -842,7 +842,7 @@ namespace Phase2.Model.Excel.WorkSheets
                     {
                         row++;
                         wksheet.Cells[row, 2] = ("TOTAL DOMESTIC SC OVER 15m (%)");
-                        wksheet.Cells[row, 4] = (Object)(scDDisplayValue);
+                        wksheet.Cells[row, 4] = scDDisplayValue;
 
                         double scDDisplayValue11 = 0;
 
@@ -860,33 +860,33 @@ namespace Phase2.Model.Excel.WorkSheets
 
                         if (scDDisplayValue > scDDisplayValue11 + ((bonus.BonusSiteCoverinPercentage > 0 && BonusSCClaimValue == Para.BUDGBPSCBonusSiteCoverageParaValueBonusDomesticSCEXCEEDING15m) ? bonus.BonusSiteCoverinPercentage : 0))
                         {
-                            wksheet.Cells[row, 5] = (Object)(">");
+                            wksheet.Cells[row, 5] = ">";
                             wksheet.Cells[row, 5].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
-                            wksheet.Cells[row, 15] = ((Object)("Not OK"));
+                            wksheet.Cells[row, 15] = "Not OK";
                             wksheet.Cells[row, 15].Interior.Color = ColorTranslator.ToOle(System.Drawing.Color.Red);
                             permittedSCDOver15M = "Proposed domestic SC over 15m exceeds the permissible";
                         }
                         else
                         {
-                            wksheet.Cells[row, 5] = (Object)("≤");
-                            wksheet.Cells[row, 15] = ((Object)("OK"));
+                            wksheet.Cells[row, 5] = "≤";
+                            wksheet.Cells[row, 15] = "OK";
                         }
 
 
-                        wksheet.Cells[row, 6] = ((Object)(scDDisplayValue11));
+                        wksheet.Cells[row, 6] = scDDisplayValue11;
 
-                        wksheet.Cells[row, 14] = (Object)("(");
+                        wksheet.Cells[row, 14] = "(";
                         wksheet.Cells[row, 14].HorizontalAlignment = XlHAlign.xlHAlignRight;
-                        wksheet.Cells[row, 16] = (Object)(")");
+                        wksheet.Cells[row, 16] = ")";
                         wksheet.Cells[row, 16].HorizontalAlignment = XlHAlign.xlHAlignLeft;
                         // The bonus is shown here only when the claim names domestic SC exceeding
                         // 15m.
                         if (bonus.BonusSiteCoverinPercentage > 0 && BonusSCClaimValue == Para.BUDGBPSCBonusSiteCoverageParaValueBonusDomesticSCEXCEEDING15m)
                         {
-                            wksheet.Cells[row, 10] = (Object)("+");
-                            wksheet.Cells[row, 11] = ((Object)(bonus.BonusSiteCoverinPercentage));
-                            wksheet.Cells[row, 12] = (Object)("=");
-                            wksheet.Cells[row, 13] = ((Object)(scDDisplayValue11 + bonus.BonusSiteCoverinPercentage));
+                            wksheet.Cells[row, 10] = "+";
+                            wksheet.Cells[row, 11] = bonus.BonusSiteCoverinPercentage;
+                            wksheet.Cells[row, 12] = "=";
+                            wksheet.Cells[row, 13] = scDDisplayValue11 + bonus.BonusSiteCoverinPercentage;
                         }
                     }
                 }
