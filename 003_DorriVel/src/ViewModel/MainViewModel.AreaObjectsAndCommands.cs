@@ -17,19 +17,19 @@ namespace DorriVel.ViewModel
         }
 
         /// <summary>
-        /// Button1Command: opens Smart Import (WindowTableInport) in the view model's secondary
+        /// SmartImportCommand: opens Smart Import (WindowTableInport) in the view model's secondary
         /// window.
         /// </summary>
-        public void Excute3()
+        public void ExcuteSmartImport()
         {
             _secondaryWindow = new WindowTableInport(_commandData);
             _secondaryWindow.Show();
         }
 
         /// <summary>
-        /// Button2Command: opens Smart Check (ExportCommand.CheckRulesExcute).
+        /// SmartCheckCommand: opens Smart Check (ExportCommand.CheckRulesExcute).
         /// </summary>
-        public void Excute4()
+        public void ExcuteSmartCheck()
         {
             new ExportCommand().CheckRulesExcute(_commandData);
         }

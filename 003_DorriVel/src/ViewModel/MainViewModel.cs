@@ -36,8 +36,8 @@ namespace DorriVel.ViewModel
             _commandData = commandData;
             AutoFillButtonCommand = new Phase2.Model.Command(AutofillExcute, null);
             CheckingToolButtonCommand = new Phase2.Model.Command(ExcuteCheckRules, null);
-            Button1Command = new Phase2.Model.Command(Excute3, null);
-            Button2Command = new Phase2.Model.Command(Excute4, null);
+            SmartImportCommand = new Phase2.Model.Command(ExcuteSmartImport, null);
+            SmartCheckCommand = new Phase2.Model.Command(ExcuteSmartCheck, null);
             // The area list is built only once, here. Its setter is plain, so assigning a new list
             // later raises no PropertyChanged.
             areaObjects = AreaObjectsCreator();
@@ -46,8 +46,8 @@ namespace DorriVel.ViewModel
         public Phase2.Model.Command AutoFillButtonCommand { get; set; }
         public Phase2.Model.Command CheckingToolButtonCommand { get; set; }
 
-        public Phase2.Model.Command Button1Command { get; set; }
-        public Phase2.Model.Command Button2Command { get; set; }
+        public Phase2.Model.Command SmartImportCommand { get; set; }
+        public Phase2.Model.Command SmartCheckCommand { get; set; }
 
         public List<Model.Report.AreaObject> areaObjects { get; set; }
     }

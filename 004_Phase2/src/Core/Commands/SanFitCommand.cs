@@ -280,7 +280,7 @@ namespace Phase2.Core.Commands
                     }
                    
                     AreaObject.MultiplexIDPremiseID(AreaObjs);
-                    ExcelSheetData data111 = new ExcelSheetData();
+                    ExcelSheetData sheetData = new ExcelSheetData();
                     OrangeTables2.Name = "Separated for male & female";
                     OrangeTables3.Name = "Not separated for male & female";
                     OrangeTables1.Name = "Acc WC and Urinal provision";
@@ -298,14 +298,14 @@ namespace Phase2.Core.Commands
                     // header list needs the next EndColumn moved along.
                     int EndColumn = 2;
 
-                    data111.HeaderNames = new List<string>() { "Level","No. of Storey (Quantity)" };
-                    SummarizeTables.SummaryTableSF_2(data111, OrangeTables3, 2, EndColumn, GroupbylNameSource, AreaObjs, "Storey Schedule of ");
+                    sheetData.HeaderNames = new List<string>() { "Level","No. of Storey (Quantity)" };
+                    SummarizeTables.SummaryTableSF_2(sheetData, OrangeTables3, 2, EndColumn, GroupbylNameSource, AreaObjs, "Storey Schedule of ");
 
                     // Suppresses Excel's confirmation prompts while the tables below are written.
                     app.DisplayAlerts = false;
 
                     EndColumn = 5;
-                    data111.HeaderNames = new List<string>() { "Premises Location","Level","Premises ID/\r\nMultiplex ID", "Room Name",
+                    sheetData.HeaderNames = new List<string>() { "Premises Location","Level","Premises ID/\r\nMultiplex ID", "Room Name",
                     "Toilet Type","Fitment Name","Number of fitment","Remark" };
                     // Only fittings inside a room (Room_Id > 0) of the three not-separated toilet
                     // types appear on this sheet. The separated sheet at 469 takes every other
@@ -328,7 +328,7 @@ namespace Phase2.Core.Commands
                                    g.FamilyName
                                }).ToList();
                      
-                    SummarizeTables.SanFitFamiliesTableT1(data111, OrangeTables3, 2, EndColumn, GroupByF2, AreaObjs, "Provided Toilet and Sanitary Fitment (for Not separate for Male/Female or Domestic) - Raw Data");
+                    SummarizeTables.SanFitFamiliesTableT1(sheetData, OrangeTables3, 2, EndColumn, GroupByF2, AreaObjs, "Provided Toilet and Sanitary Fitment (for Not separate for Male/Female or Domestic) - Raw Data");
 
                     EndColumn = 14;
                     var GroupByC2 = SanitaryFamilies
@@ -451,8 +451,8 @@ namespace Phase2.Core.Commands
                             GroupByUFA.Add(gUFA);
                         }
                     }
-                    data111.HeaderNames = new List<string>() { "Premises Location","Level","Premises ID/\r\nMultiplex ID", "Room Name","Use 1","Sanitary Fitment Category under Cap 123i","Area ID","UFA \r\n(sq.m)","Remark" };
-                    SummarizeTables.SanFitFamiliesTableT2(data111, OrangeTables3, 2, EndColumn, GroupByUFA, FuritureSanitaryFamilies, GroupbydomappwithExemption.Concat(GroupbynondomappExemption), "UFA and Use 1 (for rooms served by Not separate for Male/Female or Domestic) - Raw Data");
+                    sheetData.HeaderNames = new List<string>() { "Premises Location","Level","Premises ID/\r\nMultiplex ID", "Room Name","Use 1","Sanitary Fitment Category under Cap 123i","Area ID","UFA \r\n(sq.m)","Remark" };
+                    SummarizeTables.SanFitFamiliesTableT2(sheetData, OrangeTables3, 2, EndColumn, GroupByUFA, FuritureSanitaryFamilies, GroupbydomappwithExemption.Concat(GroupbynondomappExemption), "UFA and Use 1 (for rooms served by Not separate for Male/Female or Domestic) - Raw Data");
 
                     EndColumn = 24;
                     var GroupByC3 = SanitaryFamilies
@@ -535,18 +535,18 @@ namespace Phase2.Core.Commands
                             if (useGroup.Key == "Special Group")
                             {
                                 tableTitle = "Sanitary Fitment Calculation of ";
-                                data111.HeaderNames = new List<string>() { "Level", "Largest population/ unit size", "Use 1", "UFA\r\n(sq.m)", "Population \r\nFactor", "Total Population",
+                                sheetData.HeaderNames = new List<string>() { "Level", "Largest population/ unit size", "Use 1", "UFA\r\n(sq.m)", "Population \r\nFactor", "Total Population",
                                     "No. of WC\r\n(Req'd)", "No. of WC\r\n(Pro'd)", "No. of Urinal\r\n(Req'd)", "No. of Urinal\r\n(Pro'd)", "No. of Basin\r\n(Req'd)", "No. of Basin\r\n(Pro'd)",
                                     "No. of Bath/\r\nShower\r\n(Req'd)", "No. of Bath/\r\nShower\r\n(Pro'd)", "Non-Comformity check" };
                             }
                             else
                             {
                                 tableTitle = "Sanitary Fitment Calculation (not separate for Male/Female) of ";
-                                data111.HeaderNames = new List<string>() { "Level", "Premises ID/Multiplex ID", "Use 1", "UFA\r\n(sq.m)", "Population \r\nFactor", "Total Population",
+                                sheetData.HeaderNames = new List<string>() { "Level", "Premises ID/Multiplex ID", "Use 1", "UFA\r\n(sq.m)", "Population \r\nFactor", "Total Population",
                                     "No. of WC\r\n(Req'd)", "No. of WC\r\n(Pro'd)", "No. of Urinal\r\n(Req'd)", "No. of Urinal\r\n(Pro'd)", "No. of Basin\r\n(Req'd)", "No. of Basin\r\n(Pro'd)",
                                     "No. of Bath/\r\nShower\r\n(Req'd)", "No. of Bath/\r\nShower\r\n(Pro'd)", "Non-Comformity check" };
                             }
-                            RowS1T1 = OrangeTables.SFOrangeTableScenario1T1(data111, app, OrangeTables3, RowS1T1, EndColumn, useGroup, NotSeparatedToiletAreaObjs, SanitaryFamilies, tableTitle);
+                            RowS1T1 = OrangeTables.SFOrangeTableScenario1T1(sheetData, app, OrangeTables3, RowS1T1, EndColumn, useGroup, NotSeparatedToiletAreaObjs, SanitaryFamilies, tableTitle);
                             // The helper returns the first row of the next table. The name covers
                             // the row above the start down to three rows above that return value.
                             // Example: start 2 and return 14 give rows 1 to 11, columns 24 to 38,
@@ -564,11 +564,11 @@ namespace Phase2.Core.Commands
                     // Same side-by-side layout on the separated sheet, at columns 2, 6, 18, 36 and
                     // 43.
                     EndColumn = 2;
-                    data111.HeaderNames = new List<string>() { "Level", "No. of Storey (Quantity)", "Sanitary Fitment \r\nZone" };
-                    SummarizeTables.SummaryTableSF_2(data111, OrangeTables2, 2, EndColumn, GroupbylNameSource, AreaObjs, "Level with Area Plan");
+                    sheetData.HeaderNames = new List<string>() { "Level", "No. of Storey (Quantity)", "Sanitary Fitment \r\nZone" };
+                    SummarizeTables.SummaryTableSF_2(sheetData, OrangeTables2, 2, EndColumn, GroupbylNameSource, AreaObjs, "Level with Area Plan");
 
                     EndColumn = 6;
-                    data111.HeaderNames = new List<string>() { "Sanitary Fitment \r\nZone", "Premises Location", "Level", "Premises ID", "Room Name", "Toilet Type", "Fitment Name",
+                    sheetData.HeaderNames = new List<string>() { "Sanitary Fitment \r\nZone", "Premises Location", "Level", "Premises ID", "Room Name", "Toilet Type", "Fitment Name",
                         "Sanitary Fitment \r\nZone involves typical floors and non-typical floors?", "Number of fitment", "No. of Storey (Quantity)", "Total Number of fitment" };
                     var GroupByF3 = SanitaryFamilies
                                .Where(g => g.Room_Id > 0 && !string.IsNullOrEmpty(g.ToiltetType)
@@ -584,7 +584,7 @@ namespace Phase2.Core.Commands
                                    ToiletType = ExtensionforFamilyInstanceObj.GetElement(g, g.Room_Id, g.RevitLinkInstanceId).LookupParameter("BUD-GBP-SanFit-Toilet_Type")?.AsString(),
                                    g.FamilyName
                                }).ToList();
-                    SummarizeTables.SanFitFamiliesTableT1(data111, OrangeTables2, 2, EndColumn, GroupByF3, AreaObjs, "Provided Toilet and Sanitary Fitment (Others) - Raw Data");
+                    SummarizeTables.SanFitFamiliesTableT1(sheetData, OrangeTables2, 2, EndColumn, GroupByF3, AreaObjs, "Provided Toilet and Sanitary Fitment (Others) - Raw Data");
 
                     EndColumn = 18;
                     var GroupByUFAOthers = AllUFAAreadetails.Where(g => string.IsNullOrEmpty(g.Toilet_Type))
@@ -634,11 +634,11 @@ namespace Phase2.Core.Commands
                             GroupByUFAServed.Add(gUFA);
                         }
                     }
-                    data111.HeaderNames = new List<string>() { "Sanitary Fitment \r\nZone", "Premises Location", "Level", "Room Name", "Use 1", "Sanitary Fitment Category under Cap 123i", "Area ID",
+                    sheetData.HeaderNames = new List<string>() { "Sanitary Fitment \r\nZone", "Premises Location", "Level", "Room Name", "Use 1", "Sanitary Fitment Category under Cap 123i", "Area ID",
                         "Sanitary Fitment \r\nZone involves typical floors and non-typical floors?", "UFA for Single Storey\r\n(sq.m)", "No. of Storey (Quantity)", "Total UFA (m²)",
                         "Actual Count", "No. of Seats", "Bench Length\r\n(m)", "Population \r\nFactor\r\n(For uses not under Cap 123i)",
                         "Male to Female Ratio\r\n(For uses not under Cap 123i)", "Non-Comformity check" };
-                    SummarizeTables.SanFitFamiliesTableT2(data111, OrangeTables2, 2, EndColumn, GroupByUFAServed, FuritureSanitaryFamilies, AreaObjs, "UFA and Use 1 (for rooms served by (others) toilets) - Raw Data");
+                    SummarizeTables.SanFitFamiliesTableT2(sheetData, OrangeTables2, 2, EndColumn, GroupByUFAServed, FuritureSanitaryFamilies, AreaObjs, "UFA and Use 1 (for rooms served by (others) toilets) - Raw Data");
 
                     EndColumn = 36;
                     string patternStr = "";
@@ -687,7 +687,7 @@ namespace Phase2.Core.Commands
                         }
                     }
 
-                    data111.HeaderNames = new List<string>() { "Sanitary Fitment \r\nZone", "Level (Room Name)", "Sanitary Fitment Category under Cap 123i", "UFA\r\n(sq.m)",
+                    sheetData.HeaderNames = new List<string>() { "Sanitary Fitment \r\nZone", "Level (Room Name)", "Sanitary Fitment Category under Cap 123i", "UFA\r\n(sq.m)",
                         "Population Factor/\r\nActual Count", "Total Population" };
                     var objNUFA = new SanFit();
                     // Areas with a toilet type, an empty Use 1 or "(none)" are left out. The
@@ -760,7 +760,7 @@ namespace Phase2.Core.Commands
                         }
                     }
 
-                    DataTable resultTable = OrangeTables.SFOrangeTableT1(data111, OrangeTables2, app, 2, EndColumn, exceptZeroFactorGroup, FuritureSanitaryFamilies, "Sanitary Fitment Calculation");
+                    DataTable resultTable = OrangeTables.SFOrangeTableT1(sheetData, OrangeTables2, app, 2, EndColumn, exceptZeroFactorGroup, FuritureSanitaryFamilies, "Sanitary Fitment Calculation");
 
                     // Rows 2 to 2 plus the row count of resultTable; columns 36 to 41, one per
                     // header.
@@ -816,7 +816,7 @@ namespace Phase2.Core.Commands
                         // strings. The banners below span EndColumn+6 to +11 (male WC, urinal and
                         // basin), +12 to +15 (female WC and basin) and +16 to +19 (residential).
                         // These match positions 6 to 19 of this list, counting from 0.
-                        data111.HeaderNames = new List<string>() { "Sanitary Fitment \r\nZone",
+                        sheetData.HeaderNames = new List<string>() { "Sanitary Fitment \r\nZone",
                                                                                        "Sanitary Fitment Category under Cap 123i",
                                                                                        "Total Population",
                                                                                        "Male to Female Ratio",
@@ -840,7 +840,7 @@ namespace Phase2.Core.Commands
                     }
                     else
                     {
-                        data111.HeaderNames = new List<string>() { "Sanitary Fitment \r\nZone",
+                        sheetData.HeaderNames = new List<string>() { "Sanitary Fitment \r\nZone",
                                                                                        "Sanitary Fitment Category under Cap 123i",
                                                                                        "Total Population",
                                                                                        "Male to Female Ratio",
@@ -887,7 +887,7 @@ namespace Phase2.Core.Commands
                     }
                     app.DisplayAlerts = true;
 
-                    OrangeTables.SFOrangeTableT2(data111, app, OrangeTables2, 2, EndColumn, result, SanitaryFamilies, AllUFAAreadetails, AreaObjs, chelper);
+                    OrangeTables.SFOrangeTableT2(sheetData, app, OrangeTables2, 2, EndColumn, result, SanitaryFamilies, AllUFAAreadetails, AreaObjs, chelper);
 
                     if (chelper)
                     {
@@ -907,7 +907,7 @@ namespace Phase2.Core.Commands
                     #region Accessible WC Provision
 
                     EndColumn = 2;
-                    data111.HeaderNames = new List<string>() { "Provided Sanitary Fitment \r\n - Level",
+                    sheetData.HeaderNames = new List<string>() { "Provided Sanitary Fitment \r\n - Level",
                                                                                   "Total No. of WC\r\n(Pro'd)",
                                                                                   "No. of accessible WC\r\n(Req'd)",
                                                                                   "No. of accessible WC\r\n(Pro'd)",
@@ -921,14 +921,14 @@ namespace Phase2.Core.Commands
                     {
                         // One WC table per premises location, stacked down columns 2 to 5. The
                         // urinal tables below restart at row 2 in columns 8 to 12, beside them.
-                        int nextRow = OrangeTables.SFOrangeTableT5(data111, app, OrangeTables1, AccStartRow, EndColumn, levelGroup, SanitaryFamilies, AreaObjs, "Accessible WC provision");
+                        int nextRow = OrangeTables.SFOrangeTableT5(sheetData, app, OrangeTables1, AccStartRow, EndColumn, levelGroup, SanitaryFamilies, AreaObjs, "Accessible WC provision");
                         AddingNameForRange(workbook, OrangeTables1, AccStartRow, nextRow - 3, EndColumn, EndColumn + 3, "sf_accessibleWC_table" + AccTableNo.ToString());
                         AccStartRow = nextRow;
                         AccTableNo++;
                     }
 
                     EndColumn = 8;
-                    data111.HeaderNames = new List<string>() { "Level","Toilet Name","Total No. of Urinal\r\n(Pro'd)",
+                    sheetData.HeaderNames = new List<string>() { "Level","Toilet Name","Total No. of Urinal\r\n(Pro'd)",
                                                                                   "No. of accessible urinal\r\n(Req'd)",
                                                                                   "No. of accessible urinal\r\n(Pro'd)",
                                                                                   "Non-Comformity check" };
@@ -946,7 +946,7 @@ namespace Phase2.Core.Commands
                     AccStartRow = 2;
                     foreach (var urinalGroup in GroupbyLevelArrurinal)
                     {
-                        int nextRow = OrangeTables.SFOrangeTableT6(data111, OrangeTables1, AccStartRow, EndColumn, urinalGroup, SanitaryFamilies, AreaObjs, "Accessible urinal provision ");
+                        int nextRow = OrangeTables.SFOrangeTableT6(sheetData, OrangeTables1, AccStartRow, EndColumn, urinalGroup, SanitaryFamilies, AreaObjs, "Accessible urinal provision ");
                         AddingNameForRange(workbook, OrangeTables1, AccStartRow, nextRow - 3, EndColumn, EndColumn + 4, "sf_accessibleUrinal_table" + AccTableNo.ToString());
                         AccStartRow = nextRow;
                         AccTableNo++;
@@ -969,8 +969,8 @@ namespace Phase2.Core.Commands
                     // shell opens it.
                     workbooks.Close();
                     #endregion
-                    var result52 = MessageBox.Show("Do You Want to open the File", "Open", MessageBoxButtons.YesNo);
-                    if (result52 == System.Windows.Forms.DialogResult.Yes)
+                    var openAnswer = MessageBox.Show("Do You Want to open the File", "Open", MessageBoxButtons.YesNo);
+                    if (openAnswer == System.Windows.Forms.DialogResult.Yes)
                     {
                         try
                         {
