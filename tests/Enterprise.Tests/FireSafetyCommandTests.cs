@@ -122,6 +122,12 @@ namespace Enterprise.Tests
                 Assert.Equal(ProcessTaskStatus.Completed, d.Status);
                 Assert.Equal(2, count);
                 Assert.True(File.Exists(Path.Combine(factory.TargetFolderPath, "MOE5.json")));
+
+                var others = HoldSlots(0);                                      // the pool full of other work
+                var e = factory.StartNew("MOE5");
+                others.ForEach(r => r.Dispose());                                // freed with nothing of this factory running
+                Assert.True(raised.Wait(TimeSpan.FromSeconds(60)));
+                Assert.Equal(ProcessTaskStatus.Completed, e.Status);
             }
             finally
             {

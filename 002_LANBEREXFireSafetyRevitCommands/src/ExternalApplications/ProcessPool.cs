@@ -24,6 +24,11 @@ public class ProcessPool
     private readonly SemaphoreSlim _slots = new(Environment.ProcessorCount, Environment.ProcessorCount);
 
     /// <summary>
+    /// Raised after a slot is given back, on the thread that gave it back.
+    /// </summary>
+    public event EventHandler? SlotReleased;
+
+    /// <summary>
     /// Takes a free slot without waiting. On success the releaser frees it on its first Dispose;
     /// when every slot is taken it returns false and a null releaser.
     /// </summary>
@@ -35,22 +40,26 @@ public class ProcessPool
             return false;
         }
 
-        releaser = new SlotReleaser(_slots);
+        releaser = new SlotReleaser(this);
         return true;
     }
 
     private sealed class SlotReleaser : IDisposable
     {
-        private SemaphoreSlim? _slots;
+        private ProcessPool? _pool;
 
-        public SlotReleaser(SemaphoreSlim slots)
+        public SlotReleaser(ProcessPool pool)
         {
-            _slots = slots;
+            _pool = pool;
         }
 
         public void Dispose()
         {
-            Interlocked.Exchange(ref _slots, null)?.Release();
+            var pool = Interlocked.Exchange(ref _pool, null);
+            if (pool == null)
+                return;
+            pool._slots.Release();
+            pool.SlotReleased?.Invoke(pool, EventArgs.Empty);
         }
     }
 }

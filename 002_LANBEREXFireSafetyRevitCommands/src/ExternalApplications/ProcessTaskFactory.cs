@@ -31,6 +31,11 @@ public class ProcessTaskFactory
     private bool _allTasksCompletedRaised = true;
 
     /// <summary>
+    /// Whether a wait for a slot freed by another factory is pending
+    /// </summary>
+    private bool _waitingForSlot;
+
+    /// <summary>
     /// Constructor
     /// </summary>
     /// <param name="sourceFilePath"></param>
@@ -174,7 +179,31 @@ public class ProcessTaskFactory
                     TryRaiseAllTasksCompleted();
                 }, TaskScheduler.Default);
             }
+
+            // With the pool full of other factories' work and none of this factory's tasks running,
+            // no continuation here would start the queue: it starts when the pool gives a slot back.
+            // The second pass takes a slot given back before the subscription.
+            if (!Tasks.IsEmpty && _runningTasks.IsEmpty && !_waitingForSlot)
+            {
+                _waitingForSlot = true;
+                ProcessPool.Instance.SlotReleased += OnSlotReleased;
+                TryStartPendingTasks();
+            }
         }
+    }
+
+    /// <summary>
+    /// Starts the queue on a pool thread once another factory gives a slot back, so no factory's
+    /// lock is taken on the releasing thread.
+    /// </summary>
+    private void OnSlotReleased(object? sender, EventArgs e)
+    {
+        ProcessPool.Instance.SlotReleased -= OnSlotReleased;
+        Task.Run(() =>
+        {
+            lock (_lock) _waitingForSlot = false;
+            TryStartPendingTasks();
+        });
     }
 
     /// <summary>
