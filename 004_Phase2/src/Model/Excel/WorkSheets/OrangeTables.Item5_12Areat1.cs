@@ -242,7 +242,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                 case "GFA & SC of the Area Covered by UP Exempted\r\n(m²)":
                                 case "GFA & SC of UP Exemptd\r\n(m²)":
                                     wksheet.Cells[(index + startRow + 1), (col + startCol)] = sumAddtionalBonus12;
-                                    groupFirst.BalExemptedArea = sumAddtionalBonus12;
+                                    groupFirst.UPExemptedArea = sumAddtionalBonus12;
                                     break;
                                 case "Floor Level":
 

@@ -409,7 +409,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                 case "GFA & SC of UP Exemptd\r\n(m²)":
                                 case "GFA & SC of the Area Covered by UP Exempted\r\n(m²)":
                                     wksheet.Cells[i + startRow + 1, k + startCol] = AdditionalUP;
-                                    f.BalExemptedArea = AdditionalUP;
+                                    f.UPExemptedArea = AdditionalUP;
                                     break;
                             }
                             string cellText = wksheet.Cells[i + startRow + 1, k + startCol].Text;

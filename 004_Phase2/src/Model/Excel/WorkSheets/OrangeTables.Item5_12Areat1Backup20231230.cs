@@ -159,7 +159,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                 break;
                             case "GFA & SC of UP Exemptd\r\n(m²)":                             
                                 wksheet.Cells[cnt + startRow + 1, l + startCol] = sumAddtionalBonus12;
-                                areaObject.BalExemptedArea = sumAddtionalBonus12;
+                                areaObject.UPExemptedArea = sumAddtionalBonus12;
                                 break;
                             case "Floor Level":
                                 wksheet.Cells[cnt + startRow + 1, l + startCol] = areaObject.LevelName;

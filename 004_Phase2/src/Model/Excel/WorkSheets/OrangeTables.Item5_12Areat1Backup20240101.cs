@@ -256,7 +256,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                     break;
                                 case "GFA & SC of UP Exemptd\r\n(m²)":
                                     wksheet.Cells[ii + startRow + 1, i + startCol] = sumAddtionalBonus12; 
-                                    NewArea.BalExemptedArea = sumAddtionalBonus12;
+                                    NewArea.UPExemptedArea = sumAddtionalBonus12;
 
                                     break;
                                 case "Floor Level":

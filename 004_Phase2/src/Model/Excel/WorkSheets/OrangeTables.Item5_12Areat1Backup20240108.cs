@@ -232,7 +232,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                     case "GFA & SC of the Area Covered by UP Exempted" + "\r\n" + "(m²)":
                                     case "GFA & SC of UP Exemptd" + "\r\n" + "(m²)":
                                         wksheet.Cells[i + startRow + 1, m + startCol] = sumAddtionalBonus12;
-                                        balAreaObj.BalExemptedArea = sumAddtionalBonus12;
+                                        balAreaObj.UPExemptedArea = sumAddtionalBonus12;
                                         break;
                                     case "Floor Level":
                                         wksheet.Cells[i + startRow + 1, m + startCol] = balAreaObj.LevelName;

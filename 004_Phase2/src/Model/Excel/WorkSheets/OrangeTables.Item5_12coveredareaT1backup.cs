@@ -415,7 +415,7 @@ namespace Phase2.Model.Excel.WorkSheets
                                 Boolean areaCovered = false;
 
                                 wksheet.Cells[rowNum + startRow + 1, j + startCol] = sumAddtionalBonus12;
-                                 areaObject.BalExemptedArea = sumAddtionalBonus12;
+                                 areaObject.UPExemptedArea = sumAddtionalBonus12;
                                 break;
                         }
 
