@@ -10,7 +10,7 @@ namespace DorriVel.Model.Rules
     internal class Rules
     {
         /// <summary>
-        /// Area category to permitted concession, 80 rows: eight categories with ten concessions
+        /// Area category to barred concession, 80 rows: eight categories with ten concessions
         /// each, in blocks of ten kept in ascending order of the leading number. The four
         /// non-domestic categories (plain, disregarded from GFA, SelteVel only, BD only) list
         /// identical concession strings, and the four domestic categories list the same ten
